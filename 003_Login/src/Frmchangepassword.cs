@@ -45,7 +45,7 @@ namespace Login
         {
             InitializeComponent();
             this.Dock = DockStyle.Bottom;
-            this.Icon = Res.Images.AppIcon;
+            this.Icon = Core.Res.Images.AppIcon;
             this.Text = Strings.Strings.Get("CHANGEPASSWORD");
         }
         #endregion

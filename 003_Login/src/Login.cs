@@ -69,9 +69,9 @@ namespace Login
         public Login()
         {
             InitializeComponent();
-            Icon = Images.AppIcon;
-            picTitle.Image = Images.Get("LOGINTITLE");
-            picInitImage.Image = Images.Get("LOGIN");
+            Icon = Core.Res.Images.AppIcon;
+            picTitle.Image = Core.Res.Images.Get("LOGINTITLE");
+            picInitImage.Image = Core.Res.Images.Get("LOGIN");
             int.TryParse(LoginManager.Version, out _cver);
             bool.TryParse(ConfigurationManager.AppSettings["SpecialUser"], out _isSpecialUserFlag);
             btnLogin.Click += btnLogin_Click;

@@ -1,0 +1,12 @@
+/*
+ * A menu command: its ID is the item's text and Action runs it.
+ */
+namespace Core
+{
+    public abstract class Command
+    {
+        public abstract string ID { get; }
+
+        public abstract void Action(object obj);
+    }
+}

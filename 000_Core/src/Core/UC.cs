@@ -1,0 +1,35 @@
+/*
+ * The signed-in user as the sign-in reply describes them: profile lines and the broker's markets in
+ * the reply's order, each active or not for this user.
+ */
+using System.Collections.Generic;
+
+namespace Core
+{
+    public static class UC
+    {
+        /// <summary>
+        /// Label and value pairs, shown by My Profile.
+        /// </summary>
+        public static readonly List<string[]> Profile = new List<string[]>();
+
+        private static readonly List<int> BrokerMarkets = new List<int>();
+        private static readonly Dictionary<int, string> MarketNames = new Dictionary<int, string>();
+        private static readonly HashSet<int> ActiveMarkets = new HashSet<int>();
+
+        public static void Clear()
+        {
+            Profile.Clear();
+            BrokerMarkets.Clear();
+            MarketNames.Clear();
+            ActiveMarkets.Clear();
+        }
+
+        public static void AddMarket(int id, string name, bool active)
+        {
+            BrokerMarkets.Add(id);
+            MarketNames[id] = name;
+            if (active) ActiveMarkets.Add(id);
+        }
+    }
+}

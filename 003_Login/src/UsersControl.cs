@@ -1,0 +1,60 @@
+/*
+ * Reads the sign-in reply into the places the parts read it from. After the first line
+ * ("OK|<session>") each line is one of:
+ *   PROFILE|<label>|<value>          a line of the user's profile
+ *   MKT|<id>|<name>|<1 active, 0 not>  a market of the broker, in order
+ *   FEATURES|<feature>,<feature>,... the features granted
+ *   RISK1|<text> … RISK4|<text>      the risk-disclosure lines
+ */
+using System;
+using System.Windows.Forms;
+using Core;
+
+namespace Login
+{
+    public static class UsersControl
+    {
+        public static bool GetAuthentication(string reply, Form form)
+        {
+            try
+            {
+                UC.Clear();
+                foreach (var line in reply.Split('\n'))
+                {
+                    var f = line.TrimEnd('\r').Split('|');
+                    switch (f[0])
+                    {
+                        case "PROFILE":
+                            UC.Profile.Add(new[] { f[1], f[2] });
+                            break;
+                        case "MKT":
+                            UC.AddMarket(int.Parse(f[1]), f[2], f[3] == "1");
+                            break;
+                        case "FEATURES":
+                            FeatureMaster.Grant(f[1].Split(','));
+                            break;
+                        case "RISK1":
+                            LoginManager.RiskDisclosure1 = f[1];
+                            break;
+                        case "RISK2":
+                            LoginManager.RiskDisclosure2 = f[1];
+                            break;
+                        case "RISK3":
+                            LoginManager.RiskDisclosure3 = f[1];
+                            break;
+                        case "RISK4":
+                            LoginManager.RiskDisclosure4 = f[1];
+                            break;
+                    }
+                }
+                return true;
+            }
+            catch (Exception ex)
+            {
+                AppLogs.Logs.Write(ex);
+                ConfirmBox.Show("The server's sign-in reply could not be read.", ConfirmBox.Buttons.OK, ConfirmBox.Icons.Error);
+                return false;
+            }
+        }
+    }
+}

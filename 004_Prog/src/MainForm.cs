@@ -1,0 +1,39 @@
+/*
+ * The main window: a menu whose items run the program's commands and open its screens. Closing it
+ * keeps the remembered sign-in and signs out.
+ */
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Core;
+
+namespace Prog
+{
+    public class MainForm : Form
+    {
+        public MainForm()
+        {
+            Text = Application.ProductName + " - " + LoginManager.UserName;
+            Icon = Core.Res.Images.AppIcon;
+            IsMdiContainer = true;
+            WindowState = FormWindowState.Maximized;
+            var menu = new MenuStrip();
+            // Commands are found by their type; each command's ID is its item's text.
+            foreach (var type in typeof(Command).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(Command)) && !t.IsAbstract))
+            {
+                var command = (Command)Activator.CreateInstance(type, true);
+                menu.Items.Add(command.ID, null, (s, e) => command.Action(null));
+            }
+            menu.Items.Add("Change Password", null, (s, e) => new Login.Frmchangepassword().ShowDialog(this));
+            MainMenuStrip = menu;
+            Controls.Add(menu);
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            LoginManager.SaveAllUserInfo();
+            WebProcess.Logout();
+            base.OnFormClosed(e);
+        }
+    }
+}
