@@ -9,7 +9,7 @@ here=$(cd "$(dirname "$0")" && pwd)
 run="$here/run"
 mkdir -p "$run"
 if [ ! -f "$run/server.pem" ]; then
-  openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj "/CN=Terminal stand-in CA" \
+  openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj "/CN=Terminal stand-in CA $(date +%s%N)" \
     -keyout "$run/ca.key" -out "$run/ca.pem" 2>/dev/null
   openssl req -newkey rsa:2048 -nodes -subj "/CN=localhost" -keyout "$run/server.key" -out "$run/server.csr" 2>/dev/null
   printf 'subjectAltName=DNS:localhost\n' > "$run/san.ext"

@@ -119,7 +119,7 @@ public class SettingsTests
             LoginManager.SaveServers();
         }
         Assert.Contains("localhost:8443", shown);
-        Assert.NotEqual("", WebProcess.Login("demo", "demo@123"));
+        Assert.True(WebProcess.Login("demo", "demo@123") != "", WebProcess.Errors.ToString());
         WebProcess.Logout();
     }
 

@@ -56,7 +56,7 @@ static class Ui
                 done.Set();
             }
         });
-        Assert.True(done.Wait(TimeSpan.FromSeconds(120)), "the UI did not finish");
+        Assert.True(done.Wait(TimeSpan.FromSeconds(60)), "the UI did not finish");
         if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
     }
 
