@@ -14,6 +14,21 @@ POST /dataservice/login.aspx?cmd=login     form: id, pw, v
     RISK1|<text> ... RISK4|<text>           the risk-disclosure lines
   or ERR|<reason>
 GET  /dataservice/login.aspx?cmd=logout&s=<session>       OK, or ERR|<reason>
+POST /dataservice/login.aspx?cmd=chgpwd    form: id, d=<old>|<new>
+    ST<code>,<n>: STPS,0 changed; STIV,0 unknown user or wrong old password; STPI,0 the new one
+    breaks the policy (6 or more characters with a letter and a digit); STPR,<n> the new one is
+    one of the last n passwords
+GET  /dataservice/bmservicemx.aspx?cmd=Getpwd&id=<user>
+    where the password was sent, or ! for an unknown user
+GET  /AutoUpdateIM/AUVersionFlag.aspx?x=<current version>
+    <C compulsory, N not><version>,<switch>[,<host>,<maxgap>]  from versions.txt; the updates' host
+    and the largest version gap allowed (the terminal's own is 8) only where a host is set
+GET  /AUIMNonTradeTcp/AUVersionFlag.aspx?cmd=ver
+    <version>,<switch>                                           from versions.txt
+GET  /AutoUpdateIM/Updates/<file>, /AUIMNonTradeTcp/Updates/<file>
+    the files of updates/common/ and updates/order/; Amendment.txt lists them, a line each:
+    <version><TAB>-<TAB><file><TAB>-
+A data file is read from stubs/run/ where one of that name is there, else from stubs/data/.
 """
 import http.server
 import json
@@ -25,17 +40,25 @@ import threading
 import time
 import urllib.parse
 
+import market
+
 HERE = os.path.dirname(os.path.abspath(__file__))
 DATA = os.path.join(HERE, 'data')
 RUN = os.path.join(HERE, 'run')
 STATE = os.path.join(RUN, 'state.json')
 LOCK = threading.Lock()
 SESSIONS = {}
+PAST = 3
+
+
+def data(name):
+    run = os.path.join(RUN, name)
+    return run if os.path.exists(run) else os.path.join(DATA, name)
 
 
 def rows(name):
     """The tab-separated lines of a data file, comments left out."""
-    with open(os.path.join(DATA, name), encoding='utf-8') as f:
+    with open(data(name), encoding='utf-8') as f:
         return [l.rstrip('\n').split('\t') for l in f if l.strip() and not l.startswith('#')]
 
 
@@ -55,8 +78,13 @@ def users():
     return {r[0].lower(): r for r in rows('users.txt')}
 
 
+def passwords(user):
+    """The user's passwords, the current one first."""
+    return state()['passwords'].get(user[0].lower(), [user[1]])
+
+
 def password(user):
-    return state()['passwords'].get(user[0].lower(), user[1])
+    return passwords(user)[0]
 
 
 def login(form):
@@ -72,7 +100,7 @@ def login(form):
     for mid, name in rows('markets.txt'):
         lines.append('MKT|%s|%s|%d' % (mid, name, mid in active))
     lines.append('FEATURES|' + user[6])
-    with open(os.path.join(DATA, 'risk.txt'), encoding='utf-8') as f:
+    with open(data('risk.txt'), encoding='utf-8') as f:
         for i, text in enumerate(f.read().splitlines()[:4]):
             lines.append('RISK%d|%s' % (i + 1, text))
     return '\n'.join(lines)
@@ -81,6 +109,42 @@ def login(form):
 def logout(query):
     user = SESSIONS.pop(query.get('s', ''), None)
     return 'OK' if user else 'ERR|Unknown session'
+
+
+def change_password(form):
+    user = users().get(form.get('id', '').lower())
+    old, _, new = form.get('d', '').partition('|')
+    if user is None or password(user) != old:
+        return 'STIV,0'
+    if len(new) < 6 or not any(c.isalpha() for c in new) or not any(c.isdigit() for c in new):
+        return 'STPI,0'
+    past = passwords(user)
+    if new in past:
+        return 'STPR,%d' % PAST
+    s = state()
+    s['passwords'][user[0].lower()] = [new] + past[:PAST - 1]
+    save_state(s)
+    return 'STPS,0'
+
+
+def forgot_password(query):
+    user = users().get(query.get('id', '').lower())
+    if user is None:
+        return '!'
+    name, _, domain = user[3].partition('@')
+    return 'Your password has been sent to %s***@%s' % (name[:1], domain)
+
+
+def versions():
+    return dict(rows('versions.txt'))
+
+
+def update_file(kind, name):
+    path = data(os.path.join('updates', kind, os.path.basename(name)))
+    if not os.path.isfile(path):
+        return None
+    with open(path, 'rb') as f:
+        return f.read()
 
 
 class Handler(http.server.BaseHTTPRequestHandler):
@@ -96,7 +160,21 @@ class Handler(http.server.BaseHTTPRequestHandler):
                 return login(form)
             if cmd == 'logout':
                 return logout(query)
-        return None
+            if cmd == 'chgpwd':
+                return change_password(form)
+        if page == '/dataservice/bmservicemx.aspx' and cmd == 'Getpwd':
+            return forgot_password(query)
+        if page == '/autoupdateim/auversionflag.aspx':
+            v = versions()
+            reply = '%s%s,%s' % ('C' if v['common_compulsory'] == 'yes' else 'N', v['common_version'], v['common_switch'])
+            return reply + (',%s,%s' % (v['common_host'], v['common_maxgap']) if v['common_host'] else '')
+        if page == '/auimnontradetcp/auversionflag.aspx' and cmd == 'ver':
+            v = versions()
+            return '%s,%s' % (v['order_version'], v['order_switch'])
+        for prefix, kind in (('/autoupdateim/updates/', 'common'), ('/auimnontradetcp/updates/', 'order')):
+            if page.startswith(prefix):
+                return update_file(kind, path[len(prefix):])
+        return market.route(page, query)
 
     def answer(self, form):
         with LOCK:

@@ -80,6 +80,7 @@ public class RememberTests
                 f.Close();
             });
             Login.Login.Auth();
+            LoginManager.SaveAllUserInfo();
         });
         Assert.Equal(new[] { "demo", "demo@123" }, saved);
         Assert.Equal("demo/demo@123", nextName);

@@ -172,7 +172,7 @@ namespace Login
         {
             try
             {
-                string basePath = Path.GetFullPath(filesPathClient).TrimEnd('\\') + "\\";
+                string basePath = Path.GetFullPath(filesPathClient).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
                 string fullPath = Path.GetFullPath(filesPathClient + "\\" + name);
                 return fullPath.StartsWith(basePath, StringComparison.OrdinalIgnoreCase);
             }

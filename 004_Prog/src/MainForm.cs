@@ -15,7 +15,6 @@ namespace Prog
         {
             Text = Application.ProductName + " - " + LoginManager.UserName;
             Icon = Core.Res.Images.AppIcon;
-            IsMdiContainer = true;
             WindowState = FormWindowState.Maximized;
             var menu = new MenuStrip();
             // Commands are found by their type; each command's ID is its item's text.
