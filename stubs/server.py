@@ -11,6 +11,7 @@ POST /dataservice/login.aspx?cmd=login     form: id, pw, v
     PROFILE|<label>|<value>                 one a line of the user's profile
     MKT|<id>|<name>|<1 active, 0 not>       one a market of the broker, in order
     FEATURES|<feature>,<feature>,...        the features granted to the user
+    TOTALSYMBOL|<n>                         the most symbols a list may hold for the user
     RISK1|<text> ... RISK4|<text>           the risk-disclosure lines
   or ERR|<reason>
 GET  /dataservice/login.aspx?cmd=logout&s=<session>       OK, or ERR|<reason>
@@ -100,6 +101,7 @@ def login(form):
     for mid, name in rows('markets.txt'):
         lines.append('MKT|%s|%s|%d' % (mid, name, mid in active))
     lines.append('FEATURES|' + user[6])
+    lines.append('TOTALSYMBOL|' + user[7])
     with open(data('risk.txt'), encoding='utf-8') as f:
         for i, text in enumerate(f.read().splitlines()[:4]):
             lines.append('RISK%d|%s' % (i + 1, text))

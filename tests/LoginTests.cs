@@ -136,6 +136,6 @@ public class SettingsTests
             Ui.Answer(messages);
             Assert.False(Login.UsersControl.GetAuthentication("OK|s2\nMKT|x|NSE|1", null));
         });
-        Assert.Contains("could not be read", messages.Single());
+        Assert.Contains("The sign-in could not be completed", messages.Single());
     }
 }

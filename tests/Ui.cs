@@ -76,6 +76,20 @@ static class Ui
         form.BeginInvoke(new Action(() => step.Item3(form)));
     }
 
+    /// <summary>
+    /// Runs the message loop until the condition holds; fails after 20 seconds.
+    /// </summary>
+    public static void Wait(Func<bool> done)
+    {
+        var end = DateTime.Now.AddSeconds(20);
+        while (!done() && DateTime.Now < end)
+        {
+            Application.DoEvents();
+            Thread.Sleep(20);
+        }
+        Assert.True(done(), "timed out");
+    }
+
     public static T Find<T>(Control parent, string name) where T : Control
     {
         return (T)parent.Controls.Find(name, true).Single();

@@ -4,7 +4,9 @@
  *   PROFILE|<label>|<value>          a line of the user's profile
  *   MKT|<id>|<name>|<1 active, 0 not>  a market of the broker, in order
  *   FEATURES|<feature>,<feature>,... the features granted
+ *   TOTALSYMBOL|<n>                  the most symbols a list may hold
  *   RISK1|<text> … RISK4|<text>      the risk-disclosure lines
+ * Then the symbol master and the index map are downloaded.
  */
 using System;
 using System.Windows.Forms;
@@ -33,6 +35,9 @@ namespace Login
                         case "FEATURES":
                             FeatureMaster.Grant(f[1].Split(','));
                             break;
+                        case "TOTALSYMBOL":
+                            FeatureMaster.TotalSymbol = int.Parse(f[1]);
+                            break;
                         case "RISK1":
                             LoginManager.RiskDisclosure1 = f[1];
                             break;
@@ -47,12 +52,14 @@ namespace Login
                             break;
                     }
                 }
+                Symbols.Symbols.Load();
+                Symbols.SIMap.Load();
                 return true;
             }
             catch (Exception ex)
             {
                 AppLogs.Logs.Write(ex);
-                ConfirmBox.Show("The server's sign-in reply could not be read.", ConfirmBox.Buttons.OK, ConfirmBox.Icons.Error);
+                ConfirmBox.Show("The sign-in could not be completed:\r\n" + ex.Message, ConfirmBox.Buttons.OK, ConfirmBox.Icons.Error);
                 return false;
             }
         }

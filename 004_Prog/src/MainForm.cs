@@ -15,7 +15,7 @@ namespace Prog
         {
             Text = Application.ProductName + " - " + LoginManager.UserName;
             Icon = Core.Res.Images.AppIcon;
-            WindowState = FormWindowState.Maximized;
+            Size = new System.Drawing.Size(1024, 600);
             var menu = new MenuStrip();
             // Commands are found by their type; each command's ID is its item's text.
             foreach (var type in typeof(Command).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(Command)) && !t.IsAbstract))
@@ -24,6 +24,7 @@ namespace Prog
                 menu.Items.Add(command.ID, null, (s, e) => command.Action(null));
             }
             menu.Items.Add("Change Password", null, (s, e) => new Login.Frmchangepassword().ShowDialog(this));
+            menu.Items.Add("DMA CrossOver", null, (s, e) => WorkSpace.Manager.Create("DMACrossOver", null, WindowsBound.Get("DMACrossOver")));
             MainMenuStrip = menu;
             Controls.Add(menu);
         }

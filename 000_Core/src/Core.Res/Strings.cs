@@ -10,6 +10,18 @@ namespace Core.Res
         private static readonly Dictionary<string, string> Table = new Dictionary<string, string>
         {
             { "CHANGEPASSWORD", "Change Password" },
+            { "Exchange", "Exch" },
+            { "Ticker", "Ticker" },
+            { "SYMBOL_TPRICE", "LTP" },
+            { "SYMBOL_CHANGEPC", "%Chg" },
+            { "SPMA_LCls", "Short MA (Last)" },
+            { "LPMA_LCls", "Long MA (Last)" },
+            { "SPMA_PCls", "Short MA (Prev)" },
+            { "LPMA_PCls", "Long MA (Prev)" },
+            { "DMACrossOver", "DMA CrossOver" },
+            { "XCHNOSUBSC", "You have not subscribed to " },
+            { "XCH", " exchange." },
+            { "NOSYMBOLTOWL", "There are no symbols to add to the watchlist." },
         };
 
         /// <summary>

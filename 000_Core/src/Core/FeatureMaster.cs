@@ -9,10 +9,25 @@ namespace Core
     {
         private static readonly HashSet<string> Granted = new HashSet<string>();
 
+        /// <summary>
+        /// The most symbols a list may hold to be offered.
+        /// </summary>
+        public static int TotalSymbol;
+
         public static void Grant(IEnumerable<string> features)
         {
             Granted.Clear();
             Granted.UnionWith(features);
+        }
+
+        /// <summary>
+        /// Whether the feature is granted; when it is not, the user is told so.
+        /// </summary>
+        public static bool Accepted(string feature)
+        {
+            if (Granted.Contains(feature)) return true;
+            ConfirmBox.Show("This feature is not enabled for you.\r\nPlease contact your administrator.", ConfirmBox.Buttons.OK, ConfirmBox.Icons.Information);
+            return false;
         }
     }
 }

@@ -28,6 +28,16 @@ namespace Core
         public static string RiskDisclosure3 = "";
         public static string RiskDisclosure4 = "";
 
+        /// <summary>
+        /// The exchange a screen selects first, by its place among the broker's markets.
+        /// </summary>
+        public static int SetDefaultExchangeID;
+
+        /// <summary>
+        /// The token last selected in any window.
+        /// </summary>
+        public static int LastTokenSelected;
+
         static LoginManager()
         {
             var settings = Config().AppSettings.Settings;

@@ -3,6 +3,7 @@
  * the reply's order, each active or not for this user.
  */
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Core
 {
@@ -30,6 +31,38 @@ namespace Core
             BrokerMarkets.Add(id);
             MarketNames[id] = name;
             if (active) ActiveMarkets.Add(id);
+        }
+
+        public static int GetBrokerMktCount()
+        {
+            return BrokerMarkets.Count;
+        }
+
+        public static int GetBrokerMktID(int index)
+        {
+            return BrokerMarkets[index];
+        }
+
+        public static string GetMarketName(int id)
+        {
+            string name;
+            return MarketNames.TryGetValue(id, out name) ? name : "";
+        }
+
+        /// <summary>
+        /// The id of the market of that name, or 0.
+        /// </summary>
+        public static int GetMarketID(string name)
+        {
+            return MarketNames.FirstOrDefault(p => p.Value == name).Key;
+        }
+
+        /// <summary>
+        /// Whether the user may use the market.
+        /// </summary>
+        public static bool IsActiveMarket(int id)
+        {
+            return ActiveMarkets.Contains(id);
         }
     }
 }

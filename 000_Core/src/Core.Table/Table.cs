@@ -1,0 +1,150 @@
+/*
+ * A virtual grid: it holds no data, each cell it shows asks PaintCell for its text and colour. A
+ * header click sets the sort column and order and asks the owner to sort through SortColumn.
+ */
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Core.Table
+{
+    public class Table
+    {
+        public delegate void OnPaintCell(PaintCellArgs e);
+        public delegate void OnSortColumn();
+        public delegate void OnRowSelectionChanged(int rowIndex);
+        public delegate void OnDoubleClick(int rowIndex);
+
+        public event OnPaintCell PaintCell;
+        public event OnSortColumn SortColumn;
+        public event OnRowSelectionChanged RowSelectionChanged;
+        public event OnDoubleClick DoubleClick;
+
+        public readonly DataGridView Grid;
+        public bool IsDragDropEnable { get; set; }
+        public ContextMenuStrip ContextMenuStripRow { get; set; }
+        public int selectedToken;
+        public string SortColumnId;
+        /// <summary>
+        /// 0 ascending, 1 descending.
+        /// </summary>
+        public int SortOrderColumn;
+
+        private readonly TableManager _tm;
+        private readonly TableColumn[] _columns;
+
+        public Table(TableManager tm, TableColumn[] columns)
+        {
+            _tm = tm;
+            _columns = columns;
+            Grid = new DataGridView
+            {
+                VirtualMode = true,
+                ReadOnly = true,
+                SelectionMode = DataGridViewSelectionMode.FullRowSelect,
+                MultiSelect = false,
+                RowHeadersVisible = false,
+                AllowUserToAddRows = false,
+                AllowUserToDeleteRows = false,
+                Dock = DockStyle.Fill
+            };
+            foreach (var c in columns)
+            {
+                var col = new DataGridViewTextBoxColumn
+                {
+                    Name = c.Id,
+                    HeaderText = Core.Res.Strings.Get(c.Id),
+                    Width = tm.Width(c.Id, c.Width),
+                    Visible = c.Visible,
+                    SortMode = DataGridViewColumnSortMode.NotSortable
+                };
+                if (c.RightAlign) col.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+                Grid.Columns.Add(col);
+            }
+            Grid.CellFormatting += Grid_CellFormatting;
+            Grid.ColumnHeaderMouseClick += Grid_ColumnHeaderMouseClick;
+            Grid.SelectionChanged += Grid_SelectionChanged;
+            Grid.CellDoubleClick += Grid_CellDoubleClick;
+            Grid.CellMouseDown += Grid_CellMouseDown;
+            Grid.ColumnWidthChanged += (s, e) => _tm.SetWidth(_columns[e.Column.Index].Id, e.Column.Width);
+        }
+
+        public int RowCount
+        {
+            get { return Grid.RowCount; }
+            set { Grid.RowCount = value; }
+        }
+
+        /// <summary>
+        /// Repaints, so every visible cell asks PaintCell again.
+        /// </summary>
+        public void InvalidateTable()
+        {
+            Grid.Invalidate();
+        }
+
+        public void ClearSelection(Table t)
+        {
+            t.Grid.ClearSelection();
+        }
+
+        /// <summary>
+        /// The text is the handler's CellValue; the colour its TextColor, else the column's, else
+        /// the grid's.
+        /// </summary>
+        private void Grid_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            if (e.RowIndex < 0 || e.ColumnIndex < 0) return;
+            var column = _columns[e.ColumnIndex];
+            var args = new PaintCellArgs { Row = e.RowIndex, ID = column.Id };
+            if (PaintCell != null) PaintCell(args);
+            e.Value = args.CellValue;
+            e.FormattingApplied = true;
+            e.CellStyle.ForeColor = !args.TextColor.IsEmpty ? args.TextColor
+                : !column.LightColor.IsEmpty ? column.LightColor : Grid.DefaultCellStyle.ForeColor;
+        }
+
+        /// <summary>
+        /// A new column sorts ascending; the same column again switches the order.
+        /// </summary>
+        private void Grid_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Left || e.ColumnIndex < 0) return;
+            var id = _columns[e.ColumnIndex].Id;
+            if (id == SortColumnId)
+            {
+                SortOrderColumn = SortOrderColumn == 0 ? 1 : 0;
+            }
+            else
+            {
+                SortColumnId = id;
+                SortOrderColumn = 0;
+            }
+            if (SortColumn != null) SortColumn();
+            InvalidateTable();
+        }
+
+        private void Grid_SelectionChanged(object sender, System.EventArgs e)
+        {
+            if (Grid.SelectedRows.Count > 0 && RowSelectionChanged != null)
+                RowSelectionChanged(Grid.SelectedRows[0].Index);
+        }
+
+        private void Grid_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex >= 0 && DoubleClick != null) DoubleClick(e.RowIndex);
+        }
+
+        /// <summary>
+        /// A right-click selects the row (which raises RowSelectionChanged when it is a new one)
+        /// and shows the row menu where it was clicked.
+        /// </summary>
+        private void Grid_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Right || e.RowIndex < 0 || e.ColumnIndex < 0) return;
+            Grid.CurrentCell = Grid.Rows[e.RowIndex].Cells[e.ColumnIndex];
+            if (ContextMenuStripRow == null) return;
+            var cell = Grid.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false);
+            ContextMenuStripRow.Show(Grid, new Point(cell.X + e.X, cell.Y + e.Y));
+        }
+    }
+}

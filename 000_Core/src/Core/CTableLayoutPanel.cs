@@ -1,0 +1,11 @@
+/*
+ * A table layout panel of the program's screens.
+ */
+using System.Windows.Forms;
+
+namespace Core
+{
+    public class CTableLayoutPanel : TableLayoutPanel
+    {
+    }
+}

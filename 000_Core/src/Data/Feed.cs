@@ -1,0 +1,75 @@
+/*
+ * The live-data feed: a background thread asks the data server for the quotes of the subscribed
+ * symbols once a second (at once when one is added) and raises "UpdateSymbol" with each token
+ * that came back. A reply line is <token>|<FIELD>=<value>|<FIELD>=<value>|...
+ */
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using Core;
+
+namespace Data
+{
+    public static class Feed
+    {
+        private static readonly Dictionary<int, Dictionary<string, string>> Quotes = new Dictionary<int, Dictionary<string, string>>();
+        private static readonly HashSet<int> Subscribed = new HashSet<int>();
+        private static readonly AutoResetEvent Wake = new AutoResetEvent(false);
+        private static Thread _thread;
+
+        public static void Subscribe(int token)
+        {
+            lock (Quotes)
+            {
+                if (!Subscribed.Add(token)) return;
+                if (_thread == null)
+                {
+                    _thread = new Thread(Run) { IsBackground = true, Name = "Feed" };
+                    _thread.Start();
+                }
+            }
+            Wake.Set();
+        }
+
+        /// <summary>
+        /// The last value of a field of the symbol's quote, or null before its first quote.
+        /// </summary>
+        public static string Get(int token, string field)
+        {
+            lock (Quotes)
+            {
+                Dictionary<string, string> quote;
+                string value;
+                return Quotes.TryGetValue(token, out quote) && quote.TryGetValue(field, out value) ? value : null;
+            }
+        }
+
+        private static void Run()
+        {
+            while (true)
+            {
+                Wake.WaitOne(1000);
+                try
+                {
+                    string tokens;
+                    lock (Quotes) tokens = string.Join(",", Subscribed);
+                    string reply;
+                    using (var wc = new CWC())
+                        reply = wc.DownloadString("https://" + LoginManager.DataServerIP + "/dataservice/quotes.aspx?t=" + tokens);
+                    foreach (var f in reply.Split('\n').Select(l => l.Split('|')).Where(f => f.Length > 1))
+                    {
+                        var token = int.Parse(f[0]);
+                        lock (Quotes)
+                            Quotes[token] = f.Skip(1).Select(p => p.Split('=')).ToDictionary(p => p[0], p => p[1]);
+                        EventManager.Invoke("UpdateSymbol", token);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    AppLogs.Logs.Write(ex);
+                }
+            }
+        }
+    }
+}

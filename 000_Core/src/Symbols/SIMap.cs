@@ -1,0 +1,42 @@
+/*
+ * The indices and sectors of each market and their member symbols, downloaded from the data server
+ * at sign-in. A reply line is <market id>|<M index or SR sector>|<name>|<token>,<token>,...
+ */
+using System.Collections.Generic;
+using System.Linq;
+using Core;
+
+namespace Symbols
+{
+    public static class SIMap
+    {
+        private static List<string[]> _map = new List<string[]>();
+
+        public static void Load()
+        {
+            using (var wc = new CWC())
+                _map = wc.DownloadString("https://" + LoginManager.DataServerIP + "/dataservice/simap.aspx").Split('\n')
+                    .Select(l => l.Split('|')).Where(f => f.Length == 4).ToList();
+        }
+
+        /// <summary>
+        /// The names of the market's indices (kind "M") or sectors (kind "SR").
+        /// </summary>
+        public static string[] Indices(int mid, string kind)
+        {
+            return _map.Where(f => f[0] == mid.ToString() && f[1] == kind).Select(f => f[2]).ToArray();
+        }
+
+        /// <summary>
+        /// The members of an index or sector of the market, else the market's symbols in the user's
+        /// watchlist of that name, else null.
+        /// </summary>
+        public static List<int> MappedTokensList(int mid, string name)
+        {
+            var index = _map.FirstOrDefault(f => f[0] == mid.ToString() && f[2] == name);
+            if (index != null) return index[3].Split(',').Select(int.Parse).ToList();
+            var items = WL.WList.GetWLItems(name);
+            return items == null ? null : items.Where(t => Symbols.MarketID(t) == mid).ToList();
+        }
+    }
+}

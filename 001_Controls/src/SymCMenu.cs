@@ -1,0 +1,31 @@
+/*
+ * The menu of a table row's symbol: its items open the symbol's windows for selectedToken, which
+ * the table sets on row selection.
+ */
+using System.Windows.Forms;
+using Core;
+
+namespace Controls
+{
+    public class SymCMenu
+    {
+        public int selectedToken;
+
+        /// <summary>
+        /// With withQuote, the menu opens the symbol's detailed quote.
+        /// </summary>
+        public ContextMenuStrip MkMenu(bool withQuote)
+        {
+            var menu = new ContextMenuStrip();
+            if (withQuote)
+                menu.Items.Add("Detailed Quote", null, (s, e) => Open("FrmCTXDetailedView", "DETAILEDQUOTE"));
+            return menu;
+        }
+
+        private void Open(string window, string feature)
+        {
+            if (selectedToken <= 0 || !FeatureMaster.Accepted(feature)) return;
+            WorkSpace.Manager.Create(window, selectedToken, WindowsBound.Get(window));
+        }
+    }
+}
