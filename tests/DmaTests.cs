@@ -21,10 +21,19 @@ public class DmaTests
         File.Delete(LoginManager.AllUsersPath + user + ".wl");
     }
 
-    private static DMACrossOver Open(Form main)
+    /// <summary>
+    /// Opens the screen from the main window's menu, acts on it, then closes both.
+    /// </summary>
+    private static void OnScreen(System.Action<DMACrossOver> act)
     {
-        StartTests.MenuItem(main, "DMA CrossOver").PerformClick();
-        return Application.OpenForms.OfType<WSForm>().SelectMany(f => f.Controls.OfType<DMACrossOver>()).Last();
+        Ui.Run(() =>
+        {
+            var main = new Prog.MainForm();
+            main.Show();
+            StartTests.MenuItem(main, "DMA CrossOver").PerformClick();
+            var screen = Application.OpenForms.OfType<WSForm>().SelectMany(f => f.Controls.OfType<DMACrossOver>()).Last();
+            act(screen);
+        });
     }
 
     private static void Apply(Control screen, string shortPeriod, string longPeriod, bool buy)
@@ -53,11 +62,8 @@ public class DmaTests
     public void ApplyListsTheListsCrossoversLiveSortedAndAddsThemToAWatchlist()
     {
         SignIn("demo", "demo@123");
-        Ui.Run(() =>
+        OnScreen(screen =>
         {
-            var main = new Prog.MainForm();
-            main.Show();
-            var screen = Open(main);
             var list = Ui.Find<ComboBox>(screen, "cbwl");
             Assert.Equal("NSE", Ui.Find<ComboBox>(screen, "cbxch").Text);
             Assert.Equal("Underlying FnO Scrips", list.Text);
@@ -89,8 +95,6 @@ public class DmaTests
             Assert.Equal("Crossed", list.Text);
             Apply(screen, "5", "20", false);
             Assert.Equal(NiftySell.Select(Symbols.Symbols.Ticker), Column(screen, 1));
-            screen.FindForm().Close();
-            main.Close();
         });
     }
 
@@ -99,18 +103,13 @@ public class DmaTests
     {
         SignIn("demo", "demo@123");
         var messages = new List<string>();
-        Ui.Run(() =>
+        OnScreen(screen =>
         {
-            var main = new Prog.MainForm();
-            main.Show();
-            var screen = Open(main);
             Ui.Answer(messages);
             Ui.Find<TextBox>(screen, "txtprd1").Text = "";
             Ui.Find<Button>(screen, "btnApply").PerformClick();
             Ui.Answer(messages);
             Apply(screen, "20", "20", true);
-            screen.FindForm().Close();
-            main.Close();
         });
         Assert.Contains("Period value should not be empty", messages[0]);
         Assert.Contains("Long Period value should be greater than Short Period", messages[1]);
@@ -121,11 +120,8 @@ public class DmaTests
     {
         SignIn("basic", "basic@123");
         var messages = new List<string>();
-        Ui.Run(() =>
+        OnScreen(screen =>
         {
-            var main = new Prog.MainForm();
-            main.Show();
-            var screen = Open(main);
             var list = Ui.Find<ComboBox>(screen, "cbwl");
             var items = list.Items.Cast<string>().ToList();
             Assert.Contains("NIFTY 50", items);
@@ -134,8 +130,6 @@ public class DmaTests
             Ui.Answer(messages);
             Ui.Find<ComboBox>(screen, "cbxch").SelectedIndex = 1;
             Assert.False(list.Enabled);
-            screen.FindForm().Close();
-            main.Close();
         });
         Assert.Contains("You have not subscribed to BSE exchange.", messages.Single());
     }
