@@ -33,6 +33,8 @@ public class DmaTests
             StartTests.MenuItem(main, "DMA CrossOver").PerformClick();
             var screen = Application.OpenForms.OfType<WSForm>().SelectMany(f => f.Controls.OfType<DMACrossOver>()).Last();
             act(screen);
+            screen.FindForm().Close();
+            main.Close();
         });
     }
 
@@ -116,7 +118,7 @@ public class DmaTests
     }
 
     [Fact]
-    public void ListsFollowTheUsersMarketsAndSymbolLimit()
+    public void ListsFollowTheUsersMarketsSymbolLimitAndFeatures()
     {
         SignIn("basic", "basic@123");
         var messages = new List<string>();
@@ -127,11 +129,17 @@ public class DmaTests
             Assert.Contains("NIFTY 50", items);
             Assert.DoesNotContain("NIFTY 500", items);
             Assert.DoesNotContain("All Markets", items);
+            list.SelectedItem = "NIFTY 50";
+            Apply(screen, "5", "20", true);
+            Ui.Answer(messages);
+            typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(Ui.All(screen).OfType<DataGridView>().Single(), new object[] { new DataGridViewCellEventArgs(0, 0) });
             Ui.Answer(messages);
             Ui.Find<ComboBox>(screen, "cbxch").SelectedIndex = 1;
             Assert.False(list.Enabled);
         });
-        Assert.Contains("You have not subscribed to BSE exchange.", messages.Single());
+        Assert.Contains("This feature is not enabled for you.", messages[0]);
+        Assert.Contains("You have not subscribed to BSE exchange.", messages[1]);
     }
 
     [Fact]
