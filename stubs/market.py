@@ -17,6 +17,8 @@ DATA (stubs/data/, tab-separated, '#' lines are comments; read once when the ser
                 members are cash tokens (EQ, or COM on MCX).
   history.txt   DATE <yyyyMMdd>,<yyyyMMdd>,...            the trading days, ascending
                 <token> <close>,<close>,...               one close a date (2 decimals, on the tick)
+  volumes.txt   <token> <volume>,<volume>,...             the last days' traded volumes, oldest first
+  overview/<ticker lower-cased>.txt                        a company's overview text
 
 REQUESTS (GET; UTF-8 text, lines joined by \n, numbers invariant with 2 decimals unless said)
   /dataservice/symbols.aspx
@@ -71,6 +73,7 @@ for key, values in rows('history.txt'):
         DATES = values.split(',')
     else:
         CLOSES[int(key)] = [Decimal(v) for v in values.split(',')]
+VOLUMES = {int(t): [int(v) for v in vols.split(',')] for t, vols in rows('volumes.txt')}
 LIVE = {}            # token -> {'ltp', 'open', 'high', 'low', 'vol'}
 RANDOM = random.Random()
 
@@ -88,29 +91,71 @@ def simap(query):
     return '\n'.join('|'.join(r) for r in INDICES)
 
 
+def prev_oi(token):
+    """The previous day's open interest of a future or option: 100-1000 lots, fixed per token."""
+    return random.Random(token).randint(100, 1000) * int(BY_TOKEN[token][9])
+
+
+def flag(new, old):
+    return '+' if new > old else '-' if new < old else ''
+
+
 def quote(token):
-    """Moves the token's live price one random step and answers its quote line."""
+    """Moves the token's live price one random step, trades at it and answers its quote line."""
     sym, close = BY_TOKEN[token], CLOSES[token][-1]
     tick, lot = Decimal(sym[10]), int(sym[9])
+    unit = lot if lot > 1 else 100
     q = LIVE.get(token)
     price = q['ltp'] if q else close
     most = int(price * HALF_PERCENT / tick)
     price = max(tick, price + tick * RANDOM.randint(-most, most))
     if q is None:
-        q = LIVE[token] = {'open': price, 'high': price, 'low': price, 'vol': 0}
+        q = LIVE[token] = {'open': price, 'high': price, 'low': price, 'vol': 0, 'val': 0, 'tick': '',
+                           'book': (0, 0, 0, 0), 'oi': prev_oi(token) if sym[5] != '0' else None}
+        q['ltp'] = close
+    q['tick'] = flag(price, q['ltp']) or q['tick']
     q['ltp'], q['high'], q['low'] = price, max(q['high'], price), min(q['low'], price)
-    q['vol'] += RANDOM.randint(1, 200) * (lot if lot > 1 else 100)
+    qty = RANDOM.randint(1, 200) * unit
+    q['vol'] += qty
+    q['val'] += price * qty
+    old = q['book']
+    book = q['book'] = (max(tick, price - tick * RANDOM.randint(1, 3)), RANDOM.randint(1, 50) * unit,
+                        price + tick * RANDOM.randint(1, 3), RANDOM.randint(1, 50) * unit)
     change = price - close
-    return '%d|SYMBOL_TPRICE=%s|SYMBOL_CHANGE=%s|SYMBOL_CHANGEPC=%s|SYMBOL_OPEN=%s|SYMBOL_HIGH=%s' \
+    line = '%d|SYMBOL_TPRICE=%s|SYMBOL_CHANGE=%s|SYMBOL_CHANGEPC=%s|SYMBOL_OPEN=%s|SYMBOL_HIGH=%s' \
            '|SYMBOL_LOW=%s|SYMBOL_CLOSE=%s|SYMBOL_TOTVOL=%d|SYMBOL_TIME=%s' % (
                token, num(price), num(change), num(change * 100 / close), num(q['open']),
                num(q['high']), num(q['low']), num(close), q['vol'], time.strftime('%H:%M:%S'))
+    line += '|SYMBOL_DATE=%s|SYMBOL_VOLUME=%d|SYMBOL_TOTVAL=%s|SYMBOL_AVG=%s|SYMBOL_TICK=%s' % (
+        time.strftime('%d-%m-%Y'), qty, num(q['val']), num(q['val'] / q['vol']), q['tick'])
+    line += '|SYMBOL_BID=%s|SYMBOL_BIDQTY=%d|SYMBOL_ASK=%s|SYMBOL_ASKQTY=%d|SYMBOL_TOTBID=%d|SYMBOL_TOTASK=%d' % (
+        num(book[0]), book[1], num(book[2]), book[3], book[1] * RANDOM.randint(5, 40), book[3] * RANDOM.randint(5, 40))
+    line += '|SYMBOL_BPF=%s|SYMBOL_BQF=%s|SYMBOL_APF=%s|SYMBOL_AQF=%s' % tuple(
+        flag(n, o) if o else '' for n, o in zip(book, old))
+    if q['oi'] is not None:
+        q['oi'] = max(0, q['oi'] + RANDOM.randint(-50, 50) * lot)
+        line += '|SYMBOL_OI=%d|SYMBOL_CHANGEOI=%d' % (q['oi'], q['oi'] - prev_oi(token))
+    return line
 
 
 def quotes(query):
     asked = [int(t) for t in query.get('t', '').split(',') if re.fullmatch(r'\s*[0-9]+\s*', t)]
     known = [t for t in dict.fromkeys(asked) if t in BY_TOKEN and t in CLOSES]
     return '\n'.join(quote(t) for t in known)
+
+
+def avgvol(query):
+    asked = [int(t) for t in query.get('t', '').split(',') if re.fullmatch(r'\s*[0-9]+\s*', t)]
+    return '\n'.join('%d|%d' % (t, round(sum(VOLUMES[t][-5:]) / len(VOLUMES[t][-5:])))
+                     for t in dict.fromkeys(asked) if t in VOLUMES)
+
+
+def overview(ticker):
+    path = os.path.join(DATA, 'overview', os.path.basename(ticker).lower())
+    if not os.path.isfile(path):
+        return None
+    with open(path, encoding='utf-8') as f:
+        return f.read()
 
 
 def table(market, kind):
@@ -162,9 +207,12 @@ PAGES = {
     '/dataservice/simap.aspx': simap,
     '/dataservice/quotes.aspx': quotes,
     '/dataservice/dmacross.aspx': dmacross,
+    '/dataservice/avgvol.aspx': avgvol,
 }
 
 
 def route(page, query):
+    if page.startswith('/im/company overview/'):
+        return overview(page[len('/im/company overview/'):])
     answer = PAGES.get(page)
     return answer({k.lower(): v for k, v in query.items()}) if answer else None

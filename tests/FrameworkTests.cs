@@ -90,7 +90,7 @@ public class FrameworkTests
             Assert.Equal("DMA CrossOver", host.Text);
             host.Close();
             Assert.Equal(bounds.Size, WindowsBound.Get("DMACrossOver").Size);
-            Assert.Null(WorkSpace.Manager.Create("FrmCTXDetailedView", 11001, WindowsBound.Get("FrmCTXDetailedView")));
+            Assert.Null(WorkSpace.Manager.Create("Frmpeervw", 11001, WindowsBound.Get("Frmpeervw")));
         });
     }
 

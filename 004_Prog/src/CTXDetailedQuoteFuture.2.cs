@@ -196,6 +196,7 @@ namespace Prog
             this.lblSymbol.Name = "lblSymbol";
             this.lblSymbol.Size = new System.Drawing.Size(0, 15);
             this.lblSymbol.TabIndex = 4;
+            this.lblSymbol.Click += new System.EventHandler(this.lblSymbol_Click);
             // 
             // btnBse
             // 

@@ -131,7 +131,7 @@ namespace Prog
         /// </summary>
         private void ThemeChanged()
         {
-            if (Table.Themes.CurrentThemeId() == 1)
+            if (Core.Table.Themes.CurrentThemeId() == 1)
             {
                 pnlMain.BackColor = Color.White;
                 cPanel1.BackColor = Color.FromArgb(230, 230, 230);
@@ -230,7 +230,7 @@ namespace Prog
         {
             Color DarkBack = Color.FromArgb(22, 32, 42);
             Color LightBack = Color.FromArgb(25, 37, 48);
-            if (Table.Themes.CurrentThemeId() == 1)
+            if (Core.Table.Themes.CurrentThemeId() == 1)
             {
                 pnlTechnicalsIndicator.BackColor = Color.FromArgb(0, 175, 240);
                 pnlOverviewIndicator.BackColor = Color.FromArgb(0, 175, 240);
@@ -343,7 +343,7 @@ namespace Prog
                 // Choose a highlight color (strong but not harsh)
                 Color highlightColor;
 
-                if (Table.Themes.CurrentThemeId() == 1)   // Light theme
+                if (Core.Table.Themes.CurrentThemeId() == 1)   // Light theme
                 {
                     highlightColor = Color.Blue;
                 }
@@ -517,7 +517,7 @@ namespace Prog
         {
             bool isDownload;
             var data = GetData($"{_curl}/im/Company Overview/{Symbols.Symbols.Ticker(Token)}.txt", out isDownload);
-            Core.CHMsgConfirmBox.Show(data);
+            Core.ConfirmBox.Show(data);
         }
 
         /// <summary>

@@ -14,6 +14,11 @@ namespace Core
         /// </summary>
         public static int TotalSymbol;
 
+        /// <summary>
+        /// The detailed quote windows open.
+        /// </summary>
+        public static int DQCount;
+
         public static void Grant(IEnumerable<string> features)
         {
             Granted.Clear();

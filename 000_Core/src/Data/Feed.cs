@@ -1,7 +1,10 @@
 /*
  * The live-data feed: a background thread asks the data server for the quotes of the subscribed
- * symbols once a second (at once when one is added) and raises "UpdateSymbol" with each token
- * that came back. A reply line is <token>|<FIELD>=<value>|<FIELD>=<value>|...
+ * symbols once a second (at once when one is added) and raises "UpdateSymbol" and "UpdateSym" with
+ * each token that came back, then "UpdateMBP", "UpdateSTS" and "UpdateLTDateTime" once. A reply
+ * line is <token>|<FIELD>=<value>|<FIELD>=<value>|...
+ * A token is kept while references are held on it (AddRef/Release); one that is only read is kept
+ * until a release of it leaves no reference.
  */
 using System;
 using System.Collections.Generic;
@@ -14,15 +17,47 @@ namespace Data
     public static class Feed
     {
         private static readonly Dictionary<int, Dictionary<string, string>> Quotes = new Dictionary<int, Dictionary<string, string>>();
-        private static readonly HashSet<int> Subscribed = new HashSet<int>();
+        private static readonly Dictionary<int, int> Subscribed = new Dictionary<int, int>();
         private static readonly AutoResetEvent Wake = new AutoResetEvent(false);
         private static Thread _thread;
 
         public static void Subscribe(int token)
         {
+            Subscribe(token, 0);
+        }
+
+        public static void AddRef(IEnumerable<int> tokens)
+        {
+            foreach (var t in tokens.ToList()) Subscribe(t, 1);
+        }
+
+        public static void Release(IEnumerable<int> tokens)
+        {
             lock (Quotes)
             {
-                if (!Subscribed.Add(token)) return;
+                foreach (var t in tokens.ToList())
+                {
+                    int n;
+                    if (!Subscribed.TryGetValue(t, out n)) continue;
+                    if (n > 1) Subscribed[t] = n - 1;
+                    else Subscribed.Remove(t);
+                }
+            }
+        }
+
+        public static bool IsSubscribed(int token)
+        {
+            lock (Quotes) return Subscribed.ContainsKey(token);
+        }
+
+        private static void Subscribe(int token, int refs)
+        {
+            lock (Quotes)
+            {
+                int n;
+                var known = Subscribed.TryGetValue(token, out n);
+                Subscribed[token] = n + refs;
+                if (known) return;
                 if (_thread == null)
                 {
                     _thread = new Thread(Run) { IsBackground = true, Name = "Feed" };
@@ -53,7 +88,8 @@ namespace Data
                 try
                 {
                     string tokens;
-                    lock (Quotes) tokens = string.Join(",", Subscribed);
+                    lock (Quotes) tokens = string.Join(",", Subscribed.Keys);
+                    if (tokens == "") continue;
                     string reply;
                     using (var wc = new CWC())
                         reply = wc.DownloadString("https://" + LoginManager.DataServerIP + "/dataservice/quotes.aspx?t=" + tokens);
@@ -63,7 +99,11 @@ namespace Data
                         lock (Quotes)
                             Quotes[token] = f.Skip(1).Select(p => p.Split('=')).ToDictionary(p => p[0], p => p[1]);
                         EventManager.Invoke("UpdateSymbol", token);
+                        EventManager.Invoke("UpdateSym", token);
                     }
+                    EventManager.Invoke("UpdateMBP", null);
+                    EventManager.Invoke("UpdateSTS", null);
+                    EventManager.Invoke("UpdateLTDateTime", null);
                 }
                 catch (Exception ex)
                 {

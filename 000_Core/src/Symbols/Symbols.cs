@@ -3,8 +3,12 @@
  * sign-in. A reply line is
  *   <token>|<market id>|<ticker>|<name>|<series>|<underlying token>|<expiry>|<strike>|<option type>|<lot size>|<tick size>
  * A cash symbol (EQ, or COM on MCX) has no underlying; a future's underlying is its cash symbol.
+ * The master's series column is the instrument name (EQ, COM, FUTSTK, FUTCOM, OPTSTK, ...); the
+ * series of a derivative (one with an underlying) is XX, as the screens expect.
  */
+using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Core;
 
@@ -50,10 +54,127 @@ namespace Symbols
             return Field(token, 2);
         }
 
-        public static int UnderLyingToken(int token)
+        public static string Name(int token)
+        {
+            return Field(token, 3);
+        }
+
+        /// <summary>
+        /// The master's text of the underlying token ("0" for a cash symbol, "" for an unknown one).
+        /// </summary>
+        public static string UnderLyingToken(int token)
+        {
+            return Field(token, 5);
+        }
+
+        public static string GetInstrumentName(int token)
+        {
+            return Field(token, 4);
+        }
+
+        public static string Series(int token)
+        {
+            return Underlying(token) != 0 ? "XX" : Field(token, 4);
+        }
+
+        /// <summary>
+        /// yyyyMMdd, or "" for a cash symbol.
+        /// </summary>
+        public static string ExpDate(int token)
+        {
+            return Field(token, 6);
+        }
+
+        public static string StrikePrice(int token)
+        {
+            return Field(token, 7);
+        }
+
+        /// <summary>
+        /// CE or PE for an option, else "".
+        /// </summary>
+        public static string OPType(int token)
+        {
+            return Field(token, 8);
+        }
+
+        public static int MktLot(int token)
+        {
+            int lot;
+            return int.TryParse(Field(token, 9), out lot) ? lot : 0;
+        }
+
+        public static double Ticksize(int token)
+        {
+            double tick;
+            return double.TryParse(Field(token, 10), NumberStyles.Float, CultureInfo.InvariantCulture, out tick) ? tick : 0;
+        }
+
+        /// <summary>
+        /// Shows as many decimals as the tick size has, at least two.
+        /// </summary>
+        public static string PriceFormatString(int token)
+        {
+            var tick = Field(token, 10);
+            return "0." + new string('0', Math.Max(2, tick.Length - tick.IndexOf('.') - 1));
+        }
+
+        /// <summary>
+        /// COM for a commodity (MCX) symbol, EQ for the rest.
+        /// </summary>
+        public static string AssetClass(int token)
+        {
+            return MarketID(Underlying(token) != 0 ? Underlying(token) : token) == 3 ? "COM" : "EQ";
+        }
+
+        public static bool IsValidSearchSeries(string series)
+        {
+            return series != "" && series != "XX";
+        }
+
+        private static int Underlying(int token)
         {
             int underlying;
-            return int.TryParse(Field(token, 5), out underlying) ? underlying : 0;
+            return int.TryParse(UnderLyingToken(token), out underlying) ? underlying : 0;
+        }
+
+        private static List<int> Derivatives(int token, string kind)
+        {
+            return _master.Values.Where(f => f[5] == token.ToString() && f[4].StartsWith(kind)).Select(f => int.Parse(f[0])).ToList();
+        }
+
+        public static List<int> UnderlyingOptions(int token)
+        {
+            return Derivatives(token, "OPT");
+        }
+
+        public static int[] UnderlyingFutures(int token)
+        {
+            return Derivatives(token, "FUT").ToArray();
+        }
+
+        public static bool IsUnderlyingFutures(int token)
+        {
+            return UnderlyingFutures(token).Length > 0;
+        }
+
+        /// <summary>
+        /// The market's derivatives (futures and options), or null when it has none.
+        /// </summary>
+        public static List<int> FODerivative(int mid)
+        {
+            var tokens = _master.Values.Where(f => f[1] == mid.ToString() && f[5] != "0").Select(f => int.Parse(f[0])).ToList();
+            return tokens.Count > 0 ? tokens : null;
+        }
+
+        /// <summary>
+        /// The BSE (market 2) cash token of the ticker as text, which is its scrip code; "" when
+        /// BSE has no such symbol.
+        /// </summary>
+        public static string BSEScripCode(int mid, string ticker)
+        {
+            var f = _master.Values.FirstOrDefault(s => s[1] == "2" && s[5] == "0" && s[2] == ticker);
+            return f == null ? "" : f[0];
         }
 
         /// <summary>
@@ -70,7 +191,7 @@ namespace Symbols
         /// </summary>
         public static List<int> CashInFO(int mid)
         {
-            var underlyings = new HashSet<int>(_master.Keys.Select(UnderLyingToken));
+            var underlyings = new HashSet<int>(_master.Keys.Select(Underlying));
             var tokens = (CashTokens(mid) ?? new List<int>()).Where(underlyings.Contains).ToList();
             return tokens.Count > 0 ? tokens : null;
         }

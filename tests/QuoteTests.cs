@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Core;
+using Data;
+using WL;
+using Xunit;
+
+public class QuoteTests
+{
+    private const int RelianceNearFut = 41001;
+
+    private static string Label(Control card, string name)
+    {
+        return Ui.Find<Label>(card, name).Text;
+    }
+
+    private static Control Card(WSForm form)
+    {
+        return form.Controls.OfType<Prog.CTXDetailedQuoteFuture>().Single();
+    }
+
+    [Fact]
+    public void DetailedQuoteShowsTheMastersFactsAndTheFedPriceOncePerToken()
+    {
+        DmaTests.SignIn("demo", "demo@123");
+        var messages = new List<string>();
+        Ui.Run(() =>
+        {
+            var before = FeatureMaster.DQCount;
+            var form = WorkSpace.Manager.Create("FrmCTXDetailedView", RelianceNearFut, WindowsBound.Get("FrmCTXDetailedView"));
+            var card = Card(form);
+            Assert.Equal("RELIANCE/FUTSTK", Label(card, "lblSymbol"));
+            Assert.Equal("Reliance Industries Ltd-NSE", Label(card, "lblCompanyName"));
+            Assert.Equal("575", Label(card, "lblMktLotValue"));
+            Assert.Equal("28-01-2027", Label(card, "lblexpdatevalue"));
+            Assert.Equal(0.05.ToString("0.00"), Label(card, "lblticksizevalue"));
+            Ui.Wait(() => Label(card, "lblCurrentPrice").StartsWith(Data.Symbol.Value(RelianceNearFut, "SYMBOL_TPRICE")) && Data.Symbol.Value(RelianceNearFut, "SYMBOL_TPRICE") != "0.00");
+            Assert.Equal(before + 1, FeatureMaster.DQCount);
+
+            Assert.Same(form, WorkSpace.Manager.Create("FrmCTXDetailedView", RelianceNearFut, WindowsBound.Get("FrmCTXDetailedView")));
+            var other = WorkSpace.Manager.Create("FrmCTXDetailedView", 41004, WindowsBound.Get("FrmCTXDetailedView"));
+            Assert.NotSame(form, other);
+            other.Close();
+
+            Ui.Answer(messages);
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Ui.Find<Label>(card, "lblSymbol"), new object[] { EventArgs.Empty });
+            form.Close();
+            Assert.Equal(before, FeatureMaster.DQCount);
+            Assert.False(Feed.IsSubscribed(RelianceNearFut));
+        });
+        Assert.Contains("Reliance Industries Ltd is a diversified company", messages[0]);
+    }
+
+    [Fact]
+    public void SpreadAndRatioComeFromTheBestAndTotalBidAndAsk()
+    {
+        DmaTests.SignIn("demo", "demo@123");
+        Ui.Run(() =>
+        {
+            var form = WorkSpace.Manager.Create("FrmCTXDetailedView", 41007, WindowsBound.Get("FrmCTXDetailedView"));
+            var card = (Prog.CTXDetailedQuoteFuture)Card(form);
+            Func<string, double> v = f => double.Parse(Data.Symbol.Value(41007, f), System.Globalization.CultureInfo.InvariantCulture);
+            string[] quote = null;
+            Ui.Wait(() =>
+            {
+                var seen = new[] { "SYMBOL_BID", "SYMBOL_ASK", "SYMBOL_TOTBID", "SYMBOL_TOTASK" }.Select(f => Data.Symbol.Value(41007, f)).ToArray();
+                card.RefreshCard();
+                var same = quote != null && seen.SequenceEqual(quote) && seen[0] != "0.00";
+                quote = seen;
+                return same;
+            });
+            float bid = (float)v("SYMBOL_BID"), ask = (float)v("SYMBOL_ASK");
+            Assert.Equal((ask - bid).ToString("0.00"), Label(card, "cLabel1"));
+            Assert.Equal(((ask - bid) / ask * 100f).ToString("N2") + "%", Label(card, "lblBidsOrdersValue"));
+            Assert.Equal((v("SYMBOL_TOTBID") / v("SYMBOL_TOTASK")).ToString("0.00"), Label(card, "lblRatioValue"));
+            form.Close();
+        });
+    }
+
+    [Fact]
+    public void TheFeedKeepsATokenWhileAReferenceIsHeldAndRaisesUpdateSym()
+    {
+        DmaTests.SignIn("demo", "demo@123");
+        var list = new List<int> { 41010 };
+        DataParseSnap.AddOnDemandFnOTokens(list);
+        DataParseSnap.BestAddTokens(list);
+        list.Clear();
+        MBP.AddRef(41010);
+        Assert.True(Feed.IsSubscribed(41010));
+        BList.RemoveViewToken(new List<int> { 41010 });
+        BList.RemoveTradeFnOToken(new List<int> { 41010 });
+        Assert.True(Feed.IsSubscribed(41010));
+        Ui.Run(() =>
+        {
+            var got = new List<object>();
+            EventManager.CommandEventHandler sym = o => got.Add(o);
+            EventManager.Add("UpdateSym", sym);
+            Ui.Wait(() => got.Contains(41010));
+            EventManager.Remove("UpdateSym", sym);
+        });
+        MBP.ReleaseRef(41010);
+        Assert.False(Feed.IsSubscribed(41010));
+    }
+}
