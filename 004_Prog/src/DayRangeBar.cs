@@ -37,21 +37,21 @@ namespace Prog
             var g = e.Graphics;
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
             var format = Symbols.Symbols.PriceFormatString(Token);
-            int left = 10, right = Width - 10, y = Height / 2 - 3;
+            int left = 10, right = Width - 10, y = 24;
             using (var font = new Font("Segoe UI", 8F))
             using (var text = new SolidBrush(Color.Gray))
             using (var bar = new System.Drawing.Drawing2D.LinearGradientBrush(new Rectangle(left, y, Math.Max(1, right - left), 6), Color.FromArgb(220, 53, 69), Color.FromArgb(0, 150, 136), 0f))
             using (var marker = new SolidBrush(Tick == "+" ? Color.Green : Tick == "-" ? Color.Red : Color.Gray))
             {
                 var mid = g.MeasureString(MidValue ?? "", font);
-                g.DrawString(MidValue ?? "", font, text, (Width - mid.Width) / 2, y - mid.Height - 8);
+                g.DrawString(MidValue ?? "", font, text, (Width - mid.Width) / 2, y - mid.Height - 4);
                 g.FillRectangle(bar, left, y, right - left, 6);
                 var x = left + Position * (right - left);
                 g.FillPolygon(marker, new[] { new PointF(x, y + 7), new PointF(x - 6, y + 15), new PointF(x + 6, y + 15) });
                 var low = "L " + MinValue.ToString(format);
                 var high = "H " + MaxValue.ToString(format);
-                g.DrawString(low, font, text, left, y + 16);
-                g.DrawString(high, font, text, right - g.MeasureString(high, font).Width, y + 16);
+                g.DrawString(low, font, text, left, y + 14);
+                g.DrawString(high, font, text, right - g.MeasureString(high, font).Width, y + 14);
             }
         }
     }

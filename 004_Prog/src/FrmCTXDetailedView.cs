@@ -14,7 +14,10 @@ namespace Prog
 
         public FrmCTXDetailedView()
         {
-            ClientSize = new System.Drawing.Size(481, 555);
+            ClientSize = new System.Drawing.Size(500, 600);
+            // The card's value labels take the window's text colour.
+            BackColor = Core.Table.Themes.Color1;
+            ForeColor = Core.Table.Themes.CurrentThemeId() == 1 ? System.Drawing.Color.Black : System.Drawing.Color.White;
         }
 
         public override bool Accept(object args)
