@@ -12,7 +12,7 @@ DATA (stubs/data/, tab-separated, '#' lines are comments; read once when the ser
                 future. Underlying is 0 for EQ/COM, else the EQ/COM token; expiry is empty for
                 EQ/COM; strike and option type are empty. Tokens are unique across markets. A
                 future's ticker is its underlying's ticker: tell the contracts apart by expiry.
-  indices.txt   <market id> <M or SR> <name> <token>,<token>,...
+  indices.txt   <market id> <M or SR> <name> <token>,<token>,... (M rows: three more, see indices.py)
                 M a market index (NIFTY 50, NIFTY 500, NIFTY BANK, SENSEX, BSE 500), SR a sector;
                 members are cash tokens (EQ, or COM on MCX).
   history.txt   DATE <yyyyMMdd>,<yyyyMMdd>,...            the trading days, ascending
@@ -31,7 +31,8 @@ REQUESTS (GET; UTF-8 text, lines joined by \n, numbers invariant with 2 decimals
       are left out. close is the last close in history. Each time a token is quoted its price takes
       a random step of a whole number of ticks within +-0.5% (it starts from the close); open is its
       first live price, high/low the extremes since, volume grows by 1-200 lots (of 100 units when
-      the lot size is 1), time is the server's local time. Prices live as long as the server runs.
+      the lot size is 1), time is the server's local time. A future listed in openint.txt adds
+      |SYMBOL_OI=<int>: from its last day's OI, moved by -20..40 lots on each quote. Prices live as long as the server runs.
   /dataservice/dmacross.aspx?m=<market id>&t=<c|f1|f2|f3>&p1=<short period>&p2=<long period>&s=<b|s>
       <last date>|<previous date>                           the history's last two dates
       <token>|<short MA at last>|<long MA at last>|<short MA at previous>|<long MA at previous>
@@ -71,7 +72,8 @@ for key, values in rows('history.txt'):
         DATES = values.split(',')
     else:
         CLOSES[int(key)] = [Decimal(v) for v in values.split(',')]
-LIVE = {}            # token -> {'ltp', 'open', 'high', 'low', 'vol'}
+LIVE = {}            # token -> {'ltp', 'open', 'high', 'low', 'vol', 'oi'}
+OPENINT = {int(k): int(v) for k, v in rows('openint.txt')}   # future token -> last day's OI
 RANDOM = random.Random()
 
 
@@ -85,7 +87,7 @@ def symbols(query):
 
 
 def simap(query):
-    return '\n'.join('|'.join(r) for r in INDICES)
+    return '\n'.join('|'.join(r[:4]) for r in INDICES)
 
 
 def quote(token):
@@ -101,10 +103,13 @@ def quote(token):
     q['ltp'], q['high'], q['low'] = price, max(q['high'], price), min(q['low'], price)
     q['vol'] += RANDOM.randint(1, 200) * (lot if lot > 1 else 100)
     change = price - close
+    oi = '|SYMBOL_OI=%d' % q.setdefault('oi', OPENINT[token]) if token in OPENINT else ''
+    if oi:
+        q['oi'] = max(0, q['oi'] + RANDOM.randint(-20, 40) * lot)
     return '%d|SYMBOL_TPRICE=%s|SYMBOL_CHANGE=%s|SYMBOL_CHANGEPC=%s|SYMBOL_OPEN=%s|SYMBOL_HIGH=%s' \
-           '|SYMBOL_LOW=%s|SYMBOL_CLOSE=%s|SYMBOL_TOTVOL=%d|SYMBOL_TIME=%s' % (
+           '|SYMBOL_LOW=%s|SYMBOL_CLOSE=%s|SYMBOL_TOTVOL=%d|SYMBOL_TIME=%s%s' % (
                token, num(price), num(change), num(change * 100 / close), num(q['open']),
-               num(q['high']), num(q['low']), num(close), q['vol'], time.strftime('%H:%M:%S'))
+               num(q['high']), num(q['low']), num(close), q['vol'], time.strftime('%H:%M:%S'), oi)
 
 
 def quotes(query):
@@ -166,5 +171,7 @@ PAGES = {
 
 
 def route(page, query):
+    import indices
     answer = PAGES.get(page)
-    return answer({k.lower(): v for k, v in query.items()}) if answer else None
+    query = {k.lower(): v for k, v in query.items()}
+    return answer(query) if answer else indices.route(page, query)

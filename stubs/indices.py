@@ -1,0 +1,115 @@
+"""The indices part of the stand-in server: index list, live index values, index groups, month-end
+closes and the previous day's futures open interest. market.route hands it the pages it does not
+know; every answer is computed from the data files below, market.py's live prices and the request.
+
+DATA (stubs/data/, tab-separated)
+  indices.txt    the rows of kind M carry three more columns: <group> <index token> <base>; an
+                 index's level is base * (sum of its members' prices) / (sum of their closes at the
+                 first history date).
+  idxmonthly.txt <index token> <yyyyMM>:<close>,...       month-end closes, ascending, 16 years
+  openint.txt    <future token> <open interest at the last history date>
+
+REQUESTS (GET; lines joined by \n, numbers invariant with 2 decimals)
+  /dataservice/indices.aspx
+      <index token>|<market id>|<name>                      one line per index, in indices.txt order
+  /dataservice/indexvalues.aspx?t=<index token>,...
+      <token>|INDEX_CURRENTVALUE=<level>|INDEX_CHANGE=<level-close>|INDEX_CHANGE_PERCENT=<percent>
+      |INDEX_INITIALVALUE=<open>|INDEX_HIGH=<high>|INDEX_LOW=<low>|INDEX_LASTCLOSE=<close>
+      (one line) per known asked token. The level is taken from the members' live prices, which
+      each ask moves one step (as a quote does); open from their first live prices, close from
+      their last closes; high and low are the extremes of the levels answered since the start.
+  /api/Masters/Groups/Index/<exchange name>?category=all
+      JSON {"<group>": ["<index name>", ...], ...}: the exchange's indices by group, groups in order
+      of first appearance; {} for an exchange without indices.
+  /dataservice/idxmonthly.aspx?m=<market id>
+      <name>|<last history date yyyyMMdd>|<close at that date>|<yyyyMM>:<close>,...
+      one line per index of the market: its last close and its month-end closes.
+  /dataservice/openint.aspx?t=<underlying token>
+      the sum of openint.txt over the underlying's futures not expired at the last history date (0
+      when it has none).
+"""
+import json
+from decimal import Decimal
+
+import market
+from market import rows, num, CLOSES, LIVE, DATES, SYMBOLS, MARKETS
+
+INDEX = [r for r in market.INDICES if r[1] == 'M' and len(r) > 6]
+BY_TOKEN = {int(r[5]): r for r in INDEX}
+MONTHLY = {int(k): v for k, v in rows('idxmonthly.txt')}
+OPENINT = market.OPENINT
+EXTREMES = {}        # index token -> [high, low]
+
+
+def members(r):
+    return [int(t) for t in r[3].split(',')]
+
+
+def level(r, prices):
+    """The index level for its members' prices (a dict token -> price)."""
+    m = members(r)
+    return Decimal(r[6]) * sum(prices[t] for t in m) / sum(CLOSES[t][0] for t in m)
+
+
+def close_at(r, day):
+    """The index level at the history date of that position."""
+    return level(r, {t: CLOSES[t][day] for t in members(r)})
+
+
+def index_list(query):
+    return '\n'.join('%s|%s|%s' % (r[5], r[0], r[2]) for r in INDEX)
+
+
+def values(query):
+    lines = []
+    for token in dict.fromkeys(int(t) for t in query.get('t', '').split(',') if t.strip().isdigit()):
+        r = BY_TOKEN.get(token)
+        if r is None:
+            continue
+        for t in members(r):
+            market.quote(t)
+        now = level(r, {t: LIVE[t]['ltp'] for t in members(r)})
+        ext = EXTREMES.setdefault(token, [now, now])
+        ext[:] = [max(ext[0], now), min(ext[1], now)]
+        close = close_at(r, -1)
+        lines.append('%d|INDEX_CURRENTVALUE=%s|INDEX_CHANGE=%s|INDEX_CHANGE_PERCENT=%s|INDEX_INITIALVALUE=%s'
+                     '|INDEX_HIGH=%s|INDEX_LOW=%s|INDEX_LASTCLOSE=%s' % (
+                         token, num(now), num(now - close), num((now - close) * 100 / close),
+                         num(level(r, {t: LIVE[t]['open'] for t in members(r)})), num(ext[0]), num(ext[1]),
+                         num(close)))
+    return '\n'.join(lines)
+
+
+def groups(exchange):
+    mid = [k for k, v in MARKETS.items() if v.lower() == exchange]
+    answer = {}
+    for r in INDEX:
+        if [r[0]] == mid:
+            answer.setdefault(r[4], []).append(r[2])
+    return json.dumps(answer)
+
+
+def monthly(query):
+    return '\n'.join('%s|%s|%s|%s' % (r[2], DATES[-1], num(close_at(r, -1)), MONTHLY.get(int(r[5]), ''))
+                     for r in INDEX if r[0] == query.get('m'))
+
+
+def openint(query):
+    u = query.get('t', '')
+    return str(sum(OPENINT.get(int(r[0]), 0) for r in SYMBOLS if r[5] == u and r[6] >= DATES[-1]))
+
+
+PAGES = {
+    '/dataservice/indices.aspx': index_list,
+    '/dataservice/indexvalues.aspx': values,
+    '/dataservice/idxmonthly.aspx': monthly,
+    '/dataservice/openint.aspx': openint,
+}
+GROUPS = '/api/masters/groups/index/'
+
+
+def route(page, query):
+    if page.startswith(GROUPS):
+        return groups(page[len(GROUPS):])
+    answer = PAGES.get(page)
+    return answer(query) if answer else None
