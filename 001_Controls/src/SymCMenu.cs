@@ -22,6 +22,15 @@ namespace Controls
             return menu;
         }
 
+        /// <summary>
+        /// Opens the detailed quote of the index of that name.
+        /// </summary>
+        public void DoubleClickEventIndex(string indexName)
+        {
+            selectedToken = ExData.IndexTokenList.GetIdxToken(indexName);
+            Open("FrmCTXDetailedView", "DETAILEDQUOTE");
+        }
+
         private void Open(string window, string feature)
         {
             if (selectedToken <= 0 || !FeatureMaster.Accepted(feature)) return;

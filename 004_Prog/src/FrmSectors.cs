@@ -138,11 +138,7 @@ namespace Prog
 
 
 			//load indices in market
-			for (int i = 0; i < _indexXch.Keys.Count; i++)
-			{
-				// Adds positions 0 to n-1, where n is the number of mapped indices.
-				_rowVector.Add(i);
-			}
+			FilterIndicesByCategory();
 			_tbl.RowCount = _rowVector.Count;
 
 			UpdateIndex(null);
@@ -258,9 +254,9 @@ namespace Prog
 				_tcCategory.Items.Add(category);
 			}
 
-			// Index 1 is the first category from the service, because All always sits at 0.
-			if (_tcCategory.Items.Count > 0)
-				_tcCategory.SelectedIndex = 1; // Select first category instead of "All"
+			// Index 1 is the first category from the service, because All always sits at 0; All when
+			// the service gave none.
+			_tcCategory.SelectedIndex = _tcCategory.Items.Count > 1 ? 1 : 0; // Select first category instead of "All"
 
 
 		}
@@ -290,12 +286,12 @@ namespace Prog
 			{
 				var chunk = s.Split(',');
 
-				if (chunk.Length < 2 || _indexXch.ContainsKey(chunk[1].Trim())) continue;
+				if (chunk.Length < 2 || _indexXch.ContainsKey(chunk[1].Trim().ToUpper())) continue;
 
 				int X; int.TryParse(chunk[0].Trim(), out X);
 				if (X <= 0) continue;
 
-				_indexXch.Add(chunk[1].Trim(), X);
+				_indexXch.Add(chunk[1].Trim().ToUpper(), X);
 
 			}
 		}
@@ -434,7 +430,7 @@ namespace Prog
 				{
 					foreach (string indexName in _indexXch.Keys)
 					{
-						int indexPos = ExData.Data.Index.IndexPosition(indexName);
+						int indexPos = Data.Index.IndexPosition(indexName);
 						// Only a positive position is kept, shifted down by one; zero or less
 						// means the name was not found.
 						if (indexPos > 0)
@@ -462,7 +458,7 @@ namespace Prog
 					{
 						if (categoryIndices.Contains(indexName))
 						{
-							int indexPos = ExData.Data.Index.IndexPosition(indexName);
+							int indexPos = Data.Index.IndexPosition(indexName);
 							if (indexPos > 0)
 							{
 								_rowVector.Add(indexPos - 1);
@@ -473,9 +469,9 @@ namespace Prog
 				else
 				{
 					// Walks the whole index list, so rows come out in data order.
-					for (int i = 0; i < ExData.Data.Index.Count(); i++)
+					for (int i = 0; i < Data.Index.Count(); i++)
 					{
-						string indexName = ExData.Data.Index.Name(i);
+						string indexName = Data.Index.Name(i);
 						if (categoryIndices.Contains(indexName) && _indexXch.ContainsKey(indexName))
 						{
 							_rowVector.Add(i);
@@ -560,7 +556,7 @@ namespace Prog
 			_tbl.ContextMenuStripRow = _cMenuInd.MkMenu();
 			_rowVector.IsSector = true;
 
-			AppLogs.Logs.Debug("Indices view: Index count - " + ExData.Data.Index.Count());
+			AppLogs.Logs.Debug("Indices view: Index count - " + Data.Index.Count());
 			return;
 
 		}
@@ -573,11 +569,11 @@ namespace Prog
 		{
 			_selectedRow = _rowVector.Token(rowIndex);
 			_cMenuInd.selectedToken = _selectedRow;
-			_cMenuInd.idxname = ExData.Data.Index.Value(ExData.Data.Index.IndexPosition(_selectedRow), "INDEX_NAME");
+			_cMenuInd.idxname = Data.Index.Value(Data.Index.IndexPosition(_selectedRow), "INDEX_NAME");
 			SecCmenu.IdxName = _cMenuInd.idxname;
 			LoginManager.LastTokenSelected = 0;
 			if (_fireIndexChange)
-				EventManager.Invoke("IndicesChanged", ExData.Data.Index.Value(ExData.Data.Index.IndexPosition(_selectedRow), "INDEX_NAME").ToUpper());
+				EventManager.Invoke("IndicesChanged", Data.Index.Value(Data.Index.IndexPosition(_selectedRow), "INDEX_NAME").ToUpper());
 
 		}
 
@@ -617,8 +613,8 @@ namespace Prog
 			int token = _rowVector.Token(e.Row);
 			e.Selected = _selectedRow == token;
 
-			string data = ExData.Data.Index.Value(ExData.Data.Index.IndexPosition(token), e.ID);
-			string indexName = ExData.Data.Index.Name(token).ToUpper().Trim();
+			string data = Data.Index.Value(Data.Index.IndexPosition(token), e.ID);
+			string indexName = Data.Index.Name(token).ToUpper().Trim();
 			int idxTok = ExData.IndexTokenList.GetIdxToken(indexName);
 
 			// Handle display for indices without data
@@ -631,7 +627,7 @@ namespace Prog
 				data = "";
 				try
 				{
-					string mapKey = ExData.Data.Index.Name(token).ToUpper().Trim();
+					string mapKey = Data.Index.Name(token).ToUpper().Trim();
 					if (_indexXch.ContainsKey(mapKey))
 						data = UC.GetMarketName(_indexXch[mapKey]);
 
@@ -661,7 +657,7 @@ namespace Prog
 			{
 				// A current value of zero or less, or one that does not parse, forces the change
 				// to 0.00, which is then left uncoloured.
-				float.TryParse(ExData.Data.Index.Value(ExData.Data.Index.IndexPosition(token), "INDEX_CURRENTVALUE"), out float val);
+				float.TryParse(Data.Index.Value(Data.Index.IndexPosition(token), "INDEX_CURRENTVALUE"), out float val);
 				if (val <= 0)
 					data = "0.00";
 
@@ -704,7 +700,7 @@ namespace Prog
 
 			foreach (int item in futTok)
 			{
-				totalOI += double.Parse(ExData.Data.Symbol.Value(item, "SYMBOL_OI"));
+				totalOI += double.Parse(Data.Symbol.Value(item, "SYMBOL_OI"));
 			}
 
 			return totalOI;
@@ -749,7 +745,7 @@ namespace Prog
 				// Skipped when the filter left no rows.
 				if (_tbl.RowCount > 0)
 				{
-					string selSymbol = ExData.Data.Index.Value(ExData.Data.Index.IndexPosition(_selectedRow), "INDEX_NAME");
+					string selSymbol = Data.Index.Value(Data.Index.IndexPosition(_selectedRow), "INDEX_NAME");
 					EventManager.Invoke("MAINCHART", new ChartSelection(selSymbol.ToUpper()));
 				}
 			}
@@ -780,7 +776,7 @@ namespace Prog
 		{
 			if (rowIndex < 0)
 				return;
-			string sym = ExData.Data.Index.Value(ExData.Data.Index.IndexPosition(_selectedRow), "INDEX_NAME");
+			string sym = Data.Index.Value(Data.Index.IndexPosition(_selectedRow), "INDEX_NAME");
 			if (sym == "") return;
 			_cMenuSym.DoubleClickEventIndex(sym);
 		}
@@ -867,7 +863,7 @@ namespace Prog
 			if (ExData.IndexTokenList.IsIndexAvailable(ulTok))
 			{
 				//Index
-				float.TryParse(ExData.Data.Index.Value(ExData.IndexTokenList.GetIndexPosition(ulTok), "INDEX_CURRENTVALUE"), out float val);
+				float.TryParse(Data.Index.Value(ExData.IndexTokenList.GetIndexPosition(ulTok), "INDEX_CURRENTVALUE"), out float val);
 				return val;
 			}
 			else if (Symbols.Symbols.AssetClass(ulTok) == "CUR")
@@ -879,13 +875,13 @@ namespace Prog
 				}
 				else
 				{
-					float.TryParse(ExData.Data.Symbol.Value(ulTok, tpriceTag), out float val);
+					float.TryParse(Data.Symbol.Value(ulTok, tpriceTag), out float val);
 					return val;
 				}
 			}
 			else
 			{
-				float.TryParse(ExData.Data.Symbol.Value(ulTok, tpriceTag), out float val);
+				float.TryParse(Data.Symbol.Value(ulTok, tpriceTag), out float val);
 				return val;
 			}
 

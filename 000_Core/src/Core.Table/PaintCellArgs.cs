@@ -15,5 +15,13 @@ namespace Core.Table
         /// Left empty, the column's colour is used.
         /// </summary>
         public Color TextColor;
+        /// <summary>
+        /// Shows the cell in the selection's back colour.
+        /// </summary>
+        public bool Selected;
+        /// <summary>
+        /// Left empty, the grid's back colour is used.
+        /// </summary>
+        public Color FillColor;
     }
 }

@@ -3,6 +3,7 @@
  * header click sets the sort column and order and asks the owner to sort through SortColumn.
  */
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Core.Table
@@ -25,12 +26,14 @@ namespace Core.Table
         public int selectedToken;
         public string SortColumnId;
         /// <summary>
-        /// 0 ascending, 1 descending.
+        /// -1 on a column's first click, then 1 and -1 in turn: the owner decides which sign is
+        /// descending.
         /// </summary>
         public int SortOrderColumn;
 
         private readonly TableManager _tm;
         private readonly TableColumn[] _columns;
+        private bool _fillLast;
 
         public Table(TableManager tm, TableColumn[] columns)
         {
@@ -54,7 +57,7 @@ namespace Core.Table
                     Name = c.Id,
                     HeaderText = Core.Res.Strings.Get(c.Id),
                     Width = tm.Width(c.Id, c.Width),
-                    Visible = c.Visible,
+                    Visible = tm.Shown(c.Id, c.Visible),
                     SortMode = DataGridViewColumnSortMode.NotSortable
                 };
                 if (c.RightAlign) col.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
@@ -75,6 +78,43 @@ namespace Core.Table
         }
 
         /// <summary>
+        /// Whether the last visible column takes the width the others leave.
+        /// </summary>
+        public bool FillLastColumn
+        {
+            get { return _fillLast; }
+            set
+            {
+                _fillLast = value;
+                var cols = Grid.Columns.Cast<DataGridViewColumn>().ToList();
+                var last = cols.Where(c => c.Visible).OrderBy(c => c.DisplayIndex).LastOrDefault();
+                foreach (var c in cols)
+                    c.AutoSizeMode = value && c == last ? DataGridViewAutoSizeColumnMode.Fill : DataGridViewAutoSizeColumnMode.NotSet;
+            }
+        }
+
+        /// <summary>
+        /// Lets the user tick the columns to show in the dialog (TableManager.CustomizeTable);
+        /// on OK the table shows them and the manager keeps the choice for tables of its kind.
+        /// </summary>
+        public void Customize(Form dialog)
+        {
+            var list = dialog.Controls.OfType<CheckedListBox>().Single();
+            foreach (var c in _columns)
+                list.Items.Add(Core.Res.Strings.Get(c.Id), Grid.Columns[c.Id].Visible);
+            if (dialog.ShowDialog() == DialogResult.OK)
+            {
+                for (int i = 0; i < _columns.Length; i++)
+                {
+                    _tm.SetShown(_columns[i].Id, list.GetItemChecked(i));
+                    Grid.Columns[_columns[i].Id].Visible = list.GetItemChecked(i);
+                }
+                FillLastColumn = _fillLast;
+            }
+            dialog.Dispose();
+        }
+
+        /// <summary>
         /// Repaints, so every visible cell asks PaintCell again.
         /// </summary>
         public void InvalidateTable()
@@ -89,7 +129,8 @@ namespace Core.Table
 
         /// <summary>
         /// The text is the handler's CellValue; the colour its TextColor, else the column's, else
-        /// the grid's.
+        /// the grid's; the back colour the selection's where the handler says Selected, else its
+        /// FillColor where it gives one.
         /// </summary>
         private void Grid_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
@@ -101,10 +142,12 @@ namespace Core.Table
             e.FormattingApplied = true;
             e.CellStyle.ForeColor = !args.TextColor.IsEmpty ? args.TextColor
                 : !column.LightColor.IsEmpty ? column.LightColor : Grid.DefaultCellStyle.ForeColor;
+            if (args.Selected) e.CellStyle.BackColor = Grid.DefaultCellStyle.SelectionBackColor;
+            else if (!args.FillColor.IsEmpty) e.CellStyle.BackColor = args.FillColor;
         }
 
         /// <summary>
-        /// A new column sorts ascending; the same column again switches the order.
+        /// A new column takes -1; the same column again switches the sign.
         /// </summary>
         private void Grid_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
@@ -112,12 +155,12 @@ namespace Core.Table
             var id = _columns[e.ColumnIndex].Id;
             if (id == SortColumnId)
             {
-                SortOrderColumn = SortOrderColumn == 0 ? 1 : 0;
+                SortOrderColumn = SortOrderColumn > 0 ? -1 : 1;
             }
             else
             {
                 SortColumnId = id;
-                SortOrderColumn = 0;
+                SortOrderColumn = -1;
             }
             if (SortColumn != null) SortColumn();
             InvalidateTable();

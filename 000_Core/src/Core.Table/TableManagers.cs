@@ -16,5 +16,13 @@ namespace Core.Table
                 Managers[key] = tm = new TableManager();
             return tm;
         }
+
+        /// <summary>
+        /// The manager of tables of no particular kind.
+        /// </summary>
+        public static TableManager Get()
+        {
+            return Get("");
+        }
     }
 }

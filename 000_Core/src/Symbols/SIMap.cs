@@ -28,6 +28,15 @@ namespace Symbols
         }
 
         /// <summary>
+        /// The indices of the market of that name as "<market id>, <name>", or null for no market.
+        /// </summary>
+        public static string[] IndicesExchange(string marketName)
+        {
+            int mid = UC.GetMarketID(marketName);
+            return mid == 0 ? null : Indices(mid, "M").Select(n => mid + ", " + n).ToArray();
+        }
+
+        /// <summary>
         /// The members of an index or sector of the market, else the market's symbols in the user's
         /// watchlist of that name, else null.
         /// </summary>

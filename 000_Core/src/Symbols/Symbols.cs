@@ -74,5 +74,26 @@ namespace Symbols
             var tokens = (CashTokens(mid) ?? new List<int>()).Where(underlyings.Contains).ToList();
             return tokens.Count > 0 ? tokens : null;
         }
+    
+        /// <summary>
+        /// The futures of the underlying (a cash symbol or an index token), nearest expiry first.
+        /// </summary>
+        public static int[] UnderlyingFutures(int token)
+        {
+            return _master.Values.Where(f => f[5] == token.ToString() && f[4].StartsWith("FUT")).OrderBy(f => f[6]).Select(f => int.Parse(f[0])).ToArray();
+        }
+
+        public static bool IsUnderlyingFutures(int token)
+        {
+            return UnderlyingFutures(token).Length > 0;
+        }
+
+        /// <summary>
+        /// COM for the commodity market's symbols, else EQ.
+        /// </summary>
+        public static string AssetClass(int token)
+        {
+            return MarketName(token) == "MCX" ? "COM" : "EQ";
+        }
     }
 }
