@@ -25,11 +25,11 @@ namespace Controls
         {
             var cols = new List<TableColumn> { new TableColumn("INDEX_NAME", 100, 0, true, false), new TableColumn("LtdClose", 75, 1, true, true), new TableColumn("Cur1MthRtn", 75, 2, true, true) };
             for (int n = 1; n <= 15; n++)
-                cols.Add(new TableColumn("Yr" + n + "CurMthRtn", 60, n + 2, true, true));
+                cols.Add(new TableColumn("Yr" + n + "CurMthRtn", 72, n + 2, true, true));
             _tbl = new Table(TableManagers.Get("FrmIdxHis"), cols.ToArray());
             _tbl.PaintCell += tbl_PaintCell;
             TableContainer.Controls.Add(_tbl.Grid);
-            Size = new Size(900, 250);
+            Size = new Size(1000, 250);
             for (int i = 0; i < UC.GetBrokerMktCount(); i++)
                 _tcXch.Items.Add(UC.GetMarketName(UC.GetBrokerMktID(i)));
             _tcXch.SelectedIndexChanged += (s, e) => Fill();

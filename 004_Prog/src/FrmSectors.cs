@@ -802,6 +802,7 @@ namespace Prog
 			// FrmSectors
 			// 
 			Name = "FrmSectors";
+			Size = new System.Drawing.Size(860, 250);
 			TableContainer.ResumeLayout(false);
 			ResumeLayout(false);
 
