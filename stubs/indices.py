@@ -1,5 +1,5 @@
 """The indices part of the stand-in server: index list, live index values, index groups, month-end
-closes and the previous day's futures open interest. market.route hands it the pages it does not
+closes, the previous day's futures open interest, and a symbol's close history. market.route hands it the pages it does not
 know; every answer is computed from the data files below, market.py's live prices and the request.
 
 DATA (stubs/data/, tab-separated)
@@ -27,6 +27,9 @@ REQUESTS (GET; lines joined by \n, numbers invariant with 2 decimals)
   /dataservice/openint.aspx?t=<underlying token>
       the sum of openint.txt over the underlying's futures not expired at the last history date (0
       when it has none).
+  /dataservice/closes.aspx?t=<token>
+      <yyyyMMdd>|<close>                                    one line per history date, ascending;
+      nothing for a token without history.
 """
 import json
 from decimal import Decimal
@@ -99,7 +102,13 @@ def openint(query):
     return str(sum(OPENINT.get(int(r[0]), 0) for r in SYMBOLS if r[5] == u and r[6] >= DATES[-1]))
 
 
+def closes(query):
+    t = query.get('t', '')
+    return '\n'.join('%s|%s' % (d, num(c)) for d, c in zip(DATES, CLOSES.get(int(t) if t.isdigit() else 0, [])))
+
+
 PAGES = {
+    '/dataservice/closes.aspx': closes,
     '/dataservice/indices.aspx': index_list,
     '/dataservice/indexvalues.aspx': values,
     '/dataservice/idxmonthly.aspx': monthly,

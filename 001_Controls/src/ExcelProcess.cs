@@ -2,8 +2,10 @@
  * A table to Excel through the clipboard: its rows as tab-separated text (Copy), or as RTD
  * formulas that the program's RTD server keeps live in Excel (Link), each cell naming the
  * column's field as topic and the row's symbol as item: <token>_0 for a symbol, <index name>_1
- * for an index. Also the combined futures open-interest figures that tables and RTD show.
+ * for an index. Also the combined futures open-interest figures that tables and RTD show, and the
+ * static figures of a symbol from its close history (a data server reply line is <yyyyMMdd>|<close>).
  */
+using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -80,6 +82,60 @@ namespace Controls
         {
             double prev = ExData.EODDatas.GetOpenint(underlying);
             return prev > 0 ? GetCombinedOiChg(underlying) * 100 / prev : 0;
+        }
+    
+        private static readonly Dictionary<int, List<KeyValuePair<DateTime, double>>> Closes = new Dictionary<int, List<KeyValuePair<DateTime, double>>>();
+
+        /// <summary>
+        /// Returns in percent over 5 days, a month, a year and since the year's start, the 52-week
+        /// low and high close, and the option type: "NA" where the history does not reach back or
+        /// the data server keeps no such figure (ISIN, volumes, previous open).
+        /// </summary>
+        public static string GetStaticValues(string topic, int token)
+        {
+            var h = History(token);
+            if (topic.ToLower() == "optiontype")
+                return Symbols.Symbols.OPType(token) == "" ? "NA" : Symbols.Symbols.OPType(token);
+            if (h.Count == 0) return "NA";
+            var last = h[h.Count - 1];
+            Func<DateTime, double> closeAt = d => d < h[0].Key ? double.NaN : h.Last(c => c.Key <= d).Value;
+            double v;
+            switch (topic.ToLower())
+            {
+                case "day_five_ret": v = h.Count > 5 ? last.Value / h[h.Count - 6].Value : double.NaN; break;
+                case "mon_one_ret": v = last.Value / closeAt(last.Key.AddMonths(-1)); break;
+                case "one_yer_ret": v = last.Value / closeAt(last.Key.AddYears(-1)); break;
+                case "yer_todate_ret": v = last.Value / closeAt(new DateTime(last.Key.Year - 1, 12, 31)); break;
+                case "blbrplow":
+                case "sblbrphigh":
+                    if (h[0].Key > last.Key.AddYears(-1)) return "NA";
+                    var year = h.Where(c => c.Key > last.Key.AddYears(-1)).Select(c => c.Value);
+                    return (topic.ToLower() == "blbrplow" ? year.Min() : year.Max()).ToString("0.00", CultureInfo.InvariantCulture);
+                default: return "NA";
+            }
+            return double.IsNaN(v) ? "NA" : ((v - 1) * 100).ToString("0.00", CultureInfo.InvariantCulture);
+        }
+
+        private static List<KeyValuePair<DateTime, double>> History(int token)
+        {
+            lock (Closes)
+            {
+                List<KeyValuePair<DateTime, double>> h;
+                if (Closes.TryGetValue(token, out h)) return h;
+                try
+                {
+                    using (var wc = new Core.CWC())
+                        h = wc.DownloadString("https://" + Core.LoginManager.DataServerIP + "/dataservice/closes.aspx?t=" + token).Split('\n')
+                            .Select(l => l.Split('|')).Where(f => f.Length == 2)
+                            .Select(f => new KeyValuePair<DateTime, double>(DateTime.ParseExact(f[0], "yyyyMMdd", CultureInfo.InvariantCulture), double.Parse(f[1], CultureInfo.InvariantCulture))).ToList();
+                }
+                catch (Exception ex)
+                {
+                    AppLogs.Logs.Write(ex);
+                    return new List<KeyValuePair<DateTime, double>>();
+                }
+                return Closes[token] = h;
+            }
         }
     }
 }

@@ -1,6 +1,7 @@
 /*
- * The start: the files of a finished update take effect, then sign-in, the risk disclosure and the
- * main window.
+ * The start: the files of a finished update take effect, then sign-in, the Excel RTD server's
+ * registration and data service (until the main window closes), the risk disclosure and the main
+ * window.
  */
 using System;
 using System.IO;
@@ -17,9 +18,13 @@ namespace Prog
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             if (!Login.Login.Auth()) return;
+            RTDRegistration.RegisterRTD();
+            var rtd = new RTDDataService();
+            rtd.Start();
             using (var disclosure = new RiskDisclosure())
                 disclosure.ShowDialog();
             Application.Run(new MainForm());
+            rtd.Stop();
         }
 
         /// <summary>

@@ -141,6 +141,8 @@ namespace Prog
                 {
                     if (_running)
                         Logs.Error(String.Format("Pipe server error: {0}", ex.Message));
+                    // Waits 5 s (less when stopping) before trying again.
+                    for (int i = 0; i < 50 && _running; i++) Thread.Sleep(100);
                 }
                 finally
                 {

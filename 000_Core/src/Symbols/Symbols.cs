@@ -76,6 +76,27 @@ namespace Symbols
         }
     
         /// <summary>
+        /// yyyyMMdd; empty for a cash symbol.
+        /// </summary>
+        public static string ExpDate(int token)
+        {
+            return Field(token, 6);
+        }
+
+        public static string StrikePrice(int token)
+        {
+            return Field(token, 7);
+        }
+
+        /// <summary>
+        /// CE or PE; empty for other than options.
+        /// </summary>
+        public static string OPType(int token)
+        {
+            return Field(token, 8);
+        }
+
+        /// <summary>
         /// The futures of the underlying (a cash symbol or an index token), nearest expiry first.
         /// </summary>
         public static int[] UnderlyingFutures(int token)
