@@ -32,7 +32,7 @@ public class RtdTests
         Assert.Matches(@"^\d+\.\d\d$", AskLive("SYMBOL_TPRICE|11001_0"));
         Assert.Equal("21470.51", AskLive("INDEX_LASTCLOSE|NIFTY 50_1"));
         Assert.Equal("BSE", Ask("exchange|500010_0"));
-        Assert.Equal("NSE", Ask("exchange|SENSEX_1"));
+        Assert.Equal("NSE", Ask("exchange|NIFTY 50_1"));
         Assert.True(double.Parse(AskLive("combinedfutoi|NIFTY 50_1")) > 0);
         Assert.Equal("FORMAT_ERROR", Ask("SYMBOL_TPRICE"));
         Assert.Equal("ITEM_ERROR", Ask("SYMBOL_TPRICE|11001"));
