@@ -20,7 +20,7 @@ namespace Controls
         {
             var menu = new ContextMenuStrip();
             menu.Items.Add("Detailed Quote", null, (s, e) => new SymCMenu().DoubleClickEventIndex(idxname));
-            menu.Items.Add("Support & Resistance", null, (s, e) =>
+            menu.Items.Add("Support/Resistance Levels", null, (s, e) =>
             {
                 if (!string.IsNullOrEmpty(idxname) && FeatureMaster.Accepted("SRSLEVELS"))
                     WorkSpace.Manager.Create("FrmSRSLevels", idxname, WindowsBound.Get("FrmSRSLevels"));

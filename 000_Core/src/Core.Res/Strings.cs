@@ -35,7 +35,7 @@ namespace Core.Res
             { "CombinedFutOI", "Combined Fut OI" },
             { "COMBINEDFUTOICHGPER", "Fut OI %Chg" },
             { "CUSTOMIZE", "Customize" },
-            { "RSISECTOR", "S&R Levels" },
+            { "RSISECTOR", "S/R Levels" },
             { "CHART", "Chart" },
             { "COPYTOEXCEL", "Copy to Excel" },
             { "LINKTOEXCEL", "Link to Excel" },
