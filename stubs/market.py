@@ -12,7 +12,7 @@ DATA (stubs/data/, tab-separated, '#' lines are comments; read once when the ser
                 future. Underlying is 0 for EQ/COM, else the EQ/COM token; expiry is empty for
                 EQ/COM; strike and option type are empty. Tokens are unique across markets. A
                 future's ticker is its underlying's ticker: tell the contracts apart by expiry.
-  indices.txt   <market id> <M or SR> <name> <token>,<token>,...
+  indices.txt   <market id> <M or SR> <name> <token>,<token>,... (M rows: three more, see indices.py)
                 M a market index (NIFTY 50, NIFTY 500, NIFTY BANK, SENSEX, BSE 500), SR a sector;
                 members are cash tokens (EQ, or COM on MCX).
   history.txt   DATE <yyyyMMdd>,<yyyyMMdd>,...            the trading days, ascending
@@ -33,7 +33,12 @@ REQUESTS (GET; UTF-8 text, lines joined by \n, numbers invariant with 2 decimals
       are left out. close is the last close in history. Each time a token is quoted its price takes
       a random step of a whole number of ticks within +-0.5% (it starts from the close); open is its
       first live price, high/low the extremes since, volume grows by 1-200 lots (of 100 units when
-      the lot size is 1), time is the server's local time. Prices live as long as the server runs.
+      the lot size is 1), time is the server's local time. Then |SYMBOL_DATE=<dd-MM-yyyy>
+      |SYMBOL_VOLUME=<last trade qty>|SYMBOL_TOTVAL=<traded value>|SYMBOL_AVG=<value/volume>
+      |SYMBOL_TICK=<+ or - against the previous price>|SYMBOL_BID|BIDQTY|ASK|ASKQTY (a book 1-3 ticks
+      around the price)|SYMBOL_TOTBID|TOTASK|SYMBOL_BPF|BQF|APF|AQF (+/- against the previous book);
+      a future or option adds |SYMBOL_OI|SYMBOL_CHANGEOI (against prev_oi: openint.txt's last day's
+      OI, else fixed per token). Prices live as long as the server runs.
   /dataservice/dmacross.aspx?m=<market id>&t=<c|f1|f2|f3>&p1=<short period>&p2=<long period>&s=<b|s>
       <last date>|<previous date>                           the history's last two dates
       <token>|<short MA at last>|<long MA at last>|<short MA at previous>|<long MA at previous>
@@ -74,7 +79,8 @@ for key, values in rows('history.txt'):
     else:
         CLOSES[int(key)] = [Decimal(v) for v in values.split(',')]
 VOLUMES = {int(t): [int(v) for v in vols.split(',')] for t, vols in rows('volumes.txt')}
-LIVE = {}            # token -> {'ltp', 'open', 'high', 'low', 'vol'}
+LIVE = {}            # token -> {'ltp', 'open', 'high', 'low', 'vol', 'oi', ...}
+OPENINT = {int(k): int(v) for k, v in rows('openint.txt')}   # future token -> last day's OI
 RANDOM = random.Random()
 
 
@@ -88,12 +94,12 @@ def symbols(query):
 
 
 def simap(query):
-    return '\n'.join('|'.join(r) for r in INDICES)
+    return '\n'.join('|'.join(r[:4]) for r in INDICES)
 
 
 def prev_oi(token):
-    """The previous day's open interest of a future or option: 100-1000 lots, fixed per token."""
-    return random.Random(token).randint(100, 1000) * int(BY_TOKEN[token][9])
+    """The previous day's open interest of a future or option: openint.txt's, else 100-1000 lots fixed per token."""
+    return OPENINT.get(token) or random.Random(token).randint(100, 1000) * int(BY_TOKEN[token][9])
 
 
 def flag(new, old):
@@ -212,7 +218,9 @@ PAGES = {
 
 
 def route(page, query):
+    import indices
     if page.startswith('/im/company overview/'):
         return overview(page[len('/im/company overview/'):])
     answer = PAGES.get(page)
-    return answer({k.lower(): v for k, v in query.items()}) if answer else None
+    query = {k.lower(): v for k, v in query.items()}
+    return answer(query) if answer else indices.route(page, query)

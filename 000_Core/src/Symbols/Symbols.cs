@@ -140,7 +140,7 @@ namespace Symbols
 
         private static List<int> Derivatives(int token, string kind)
         {
-            return _master.Values.Where(f => f[5] == token.ToString() && f[4].StartsWith(kind)).Select(f => int.Parse(f[0])).ToList();
+            return _master.Values.Where(f => f[5] == token.ToString() && f[4].StartsWith(kind)).OrderBy(f => f[6]).Select(f => int.Parse(f[0])).ToList();
         }
 
         public static List<int> UnderlyingOptions(int token)
