@@ -9,12 +9,14 @@ DATA (stubs/data/, tab-separated, '#' lines are comments; read once when the ser
   symbols.txt   <token> <market id> <ticker> <name> <series> <underlying token> <expiry yyyyMMdd>
                 <strike> <option type> <lot size> <tick size>
                 series: EQ cash equity, FUTSTK stock future, COM commodity spot, FUTCOM commodity
-                future. Underlying is 0 for EQ/COM, else the EQ/COM token; expiry is empty for
-                EQ/COM; strike and option type are empty. Tokens are unique across markets. A
+                future, OPTSTK/OPTIDX stock/index option (underlying: its stock, or the index token
+                of indexdays.txt). Underlying is 0 for EQ/COM, else the EQ/COM token; expiry is empty
+                for EQ/COM; strike and option type are empty but for options. Tokens are unique across markets. A
                 future's ticker is its underlying's ticker: tell the contracts apart by expiry.
   indices.txt   <market id> <M or SR> <name> <token>,<token>,...
                 M a market index (NIFTY 50, NIFTY 500, NIFTY BANK, SENSEX, BSE 500), SR a sector;
                 members are cash tokens (EQ, or COM on MCX).
+  pivots.py serves the pages and data files it describes at its top.
   history.txt   DATE <yyyyMMdd>,<yyyyMMdd>,...            the trading days, ascending
                 <token> <close>,<close>,...               one close a date (2 decimals, on the tick)
 
@@ -166,5 +168,6 @@ PAGES = {
 
 
 def route(page, query):
-    answer = PAGES.get(page)
+    import pivots
+    answer = PAGES.get(page) or pivots.PAGES.get(page)
     return answer({k.lower(): v for k, v in query.items()}) if answer else None

@@ -12,6 +12,7 @@ POST /dataservice/login.aspx?cmd=login     form: id, pw, v
     MKT|<id>|<name>|<1 active, 0 not>       one a market of the broker, in order
     FEATURES|<feature>,<feature>,...        the features granted to the user
     TOTALSYMBOL|<n>                         the most symbols a list may hold for the user
+    TOTALDETAILQUOTE|<n>                    the most symbol windows (Symbol R&S) open at once
     RISK1|<text> ... RISK4|<text>           the risk-disclosure lines
   or ERR|<reason>
 GET  /dataservice/login.aspx?cmd=logout&s=<session>       OK, or ERR|<reason>
@@ -102,6 +103,7 @@ def login(form):
         lines.append('MKT|%s|%s|%d' % (mid, name, mid in active))
     lines.append('FEATURES|' + user[6])
     lines.append('TOTALSYMBOL|' + user[7])
+    lines.append('TOTALDETAILQUOTE|' + user[8])
     with open(data('risk.txt'), encoding='utf-8') as f:
         for i, text in enumerate(f.read().splitlines()[:4]):
             lines.append('RISK%d|%s' % (i + 1, text))

@@ -5,6 +5,7 @@
  *   MKT|<id>|<name>|<1 active, 0 not>  a market of the broker, in order
  *   FEATURES|<feature>,<feature>,... the features granted
  *   TOTALSYMBOL|<n>                  the most symbols a list may hold
+ *   TOTALDETAILQUOTE|<n>             the most symbol windows open at once
  *   RISK1|<text> … RISK4|<text>      the risk-disclosure lines
  * Then the symbol master and the index map are downloaded.
  */
@@ -37,6 +38,9 @@ namespace Login
                             break;
                         case "TOTALSYMBOL":
                             FeatureMaster.TotalSymbol = int.Parse(f[1]);
+                            break;
+                        case "TOTALDETAILQUOTE":
+                            FeatureMaster.TotalDetailQuote = int.Parse(f[1]);
                             break;
                         case "RISK1":
                             LoginManager.RiskDisclosure1 = f[1];

@@ -22,6 +22,18 @@ namespace Core.Res
             { "XCHNOSUBSC", "You have not subscribed to " },
             { "XCH", " exchange." },
             { "NOSYMBOLTOWL", "There are no symbols to add to the watchlist." },
+            { "RSL", "RSL" },
+            { "RSI", "Support & Resistance" },
+            { "SYMBOLSELECTOR", "Select Symbol" },
+            { "SRL3", "Resistance 3" },
+            { "SRL2", "Resistance 2" },
+            { "SRL1", "Resistance 1" },
+            { "PP", "Pivot Point" },
+            { "SSL1", "Support 1" },
+            { "SSL2", "Support 2" },
+            { "SSL3", "Support 3" },
+            { "FrmSRSLevels", "S/R Levels" },
+            { "BROKERWATCHLIST", "Import Watchlist" },
         };
 
         /// <summary>

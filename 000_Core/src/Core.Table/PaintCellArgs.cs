@@ -15,5 +15,9 @@ namespace Core.Table
         /// Left empty, the column's colour is used.
         /// </summary>
         public Color TextColor;
+        /// <summary>
+        /// Left empty, the cell keeps the grid's back colour.
+        /// </summary>
+        public Color FillColor;
     }
 }

@@ -82,6 +82,14 @@ namespace Core.Table
             Grid.Invalidate();
         }
 
+        /// <summary>
+        /// Takes the column widths kept in the table manager again.
+        /// </summary>
+        public void Customize(TableManager tm)
+        {
+            foreach (DataGridViewColumn c in Grid.Columns) c.Width = tm.Width(c.Name, c.Width);
+        }
+
         public void ClearSelection(Table t)
         {
             t.Grid.ClearSelection();
@@ -101,6 +109,7 @@ namespace Core.Table
             e.FormattingApplied = true;
             e.CellStyle.ForeColor = !args.TextColor.IsEmpty ? args.TextColor
                 : !column.LightColor.IsEmpty ? column.LightColor : Grid.DefaultCellStyle.ForeColor;
+            if (!args.FillColor.IsEmpty) e.CellStyle.BackColor = args.FillColor;
         }
 
         /// <summary>

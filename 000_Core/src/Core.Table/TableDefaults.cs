@@ -11,5 +11,10 @@ namespace Core.Table
         public static readonly Color PriceDark = Color.FromArgb(255, 215, 0);
         public static readonly Color ChangeUpColor = Color.Green;
         public static readonly Color ChangeDownColor = Color.Red;
+        /// <summary>
+        /// Cell fills of a price that has risen to, or fallen to, a level.
+        /// </summary>
+        public static readonly Color TickUp = Color.FromArgb(153, 230, 153);
+        public static readonly Color TickDown = Color.FromArgb(255, 170, 170);
     }
 }

@@ -14,6 +14,12 @@ namespace Core
         /// </summary>
         public static int TotalSymbol;
 
+        /// <summary>
+        /// The most symbol windows (Symbol R&S) the user may have open, and how many are open.
+        /// </summary>
+        public static int TotalDetailQuote;
+        public static int RSCount;
+
         public static void Grant(IEnumerable<string> features)
         {
             Granted.Clear();

@@ -28,6 +28,31 @@ namespace Symbols
         }
 
         /// <summary>
+        /// The names of every market's indices.
+        /// </summary>
+        public static string[] Indices()
+        {
+            return _map.Where(f => f[1] == "M").Select(f => f[2]).ToArray();
+        }
+
+        /// <summary>
+        /// The user's own indices: their watchlists.
+        /// </summary>
+        public static List<string> CustomIndex
+        {
+            get { return WL.WList.GetWL().ToList(); }
+        }
+
+        /// <summary>
+        /// The market of the index or sector of that name (the first one listed), or 0.
+        /// </summary>
+        public static int IndexMarketID(string name)
+        {
+            var index = _map.FirstOrDefault(f => f[2] == name);
+            return index == null ? 0 : int.Parse(index[0]);
+        }
+
+        /// <summary>
         /// The members of an index or sector of the market, else the market's symbols in the user's
         /// watchlist of that name, else null.
         /// </summary>
