@@ -96,9 +96,8 @@ namespace SDlg
                         ConfirmBox.Show("File is Empty.");
                         return;
                     }
-                    // Splits only on CRLF or CR, so a file using bare LF endings stays one element
-                    // and is reported as having no valid data.
-                    string[] str = nList.Split(new[] { "\r\n", "\r" }, StringSplitOptions.RemoveEmptyEntries);
+                    // Splits on CRLF, CR or LF line ends.
+                    string[] str = nList.Split(new[] { "\r\n", "\r", "\n" }, StringSplitOptions.RemoveEmptyEntries);
                     if (str.Length == 0)
                     {
                         ConfirmBox.Show("File is Empty.");

@@ -1,0 +1,212 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Controls;
+using Core;
+using Prog;
+using Xunit;
+
+public class PivotTests
+{
+    private static readonly string Data = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/data/"));
+
+    /// <summary>
+    /// The token's high, low and close over the stand-in's dates that pass the filter.
+    /// </summary>
+    private static decimal[] Hlc(int token, Func<string, bool> dates)
+    {
+        var rows = File.ReadAllLines(Data + "highlow.txt").Where(l => !l.StartsWith("#")).Select(l => l.Split('\t')).ToList();
+        var days = rows[0][1].Split(',');
+        var pairs = rows.First(r => r[0] == token.ToString())[1].Split(',').Select(p => p.Split(':').Select(decimal.Parse).ToArray())
+            .Where((p, i) => dates(days[i])).ToList();
+        var history = File.ReadAllLines(Data + "history.txt").Select(l => l.Split('\t')).ToList();
+        var all = history.First(r => r[0] == "DATE")[1].Split(',');
+        var close = decimal.Parse(history.First(r => r[0] == token.ToString())[1].Split(',')[Array.IndexOf(all, days.Last(dates))]);
+        return new[] { pairs.Max(p => p[0]), pairs.Min(p => p[1]), close };
+    }
+
+    /// <summary>
+    /// R3, R2, R1, PP, S1, S2, S3 by the Classic method, then by the Fibonacci one.
+    /// </summary>
+    private static string[][] Levels(decimal[] hlc)
+    {
+        decimal h = hlc[0], l = hlc[1], pp = (h + l + hlc[2]) / 3, r = h - l;
+        Func<decimal[], string[]> text = v => v.Select(x => x.ToString("F2", CultureInfo.InvariantCulture)).ToArray();
+        return new[]
+        {
+            text(new[] { h + 2 * (pp - l), pp + r, 2 * pp - l, pp, 2 * pp - h, pp - r, l - 2 * (h - pp) }),
+            text(new[] { pp + r, pp + 0.618m * r, pp + 0.382m * r, pp, pp - 0.382m * r, pp - 0.618m * r, pp - r })
+        };
+    }
+
+    private static string[] Column(DataGridView grid, int column)
+    {
+        return Enumerable.Range(0, 7).Select(i => (string)grid.Rows[i].Cells[column].FormattedValue).ToArray();
+    }
+
+    [Fact]
+    public void SupportAndResistanceShowsThePickedSymbolsLevelsByPeriodAndMethod()
+    {
+        DmaTests.SignIn("demo", "demo@123");
+        Ui.Run(() =>
+        {
+            var main = new MainForm();
+            main.Show();
+            StartTests.MenuItem(main, "Support & Resistance").PerformClick();
+            var screen = Application.OpenForms.OfType<WSForm>().SelectMany(f => f.Controls.OfType<RSI>()).Last();
+            var picker = Ui.All(screen).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Name == "PICKER");
+            Ui.On<SDlg.SymbolsSelectionDialog>(d =>
+            {
+                Ui.Find<TextBox>(d, "txtSymbol").Text = "RELIANCE.EQ-NSE";
+                Ui.Click(d, "OK");
+            });
+            picker.PerformClick();
+            var grids = Ui.All(screen).OfType<DataGridView>().ToList();
+            var day = Levels(Hlc(11001, d => d == "20261217"));
+            Assert.Equal(day[0], Column(grids[0], 1));
+            Assert.Equal(day[1], Column(grids[0], 2));
+            Assert.Equal("Pivot Point", Column(grids[0], 0)[3]);
+            Assert.StartsWith("RSL - NSE.RELIANCE @ ", screen.FindForm().Text);
+            Ui.All(screen).OfType<TabControl>().Single().SelectedIndex = 2;
+            Assert.Equal(Levels(Hlc(11001, d => d.StartsWith("202611")))[0], Column(grids[2], 1));
+
+            var title = screen.FindForm().Text;
+            Ui.On<SDlg.SymbolsSelectionDialog>(d => Ui.Click(d, "Cancel"));
+            picker.PerformClick();
+            Assert.Equal(title.Substring(0, 20), screen.FindForm().Text.Substring(0, 20));
+            Assert.Equal(day[0], Column(grids[0], 1));
+            screen.FindForm().Close();
+            main.Close();
+        });
+    }
+
+    [Fact]
+    public void ALevelIsFilledOncePriceReachesItAndThePivotRowByItsSide()
+    {
+        DmaTests.SignIn("demo", "demo@123");
+        Ui.Run(() =>
+        {
+            var rsi = new RSI();
+            var data = new RSI.RSIData { pp = 100, rl1 = 105, rl2 = 110, rl3 = 115, sl1 = 95, sl2 = 90, sl3 = 85, frl1 = 103, fsl1 = 97 };
+            Func<string, int, string, System.Drawing.Color> fill = (price, row, id) =>
+            {
+                typeof(RSI).GetField("_price", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(rsi, price);
+                var e = new Core.Table.PaintCellArgs { Row = row, ID = id };
+                typeof(RSI).GetMethod("tbl_PaintCell", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(rsi, new object[] { e, data });
+                return e.FillColor;
+            };
+            Assert.Equal(Core.Table.TableDefaults.TickUp, fill("106", 2, "Classic"));
+            Assert.True(fill("106", 1, "Classic").IsEmpty);
+            Assert.Equal(Core.Table.TableDefaults.TickUp, fill("103", 2, "Fibonacci"));
+            Assert.Equal(Core.Table.TableDefaults.TickDown, fill("94", 4, "Classic"));
+            Assert.True(fill("96", 4, "Classic").IsEmpty);
+            Assert.True(fill("0", 4, "Classic").IsEmpty);
+            data.pp = 0;
+            Assert.Equal(System.Drawing.Color.FromArgb(204, 255, 153), fill("2", 3, "Classic"));
+            rsi.Dispose();
+        });
+    }
+
+    [Fact]
+    public void TheStandInsLevelsComeIntoTheLevelRecords()
+    {
+        DmaTests.SignIn("demo", "demo@123");
+        var d = ExData.EODDatas.GetMRSdata(1, "RELIANCEEQ");
+        var day = Levels(Hlc(11001, x => x == "20261217"));
+        Assert.Equal(day[0], new[] { d.rl3, d.rl2, d.rl1, d.pp, d.sl1, d.sl2, d.sl3 });
+        Assert.Equal(day[1], new[] { d.frl3, d.frl2, d.frl1, d.pp, d.fsl1, d.fsl2, d.fsl3 });
+        var w = ExData.EODDatas.GetWkMnRslData(11001);
+        var f = ExData.EODDatas.GetFiboWkMnRslData(11001);
+        var week = Levels(Hlc(11001, x => string.CompareOrdinal(x, "20261207") >= 0 && string.CompareOrdinal(x, "20261211") <= 0));
+        Func<float[], string[]> text = v => v.Select(x => x.ToString("F2", CultureInfo.InvariantCulture)).ToArray();
+        Assert.Equal(week[0], text(new[] { w.Wrl3, w.Wrl2, w.Wrl1, w.Wpp, w.Wsl1, w.Wsl2, w.Wsl3 }));
+        Assert.Equal(week[1], text(new[] { f.Wrl3, f.Wrl2, f.Wrl1, f.Wpp, f.Wsl1, f.Wsl2, f.Wsl3 }));
+        Assert.Equal(Levels(Hlc(11001, x => x.StartsWith("202611")))[1][6], f.Msl3.ToString("F2", CultureInfo.InvariantCulture));
+        Assert.Null(ExData.EODDatas.GetWkMnRslData(41001));
+        Assert.Null(ExData.EODDatas.GetMRSdata(1, "NOSUCHEQ").pp);
+    }
+
+    private static FrmSymRS[] SymRS()
+    {
+        return Application.OpenForms.OfType<FrmSymRS>().ToArray();
+    }
+
+    [Fact]
+    public void SymbolRsFollowsTheLtpComesToFrontClosesOnEscAndKeepsItsBounds()
+    {
+        DmaTests.SignIn("demo", "demo@123");
+        Ui.Run(() =>
+        {
+            var menu = new SymCMenu { selectedToken = 11001 }.MkMenu(true);
+            menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "Symbol R&S").PerformClick();
+            var form = SymRS().Single();
+            Assert.StartsWith("RSL - NSE.RELIANCE @ ", form.Text);
+            var title = form.Text;
+            Ui.Wait(() => form.Text != title);
+            menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "Symbol R&S").PerformClick();
+            Assert.Same(form, SymRS().Single());
+            form.Bounds = new System.Drawing.Rectangle(130, 140, 450, 330);
+            var key = new Message { Msg = 0x101, WParam = (IntPtr)27 };
+            typeof(Form).GetMethod("ProcessKeyPreview", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { key });
+            Assert.Empty(SymRS());
+            typeof(FrmSymRS).Assembly.GetType("Prog.Properties.Settings").GetMethod("Reload").Invoke(
+                typeof(FrmSymRS).Assembly.GetType("Prog.Properties.Settings").GetProperty("Default").GetValue(null), null);
+            menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "Symbol R&S").PerformClick();
+            Assert.Equal(new System.Drawing.Rectangle(130, 140, 450, 330), SymRS().Single().Bounds);
+            SymRS().Single().Close();
+        });
+    }
+
+    [Fact]
+    public void SymbolRsWindowsAreLimitedByTheUsersFigure()
+    {
+        var messages = new List<string>();
+        foreach (var user in new[] { "basic", "demo" })
+        {
+            DmaTests.SignIn(user, user + "@123");
+            Ui.Run(() =>
+            {
+                if (user == "basic") Ui.Answer(messages);
+                foreach (var token in new[] { 11001, 11002 })
+                    WorkSpace.Manager.Create("FrmSymRS", token, WindowsBound.Get("FrmSymRS"));
+                Assert.Equal(user == "basic" ? 1 : 2, SymRS().Length);
+                foreach (var f in SymRS()) f.Close();
+            });
+        }
+        Assert.Contains("You have exceeded maximum number of Symbol R&S", messages.Single());
+        Assert.Equal(0, FeatureMaster.RSCount);
+    }
+
+    [Fact]
+    public void IndexRsShowsTheIndexsLevelsWithTheNearestStrikes()
+    {
+        DmaTests.SignIn("demo", "demo@123");
+        Ui.Run(() =>
+        {
+            var main = new MainForm();
+            main.Show();
+            Ui.On<SDlg.SelectIndicesDialog>(d => Ui.Click(d, "Cancel"));
+            StartTests.MenuItem(main, "Index R&S").PerformClick();
+            Assert.Empty(SymRS());
+            Ui.On<SDlg.SelectIndicesDialog>(d =>
+            {
+                Ui.All(d).OfType<ListBox>().Single().SelectedItem = "NIFTY 50";
+                Ui.Click(d, "OK");
+            });
+            StartTests.MenuItem(main, "Index R&S").PerformClick();
+            var form = SymRS().Single();
+            Ui.Wait(() => form.Visible);
+            var grid = Ui.All(form).OfType<DataGridView>().Single();
+            Assert.Equal(new[] { "Level", "Classic", "NearStrike" }, grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
+            Assert.Equal(new[] { "26211.93", "26112.12", "26001.28", "25901.47", "25790.63", "25690.82", "25579.98" }, Column(grid, 1));
+            Assert.Equal(new[] { "26100", "26100", "26000", "25900", "25800", "25700", "25700" }, Column(grid, 2));
+            Assert.StartsWith("RSL - NSE.NIFTY 50 @ ", form.Text);
+            form.Close();
+            main.Close();
+        });
+    }
+}
