@@ -50,7 +50,7 @@ namespace SDlg
             var btnOk = new Button { Text = "OK" };
             var btnCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
             btnOk.Click += (s, e) => Pick();
-            btnImport.Click += (s, e) => new FrmBrokerwatchlist(_watchList, this).ShowDialog(this);
+            btnImport.Click += (s, e) => new FrmBrokerwatchlist(_watchList, this).Show(this);
             var table = new TableLayoutPanel { AutoSize = true, ColumnCount = 1, Padding = new Padding(8) };
             table.Controls.Add(txtSymbol);
             table.Controls.Add(lstSymbols);
