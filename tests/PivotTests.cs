@@ -56,7 +56,7 @@ public class PivotTests
         {
             var main = new MainForm();
             main.Show();
-            StartTests.MenuItem(main, "Support & Resistance").PerformClick();
+            StartTests.MenuItem(main, "Support && Resistance").PerformClick();
             var screen = Application.OpenForms.OfType<WSForm>().SelectMany(f => f.Controls.OfType<RSI>()).Last();
             var picker = Ui.All(screen).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Name == "PICKER");
             Ui.On<SDlg.SymbolsSelectionDialog>(d =>
@@ -142,12 +142,12 @@ public class PivotTests
         Ui.Run(() =>
         {
             var menu = new SymCMenu { selectedToken = 11001 }.MkMenu(true);
-            menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "Symbol R&S").PerformClick();
+            menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "Symbol R&&S").PerformClick();
             var form = SymRS().Single();
             Assert.StartsWith("RSL - NSE.RELIANCE @ ", form.Text);
             var title = form.Text;
             Ui.Wait(() => form.Text != title);
-            menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "Symbol R&S").PerformClick();
+            menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "Symbol R&&S").PerformClick();
             Assert.Same(form, SymRS().Single());
             form.Bounds = new System.Drawing.Rectangle(130, 140, 450, 330);
             var key = new Message { Msg = 0x101, WParam = (IntPtr)27 };
@@ -155,7 +155,7 @@ public class PivotTests
             Assert.Empty(SymRS());
             typeof(FrmSymRS).Assembly.GetType("Prog.Properties.Settings").GetMethod("Reload").Invoke(
                 typeof(FrmSymRS).Assembly.GetType("Prog.Properties.Settings").GetProperty("Default").GetValue(null), null);
-            menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "Symbol R&S").PerformClick();
+            menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "Symbol R&&S").PerformClick();
             Assert.Equal(new System.Drawing.Rectangle(130, 140, 450, 330), SymRS().Single().Bounds);
             SymRS().Single().Close();
         });
@@ -190,14 +190,14 @@ public class PivotTests
             var main = new MainForm();
             main.Show();
             Ui.On<SDlg.SelectIndicesDialog>(d => Ui.Click(d, "Cancel"));
-            StartTests.MenuItem(main, "Index R&S").PerformClick();
+            StartTests.MenuItem(main, "Index R&&S").PerformClick();
             Assert.Empty(SymRS());
             Ui.On<SDlg.SelectIndicesDialog>(d =>
             {
                 Ui.All(d).OfType<ListBox>().Single().SelectedItem = "NIFTY 50";
                 Ui.Click(d, "OK");
             });
-            StartTests.MenuItem(main, "Index R&S").PerformClick();
+            StartTests.MenuItem(main, "Index R&&S").PerformClick();
             var form = SymRS().Single();
             Ui.Wait(() => form.Visible);
             var grid = Ui.All(form).OfType<DataGridView>().Single();

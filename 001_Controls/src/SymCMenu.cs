@@ -19,7 +19,7 @@ namespace Controls
             var menu = new ContextMenuStrip();
             if (withQuote)
                 menu.Items.Add("Detailed Quote", null, (s, e) => Open("FrmCTXDetailedView", "DETAILEDQUOTE"));
-            menu.Items.Add("Symbol R&S", null, (s, e) => { if (selectedToken > 0) WorkSpace.Manager.Create("FrmSymRS", selectedToken, WindowsBound.Get("FrmSymRS")); });
+            menu.Items.Add("Symbol R&&S", null, (s, e) => { if (selectedToken > 0) WorkSpace.Manager.Create("FrmSymRS", selectedToken, WindowsBound.Get("FrmSymRS")); });
             return menu;
         }
 

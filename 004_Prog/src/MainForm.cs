@@ -25,8 +25,8 @@ namespace Prog
             }
             menu.Items.Add("Change Password", null, (s, e) => new Login.Frmchangepassword().ShowDialog(this));
             menu.Items.Add("DMA CrossOver", null, (s, e) => WorkSpace.Manager.Create("DMACrossOver", null, WindowsBound.Get("DMACrossOver")));
-            menu.Items.Add("Support & Resistance", null, (s, e) => WorkSpace.Manager.Create("RSI", null, WindowsBound.Get("RSI")));
-            menu.Items.Add("Index R&S", null, (s, e) => { var index = SDlg.SelectIndicesDialog.Show(); if (index != "") new FrmSymRS(index).Show(); });
+            menu.Items.Add("Support && Resistance", null, (s, e) => WorkSpace.Manager.Create("RSI", null, WindowsBound.Get("RSI")));
+            menu.Items.Add("Index R&&S", null, (s, e) => { var index = SDlg.SelectIndicesDialog.Show(); if (index != "") new FrmSymRS(index).Show(); });
             menu.Items.Add("Add Symbols to Watchlist", null, (s, e) => SDlg.SymbolsSelectionDialog.AddToWatchList());
             MainMenuStrip = menu;
             Controls.Add(menu);

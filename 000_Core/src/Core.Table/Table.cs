@@ -109,7 +109,8 @@ namespace Core.Table
             e.FormattingApplied = true;
             e.CellStyle.ForeColor = !args.TextColor.IsEmpty ? args.TextColor
                 : !column.LightColor.IsEmpty ? column.LightColor : Grid.DefaultCellStyle.ForeColor;
-            if (!args.FillColor.IsEmpty) e.CellStyle.BackColor = args.FillColor;
+            if (!args.FillColor.IsEmpty) e.CellStyle.BackColor = e.CellStyle.SelectionBackColor = args.FillColor;
+            if (!args.FillColor.IsEmpty) e.CellStyle.SelectionForeColor = e.CellStyle.ForeColor;
         }
 
         /// <summary>

@@ -25,7 +25,7 @@ namespace Core
                 : icon == Icons.Warning ? SystemIcons.Warning : icon == Icons.Error ? SystemIcons.Error : null;
             if (sysIcon != null)
                 table.Controls.Add(new PictureBox { Image = sysIcon.ToBitmap(), Size = new Size(32, 32) }, 0, 0);
-            table.Controls.Add(new Label { Text = text, AutoSize = true, MaximumSize = new Size(420, 0), Margin = new Padding(8) }, 1, 0);
+            table.Controls.Add(new Label { Text = text, UseMnemonic = false, AutoSize = true, MaximumSize = new Size(420, 0), Margin = new Padding(8) }, 1, 0);
             var flow = new FlowLayoutPanel { AutoSize = true, FlowDirection = FlowDirection.RightToLeft, Anchor = AnchorStyles.Right };
             var results = buttons == Buttons.OK ? new[] { DialogResult.OK }
                 : buttons == Buttons.OKCancel ? new[] { DialogResult.Cancel, DialogResult.OK } : new[] { DialogResult.No, DialogResult.Yes };
