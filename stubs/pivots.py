@@ -68,8 +68,7 @@ def pivots(query):
         for r in INDEXDAYS:
             if r[0] == mid and r[1] == s:
                 return '\n'.join(lines('D', (Decimal(r[4]), Decimal(r[5]), Decimal(r[3]))))
-        token = next((int(r[0]) for r in market.SYMBOLS if r[1] == mid and
-                      (r[2] + r[4] == s or (r[4] == 'XX' and r[3] == s))), 0)
+        token = next((int(r[0]) for r in market.SYMBOLS if r[1] == mid and r[2] + r[4] == s), 0)
     if token not in HIGHLOW:
         return ''
     last = DATES[-1]

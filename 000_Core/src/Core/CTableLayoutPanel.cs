@@ -1,6 +1,7 @@
 /*
- * A table layout panel of the program's screens.
+ * A table layout panel of the program's screens; made by a designer, it joins its container.
  */
+using System.ComponentModel;
 using System.Windows.Forms;
 
 namespace Core
@@ -11,7 +12,7 @@ namespace Core
         {
         }
 
-        public CTableLayoutPanel(System.ComponentModel.IContainer container)
+        public CTableLayoutPanel(IContainer container)
         {
             container.Add(this);
         }

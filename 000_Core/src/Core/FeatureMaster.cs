@@ -15,6 +15,11 @@ namespace Core
         public static int TotalSymbol;
 
         /// <summary>
+        /// The detailed quote windows open.
+        /// </summary>
+        public static int DQCount;
+
+        /// <summary>
         /// The most symbol windows (Symbol R&S) the user may have open, and how many are open.
         /// </summary>
         public static int TotalDetailQuote;

@@ -14,7 +14,7 @@ namespace Core
         {
         }
 
-        internal void InitText()
+        internal void ShowText()
         {
             SetText();
         }

@@ -1,20 +1,24 @@
 /*
- * Subscribes lists of symbols to the live feed.
+ * Subscribes lists of symbols to the feed: each call takes one reference on every token of the
+ * list, released by WL.BList. The list is copied, so the caller may clear it after the call.
  */
 using System.Collections.Generic;
+using System.Threading.Tasks;
 
 namespace Data
 {
     public static class DataParseSnap
     {
-        public static void AddOnDemandFnOTokens(List<int> tokens)
+        public static Task AddOnDemandFnOTokens(IEnumerable<int> tokens)
         {
-            foreach (var t in tokens.ToArray()) Feed.Subscribe(t);
+            Feed.AddRef(tokens);
+            return Task.CompletedTask;
         }
 
-        public static void BestAddTokens(List<int> tokens)
+        public static Task BestAddTokens(IEnumerable<int> tokens)
         {
-            AddOnDemandFnOTokens(tokens);
+            Feed.AddRef(tokens);
+            return Task.CompletedTask;
         }
     }
 }
