@@ -89,7 +89,6 @@ namespace SDlg
             picker.WatchList = wl.SelectedWLName;
             if (picker.ShowDialog() != DialogResult.OK) return;
             WL.WList.AddWLItems(wl.SelectedWLName, new System.Collections.Generic.List<int> { picker.Token }, 0);
-            Data.Feed.Subscribe(picker.Token);
         }
 
         private void Pick()
