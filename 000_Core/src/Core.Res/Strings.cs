@@ -43,6 +43,18 @@ namespace Core.Res
             { "FrmIdxHis", "Index History" },
             { "LtdClose", "Last Close" },
             { "Cur1MthRtn", "This Month %" },
+            { "RSL", "RSL" },
+            { "RSI", "Support & Resistance" },
+            { "SYMBOLSELECTOR", "Select Symbol" },
+            { "SRL3", "Resistance 3" },
+            { "SRL2", "Resistance 2" },
+            { "SRL1", "Resistance 1" },
+            { "PP", "Pivot Point" },
+            { "SSL1", "Support 1" },
+            { "SSL2", "Support 2" },
+            { "SSL3", "Support 3" },
+            { "FrmSRSLevels", "S/R Levels" },
+            { "BROKERWATCHLIST", "Import Watchlist" },
         };
 
         /// <summary>

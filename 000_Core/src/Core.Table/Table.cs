@@ -122,6 +122,14 @@ namespace Core.Table
             Grid.Invalidate();
         }
 
+        /// <summary>
+        /// Takes the column widths kept in the table manager again.
+        /// </summary>
+        public void Customize(TableManager tm)
+        {
+            foreach (DataGridViewColumn c in Grid.Columns) c.Width = tm.Width(c.Name, c.Width);
+        }
+
         public void ClearSelection(Table t)
         {
             t.Grid.ClearSelection();
@@ -143,7 +151,11 @@ namespace Core.Table
             e.CellStyle.ForeColor = !args.TextColor.IsEmpty ? args.TextColor
                 : !column.LightColor.IsEmpty ? column.LightColor : Grid.DefaultCellStyle.ForeColor;
             if (args.Selected) e.CellStyle.BackColor = Grid.DefaultCellStyle.SelectionBackColor;
-            else if (!args.FillColor.IsEmpty) e.CellStyle.BackColor = args.FillColor;
+            else if (!args.FillColor.IsEmpty)
+            {
+                e.CellStyle.BackColor = e.CellStyle.SelectionBackColor = args.FillColor;
+                e.CellStyle.SelectionForeColor = e.CellStyle.ForeColor;
+            }
         }
 
         /// <summary>

@@ -178,6 +178,50 @@ namespace Symbols
         }
 
         /// <summary>
+        /// Every symbol by its "TICKER.SERIES-MARKET" text, as the symbol pickers show it; a
+        /// derivative's text also holds its expiry, strike and option type.
+        /// </summary>
+        public static Dictionary<string, int> TickerTokenList
+        {
+            get
+            {
+                var list = new Dictionary<string, int>();
+                foreach (var f in _master.Values)
+                    list[f[2] + "." + Series(int.Parse(f[0])) + (f[6] == "" ? "" : " " + f[6] + (f[8] == "" ? "" : " " + f[7] + f[8])) + "-" + MarketName(int.Parse(f[0]))] = int.Parse(f[0]);
+                return list;
+            }
+        }
+
+        /// <summary>
+        /// The cash symbol of the market with that ticker and series, or 0.
+        /// </summary>
+        public static int Token(int mid, string ticker, string series)
+        {
+            var f = _master.Values.FirstOrDefault(v => v[1] == mid.ToString() && v[2] == ticker && v[4] == series);
+            return f == null ? 0 : int.Parse(f[0]);
+        }
+
+        /// <summary>
+        /// A derivative by its key: TICKER + "XX" + market name, then for a future its expiry
+        /// (yyyyMMdd), for an option its strike (no trailing zeros), expiry and option type; or 0.
+        /// </summary>
+        public static int Token(string key)
+        {
+            var f = _master.Values.FirstOrDefault(v => v[6] != "" && key == v[2] + "XX" + MarketName(int.Parse(v[0]))
+                + (v[8] == "" ? v[6] : decimal.Parse(v[7], System.Globalization.CultureInfo.InvariantCulture).ToString("0.####", System.Globalization.CultureInfo.InvariantCulture) + v[6] + v[8]));
+            return f == null ? 0 : int.Parse(f[0]);
+        }
+
+        /// <summary>
+        /// A BSE symbol by its scrip code, which its token is; 0 when there is none.
+        /// </summary>
+        public static int GetTokenByOrgToken(string code)
+        {
+            int token;
+            return int.TryParse(code, out token) && MarketName(token) == "BSE" ? token : 0;
+        }
+
+        /// <summary>
         /// The market's cash symbols, or null when it has none.
         /// </summary>
         public static List<int> CashTokens(int mid)
