@@ -30,6 +30,7 @@ public class QuoteTests
         Ui.Run(() =>
         {
             var before = FeatureMaster.DQCount;
+            var held = Feed.IsSubscribed(RelianceNearFut);
             var form = WorkSpace.Manager.Create("FrmCTXDetailedView", RelianceNearFut, WindowsBound.Get("FrmCTXDetailedView"));
             var card = Card(form);
             Assert.Equal("RELIANCE/FUTSTK", Label(card, "lblSymbol"));
@@ -49,7 +50,7 @@ public class QuoteTests
             typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Ui.Find<Label>(card, "lblSymbol"), new object[] { EventArgs.Empty });
             form.Close();
             Assert.Equal(before, FeatureMaster.DQCount);
-            Assert.False(Feed.IsSubscribed(RelianceNearFut));
+            Assert.Equal(held, Feed.IsSubscribed(RelianceNearFut));
         });
         Assert.Contains("Reliance Industries Ltd is a diversified company", messages[0]);
     }
