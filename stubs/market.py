@@ -9,7 +9,7 @@ DATA (stubs/data/, tab-separated, '#' lines are comments; read once when the ser
   symbols.txt   <token> <market id> <ticker> <name> <series> <underlying token> <expiry yyyyMMdd>
                 <strike> <option type> <lot size> <tick size>
                 series: EQ cash equity, FUTSTK stock future, COM commodity spot, FUTCOM commodity
-                future. Underlying is 0 for EQ/COM, else the EQ/COM token; expiry is empty for
+                future, OPTSTK stock option (strike and option type CE/PE set; quoted by options.py). Underlying is 0 for EQ/COM, else the EQ/COM token; expiry is empty for
                 EQ/COM; strike and option type are empty. Tokens are unique across markets. A
                 future's ticker is its underlying's ticker: tell the contracts apart by expiry.
   indices.txt   <market id> <M or SR> <name> <token>,<token>,...
@@ -109,8 +109,8 @@ def quote(token):
 
 def quotes(query):
     asked = [int(t) for t in query.get('t', '').split(',') if re.fullmatch(r'\s*[0-9]+\s*', t)]
-    known = [t for t in dict.fromkeys(asked) if t in BY_TOKEN and t in CLOSES]
-    return '\n'.join(quote(t) for t in known)
+    known = [t for t in dict.fromkeys(asked) if t in BY_TOKEN and (t in CLOSES or options.is_option(t))]
+    return '\n'.join(options.quote(t) if options.is_option(t) else quote(t) for t in known)
 
 
 def table(market, kind):
@@ -168,3 +168,6 @@ PAGES = {
 def route(page, query):
     answer = PAGES.get(page)
     return answer({k.lower(): v for k, v in query.items()}) if answer else None
+
+
+import options  # noqa: E402  (options.py reads this module's data)

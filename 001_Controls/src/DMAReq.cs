@@ -57,7 +57,7 @@ namespace Controls
             List<KeyValuePair<int, DMACross>> crosses;
             lock (Loaded)
                 if (!Loaded.TryGetValue(mid, out crosses)) crosses = new List<KeyValuePair<int, DMACross>>();
-            var kept = crosses.Where(c => tokens.Contains(c.Key) || tokens.Contains(Symbols.Symbols.UnderLyingToken(c.Key))).ToList();
+            var kept = crosses.Where(c => tokens.Contains(c.Key) || tokens.Contains(int.Parse(Symbols.Symbols.UnderLyingToken(c.Key)))).ToList();
             CrossTok = kept.Select(c => c.Key).ToList();
             DMACrossdata = kept.ToDictionary(c => c.Key, c => c.Value);
         }

@@ -35,6 +35,9 @@ namespace Login
                         case "FEATURES":
                             FeatureMaster.Grant(f[1].Split(','));
                             break;
+                        case "MENULINK":
+                            FeatureMaster.MenuLinks[f[1]] = f[2];
+                            break;
                         case "TOTALSYMBOL":
                             FeatureMaster.TotalSymbol = int.Parse(f[1]);
                             break;

@@ -18,7 +18,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using AppLogs;
-using Charting.CUImg;
 using Controls;
 using Core;
 using Core.Table;
@@ -823,7 +822,7 @@ namespace Prog {
                     }
                     _selectedStrikePrice.Sort();
                     //for the below striking price
-                    if (_selectedStrikePrice.Count > 1) {
+                    if (_selectedStrikePrice.Count > 0) {
                         var pr = _selectedStrikePrice[0];
                         var stidx = _strikePrice.IndexOf(pr);
                         var idx = stidx - 1;
@@ -1156,9 +1155,9 @@ namespace Prog {
                 int.TryParse(Data.Symbol.Value(token, "SYMBOL_TOTVOL"), out int totVol);
                 if (_isPanel && rboActive.Checked && totVol <= 0) continue;
                 if (_isPanel) {
-                    // The strike comes from the symbol's StrikePrice field, and the expiry string
+                    // The strike comes from the symbol master, and the expiry string
                     // is parsed as an integer for the row.
-                    float.TryParse(Data.Symbol.Value(token, "StrikePrice"), out float spricetok);
+                    float.TryParse(Symbols.Symbols.StrikePrice(token), out float spricetok);
                     int.TryParse(dtKey, out int expdts);
                     int.TryParse(Symbols.Symbols.UnderLyingToken(token), out int ultok);
                     var tokprice = GetTokenPrice(ultok).ToString();
@@ -1742,11 +1741,11 @@ namespace Prog {
         /// </summary>
         private void rboInMoney_CheckedChanged(object sender, EventArgs e) {
             if (!rboInMoney.Checked) return;
+            _currenTokensList.Clear();
             if (_wi == null || _wi.Count == 0) {
                 if (_obj != null) _obj.AddWLItems(_currenTokensList);
                 return;
             }
-            _currenTokensList.Clear();
             double tokprice = GetTokenPrice(_ulTok);
             foreach (int t in _wi) {
                 if (!AllowedOptionType(t)) continue;
@@ -1987,7 +1986,7 @@ namespace Prog {
             if (e.KeyCode == Keys.Delete && !e.Control && !e.Shift && !e.Alt) {
                 return;
             }
-            if (ModifierKeys == Keys.Control && e.KeyData == Keys.E) {
+            if (ModifierKeys == Keys.Control && e.KeyCode == Keys.E) {
                 cboExpdt.Focus();
             }
         }

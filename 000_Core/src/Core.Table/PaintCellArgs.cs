@@ -15,5 +15,9 @@ namespace Core.Table
         /// Left empty, the column's colour is used.
         /// </summary>
         public Color TextColor;
+        /// <summary>
+        /// The cell's back colour; left empty, the grid's.
+        /// </summary>
+        public Color FillColor;
     }
 }

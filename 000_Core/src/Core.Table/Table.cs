@@ -13,11 +13,18 @@ namespace Core.Table
         public delegate void OnSortColumn();
         public delegate void OnRowSelectionChanged(int rowIndex);
         public delegate void OnDoubleClick(int rowIndex);
+        public delegate void OnCellClick(int rowIndex, int columnIndex, string columnId);
 
         public event OnPaintCell PaintCell;
         public event OnSortColumn SortColumn;
         public event OnRowSelectionChanged RowSelectionChanged;
         public event OnDoubleClick DoubleClick;
+        public event OnCellClick CellClick;
+
+        /// <summary>
+        /// The tables open now; a table leaves the list through RemoveTableList.
+        /// </summary>
+        private static readonly System.Collections.Generic.List<Table> Tables = new System.Collections.Generic.List<Table>();
 
         public readonly DataGridView Grid;
         public bool IsDragDropEnable { get; set; }
@@ -25,7 +32,7 @@ namespace Core.Table
         public int selectedToken;
         public string SortColumnId;
         /// <summary>
-        /// 0 ascending, 1 descending.
+        /// 1 or -1, each screen reading its sign; 0 before the first header click.
         /// </summary>
         public int SortOrderColumn;
 
@@ -65,6 +72,8 @@ namespace Core.Table
             Grid.SelectionChanged += Grid_SelectionChanged;
             Grid.CellDoubleClick += Grid_CellDoubleClick;
             Grid.CellMouseDown += Grid_CellMouseDown;
+            Grid.CellClick += (s, e) => { if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && CellClick != null) CellClick(e.RowIndex, e.ColumnIndex, _columns[e.ColumnIndex].Id); };
+            lock (Tables) Tables.Add(this);
             Grid.ColumnWidthChanged += (s, e) => _tm.SetWidth(_columns[e.Column.Index].Id, e.Column.Width);
         }
 
@@ -88,6 +97,28 @@ namespace Core.Table
         }
 
         /// <summary>
+        /// Clears the selection of every open table.
+        /// </summary>
+        public static void ClearSelection()
+        {
+            lock (Tables) Tables.ForEach(t => t.Grid.ClearSelection());
+        }
+
+        public void RemoveTableList(Table t)
+        {
+            lock (Tables) Tables.Remove(t);
+        }
+
+        /// <summary>
+        /// The last column takes the grid's spare width.
+        /// </summary>
+        public bool FillLastColumn
+        {
+            get { return Grid.Columns.Count > 0 && Grid.Columns[Grid.Columns.Count - 1].AutoSizeMode == DataGridViewAutoSizeColumnMode.Fill; }
+            set { if (Grid.Columns.Count > 0) Grid.Columns[Grid.Columns.Count - 1].AutoSizeMode = value ? DataGridViewAutoSizeColumnMode.Fill : DataGridViewAutoSizeColumnMode.NotSet; }
+        }
+
+        /// <summary>
         /// The text is the handler's CellValue; the colour its TextColor, else the column's, else
         /// the grid's.
         /// </summary>
@@ -101,10 +132,11 @@ namespace Core.Table
             e.FormattingApplied = true;
             e.CellStyle.ForeColor = !args.TextColor.IsEmpty ? args.TextColor
                 : !column.LightColor.IsEmpty ? column.LightColor : Grid.DefaultCellStyle.ForeColor;
+            if (!args.FillColor.IsEmpty) e.CellStyle.BackColor = args.FillColor;
         }
 
         /// <summary>
-        /// A new column sorts ascending; the same column again switches the order.
+        /// A new column sets -1; the same column again switches the sign.
         /// </summary>
         private void Grid_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
@@ -112,12 +144,12 @@ namespace Core.Table
             var id = _columns[e.ColumnIndex].Id;
             if (id == SortColumnId)
             {
-                SortOrderColumn = SortOrderColumn == 0 ? 1 : 0;
+                SortOrderColumn = SortOrderColumn > 0 ? -1 : 1;
             }
             else
             {
                 SortColumnId = id;
-                SortOrderColumn = 0;
+                SortOrderColumn = -1;
             }
             if (SortColumn != null) SortColumn();
             InvalidateTable();

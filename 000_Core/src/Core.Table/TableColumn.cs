@@ -11,13 +11,21 @@ namespace Core.Table
         public readonly string Id;
         public readonly int Width;
         public readonly int Index;
-        public readonly bool Visible;
+        public bool Visible;
         public readonly bool RightAlign;
         public readonly Color LightColor;
         public readonly Color DarkColor;
 
         public TableColumn(string id, int width, int index, bool visible, bool rightAlign)
             : this(id, width, index, visible, rightAlign, Color.Empty, Color.Empty)
+        {
+        }
+
+        /// <summary>
+        /// A left-aligned column with its theme colours.
+        /// </summary>
+        public TableColumn(string id, int width, int index, bool visible, Color lightColor, Color darkColor)
+            : this(id, width, index, visible, false, lightColor, darkColor)
         {
         }
 

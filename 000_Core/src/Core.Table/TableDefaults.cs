@@ -11,5 +11,11 @@ namespace Core.Table
         public static readonly Color PriceDark = Color.FromArgb(255, 215, 0);
         public static readonly Color ChangeUpColor = Color.Green;
         public static readonly Color ChangeDownColor = Color.Red;
+        public static readonly Color BidLight = Color.FromArgb(0, 0, 200);
+        public static readonly Color BidDark = Color.FromArgb(100, 180, 255);
+        public static readonly Color AskLight = Color.FromArgb(200, 0, 0);
+        public static readonly Color AskDark = Color.FromArgb(255, 110, 110);
+        public static readonly Color TickUp = Color.FromArgb(120, 200, 255);
+        public static readonly Color TickDown = Color.FromArgb(255, 150, 150);
     }
 }

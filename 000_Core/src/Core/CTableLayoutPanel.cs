@@ -7,5 +7,13 @@ namespace Core
 {
     public class CTableLayoutPanel : TableLayoutPanel
     {
+        public CTableLayoutPanel()
+        {
+        }
+
+        public CTableLayoutPanel(System.ComponentModel.IContainer container)
+        {
+            container.Add(this);
+        }
     }
 }

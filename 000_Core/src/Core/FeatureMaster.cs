@@ -14,10 +14,23 @@ namespace Core
         /// </summary>
         public static int TotalSymbol;
 
+        /// <summary>
+        /// Help links by menu key, from the sign-in reply.
+        /// </summary>
+        public static readonly Dictionary<string, string> MenuLinks = new Dictionary<string, string>();
+
         public static void Grant(IEnumerable<string> features)
         {
             Granted.Clear();
             Granted.UnionWith(features);
+        }
+
+        /// <summary>
+        /// Whether the feature is granted, telling the user nothing.
+        /// </summary>
+        public static bool AcceptedSilent(string feature)
+        {
+            return Granted.Contains(feature);
         }
 
         /// <summary>

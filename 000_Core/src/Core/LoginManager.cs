@@ -38,6 +38,11 @@ namespace Core
         /// </summary>
         public static int LastTokenSelected;
 
+        /// <summary>
+        /// The yearly risk-free rate the option screens price with (0.1 is 10%); 0 until set.
+        /// </summary>
+        public static double InterestRate;
+
         static LoginManager()
         {
             var settings = Config().AppSettings.Settings;

@@ -33,6 +33,14 @@ namespace Data
         }
 
         /// <summary>
+        /// Stops polling the token; its last quote stays.
+        /// </summary>
+        public static void Unsubscribe(int token)
+        {
+            lock (Quotes) Subscribed.Remove(token);
+        }
+
+        /// <summary>
         /// The last value of a field of the symbol's quote, or null before its first quote.
         /// </summary>
         public static string Get(int token, string field)

@@ -11,6 +11,11 @@ namespace WL
 {
     public static class WList
     {
+        /// <summary>
+        /// The interest rates the broker sends (the second is the yearly rate in percent), or null.
+        /// </summary>
+        public static string[] dyninterestrate;
+
         private static string FilePath
         {
             get { return LoginManager.AllUsersPath + LoginManager.UserName + ".wl"; }
