@@ -110,7 +110,10 @@ def quote(token):
 def quotes(query):
     asked = [int(t) for t in query.get('t', '').split(',') if re.fullmatch(r'\s*[0-9]+\s*', t)]
     known = [t for t in dict.fromkeys(asked) if t in BY_TOKEN and (t in CLOSES or options.is_option(t))]
-    return '\n'.join(options.quote(t) if options.is_option(t) else quote(t) for t in known)
+    # Options are priced after the other symbols move, so off their underlying's new price.
+    lines = {t: quote(t) for t in known if not options.is_option(t)}
+    lines.update((t, options.quote(t)) for t in known if options.is_option(t))
+    return '\n'.join(lines[t] for t in known)
 
 
 def table(market, kind):

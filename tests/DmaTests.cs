@@ -53,7 +53,7 @@ public class DmaTests
         return Enumerable.Range(0, grid.RowCount).Select(i => (string)grid.Rows[i].Cells[column].FormattedValue).ToArray();
     }
 
-    private static void ClickHeader(Control screen, int column)
+    internal static void ClickHeader(Control screen, int column)
     {
         var grid = Ui.All(screen).OfType<DataGridView>().Single();
         typeof(DataGridView).GetMethod("OnColumnHeaderMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)

@@ -136,7 +136,7 @@ namespace Core.Table
         }
 
         /// <summary>
-        /// A new column sets -1; the same column again switches the sign.
+        /// A new column sets -1; the same column again switches the sign (0 counts as 1).
         /// </summary>
         private void Grid_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
@@ -144,7 +144,7 @@ namespace Core.Table
             var id = _columns[e.ColumnIndex].Id;
             if (id == SortColumnId)
             {
-                SortOrderColumn = SortOrderColumn > 0 ? -1 : 1;
+                SortOrderColumn = SortOrderColumn < 0 ? 1 : -1;
             }
             else
             {

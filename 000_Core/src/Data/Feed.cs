@@ -1,7 +1,7 @@
 /*
  * The live-data feed: a background thread asks the data server for the quotes of the subscribed
  * symbols once a second (at once when one is added) and raises "UpdateSymbol" with each token
- * that came back. A reply line is <token>|<FIELD>=<value>|<FIELD>=<value>|...
+ * that came back, then "UpdateSTS" and "UpdateLTDateTime" once. A reply line is <token>|<FIELD>=<value>|<FIELD>=<value>|...
  */
 using System;
 using System.Collections.Generic;
@@ -72,6 +72,8 @@ namespace Data
                             Quotes[token] = f.Skip(1).Select(p => p.Split('=')).ToDictionary(p => p[0], p => p[1]);
                         EventManager.Invoke("UpdateSymbol", token);
                     }
+                    EventManager.Invoke("UpdateSTS", null);
+                    EventManager.Invoke("UpdateLTDateTime", null);
                 }
                 catch (Exception ex)
                 {
