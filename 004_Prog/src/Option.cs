@@ -352,6 +352,8 @@ namespace Prog {
             _tbl.FillLastColumn = true;
             _tbl.SortColumn += tbl_SortColumn;
             _tbl.CellClick += tbl_CellClick;
+            // The grid holds the focus, so Ctrl+E reaches the key handler from there.
+            _tbl.Grid.PreviewKeyDown += tableLayoutPanel1_PreviewKeyDown;
 
             // Help Image
             CToolStrip tstool5 = new CToolStrip();
