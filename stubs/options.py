@@ -18,6 +18,11 @@ same line format as every quote, with these fields:
   SYMBOL_TIME    the server's local time
 The rate is the one the program uses by default (10%), so the program's implied volatility of an
 option reads back about VOLATILITY.
+
+/dataservice/pcrhistory.aspx?t=<underlying token>
+    <yyyyMMdd>|<call OI>|<put OI>|<put OI / call OI, 2 decimals>    a line a day of oihistory.txt
+    (data/oihistory.txt: <underlying token> <yyyyMMdd> <call OI> <put OI>, the options' daily open
+    interest), ascending by date; nothing for an underlying it has no days of.
 """
 import datetime
 import math
@@ -93,3 +98,11 @@ def quote(token):
         token, num(price), num(change), num(change * 100 / close), num(q['open']), num(q['high']), num(q['low']),
         num(close), q['vol'], time.strftime('%H:%M:%S'), num(bid), bidqty, num(ask), askqty,
         flags[0], flags[1], flags[2], flags[3], flags[4], q['oi'], q['oi'] - q['oi0'])
+
+
+def pcrhistory(query):
+    days = sorted((r[1], int(r[2]), int(r[3])) for r in market.rows('oihistory.txt') if r[0] == query.get('t', '').strip())
+    return '\n'.join('%s|%d|%d|%s' % (d, c, p, market.num(Decimal(p) / Decimal(c))) for d, c, p in days)
+
+
+market.PAGES['/dataservice/pcrhistory.aspx'] = pcrhistory

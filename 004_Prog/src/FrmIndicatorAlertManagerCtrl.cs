@@ -20,6 +20,11 @@ namespace Prog
         /// </summary>
         const int WM_KEYUP = 0x0101;
 
+        public FrmIndicatorAlertManager()
+        {
+            InitializeComponent();
+        }
+
         protected override void OnLoad(System.EventArgs e)
         {
             base.OnLoad(e);

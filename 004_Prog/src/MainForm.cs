@@ -26,6 +26,7 @@ namespace Prog
             menu.Items.Add("Change Password", null, (s, e) => new Login.Frmchangepassword().ShowDialog(this));
             menu.Items.Add("DMA CrossOver", null, (s, e) => WorkSpace.Manager.Create("DMACrossOver", null, WindowsBound.Get("DMACrossOver")));
             menu.Items.Add("Option Chain", null, (s, e) => { var f = new WSForm { Text = "Option Chain", Icon = Icon, Size = new System.Drawing.Size(1080, 420) }; f.Controls.Add(new Option { Dock = DockStyle.Fill }); f.Show(); });
+            menu.Items.Add("Indicator Alerts", null, (s, e) => WorkSpace.Manager.Create("FrmIndicatorAlertManager", null, WindowsBound.Get("FrmIndicatorAlertManager")));
             MainMenuStrip = menu;
             Controls.Add(menu);
         }

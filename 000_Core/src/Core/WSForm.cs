@@ -10,8 +10,16 @@ namespace Core
     {
         public object Args { get; set; }
 
-        public virtual void SetText()
+        protected virtual void SetText()
         {
+        }
+
+        /// <summary>
+        /// Lets the workspace have the window set its title.
+        /// </summary>
+        internal void ApplyText()
+        {
+            SetText();
         }
 
         public virtual bool Accept(object args)
