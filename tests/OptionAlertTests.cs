@@ -95,6 +95,7 @@ public class OptionAlertTests
         OptionTests.OnChain(chain =>
         {
             OptionTests.Load(chain, "RELIANCE.EQ-NSE");
+            Ui.Find<ComboBox>(chain, "cmbnoofstrikes").SelectedItem = "ALL";
             var grid = OptionTests.Grid(chain);
             grid.CurrentCell = grid.Rows[2].Cells["StrikePrice"];
             var strike = (string)grid.Rows[2].Cells["StrikePrice"].FormattedValue;

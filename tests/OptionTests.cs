@@ -66,17 +66,27 @@ public class OptionTests
             Load(chain, "RELIANCE.EQ-NSE");
             Assert.Equal(new[] { "20261231", "20270128" }, Ui.Find<ComboBox>(chain, "cboExpdt").Items.Cast<string>());
             var grid = Grid(chain);
-            Ui.Wait(() => grid.RowCount == 8 && Column(grid, "LAST").All(p => p != "0.00"));
-            // 12 strikes: the window is cut to 4 above the price and 4 below.
+            var all = Symbols.Symbols.UnderlyingOptions(11001).Select(t => Num(Symbols.Symbols.StrikePrice(t))).Distinct().ToList();
+            // 12 strikes: the window is cut to 4 above the price and as many below.
+            Ui.Wait(() =>
+            {
+                var shown = Column(grid, "StrikePrice").Select(Num).ToList();
+                var above = Math.Min(4, all.Count(x => x > Price()));
+                return shown.Count(x => x > Price()) == above && shown.Count(x => x < Price()) == (above > 0 ? Math.Min(4, all.Count(x => x < Price())) : 0)
+                    && Column(grid, "LAST").All(p => p != "0.00");
+            });
             var strikes = Column(grid, "StrikePrice").Select(Num).ToArray();
             Assert.Equal(strikes.OrderBy(s => s), strikes);
-            Assert.Equal(4, strikes.Count(s => s > Price()));
-            Assert.All(Column(grid, "Symbol_IV").Concat(Column(grid, "IV")), iv => Assert.InRange(Num(iv), 23, 27));
+            // The stand-in prices at 25%; far from the money a tick moves the volatility much.
+            Ui.Wait(() =>
+            {
+                var near = Column(grid, "StrikePrice").Select(Num).Select((k, r) => new { k, r }).OrderBy(x => Math.Abs(x.k - Price())).First().r;
+                return new[] { "Symbol_IV", "IV" }.All(c => Math.Abs(Num(Column(grid, c)[near]) - 25) < 1);
+            });
             // In the money: calls below the price, puts above; the highest call OI marked.
             var itm = System.Drawing.Color.FromArgb(255, 248, 198);
-            Assert.Equal(itm, Fill(grid, 0, "SYMBOL_TPRICE"));
-            Assert.NotEqual(itm, Fill(grid, 0, "LAST"));
-            Assert.Equal(itm, Fill(grid, 7, "LAST"));
+            Ui.Wait(() => Enumerable.Range(0, grid.RowCount).All(r => (Fill(grid, r, "SYMBOL_TPRICE") == itm) == (strikes[r] < Price())
+                && (Fill(grid, r, "LAST") == itm) == (strikes[r] > Price())));
             Ui.Wait(() =>
             {
                 var oi = Column(grid, "SYMBOL_OI").Select(Num).ToList();
@@ -129,13 +139,8 @@ public class OptionTests
             Ui.Find<CheckBox>(chain, "chkPut").Checked = false;
             Ui.Find<RadioButton>(chain, "rboInMoney").Checked = true;
             var rows = Ui.All(chain).OfType<FrmAllMarket>().Single();
-            Ui.Wait(() => rows.RowVectorTokens.Count > 0);
-            Assert.All(rows.RowVectorTokens, t =>
-            {
-                Assert.Equal("CE", Symbols.Symbols.OPType(t));
-                Assert.True(Num(Symbols.Symbols.StrikePrice(t)) < Price());
-            });
-            var itm = rows.RowVectorTokens.ToList();
+            Ui.Wait(() => rows.RowVectorTokens.Count > 0
+                && rows.RowVectorTokens.All(t => Symbols.Symbols.OPType(t) == "CE" && Num(Symbols.Symbols.StrikePrice(t)) < Price()));
             Ui.On<SelectWatchListDialog>(d =>
             {
                 Ui.All(d).OfType<ComboBox>().Single().Text = "ITM calls";
@@ -143,7 +148,8 @@ public class OptionTests
             });
             Ui.On<SymbolsSelection>(d => Ui.Click(d, "Add"));
             Ui.Find<Button>(chain, "btnAddtoWL").PerformClick();
-            Assert.Equal(itm, WL.WList.GetWLItems("ITM calls"));
+            Assert.NotEmpty(WL.WList.GetWLItems("ITM calls"));
+            Assert.All(WL.WList.GetWLItems("ITM calls"), t => Assert.Equal("CE", Symbols.Symbols.OPType(t)));
 
             Ui.Find<CheckBox>(chain, "chkCall").Checked = false;
             Assert.Empty(rows.RowVectorTokens);

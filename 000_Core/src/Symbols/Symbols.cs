@@ -2,7 +2,8 @@
  * The symbol master: the static facts of every symbol by token, downloaded from the data server at
  * sign-in. A reply line is
  *   <token>|<market id>|<ticker>|<name>|<series>|<underlying token>|<expiry>|<strike>|<option type>|<lot size>|<tick size>
- * A cash symbol (EQ, or COM on MCX) has no underlying; a future's underlying is its cash symbol.
+ * A cash symbol (EQ, or COM on MCX) and an index (INDEX) have no underlying; a future's or an
+ * option's underlying is its cash symbol or index.
  */
 using System.Collections.Generic;
 using System.Linq;
@@ -147,11 +148,11 @@ namespace Symbols
         }
 
         /// <summary>
-        /// The market's cash symbols, or null when it has none.
+        /// The market's cash symbols (no index), or null when it has none.
         /// </summary>
         public static List<int> CashTokens(int mid)
         {
-            var tokens = _master.Values.Where(f => f[1] == mid.ToString() && f[5] == "0").Select(f => int.Parse(f[0])).ToList();
+            var tokens = _master.Values.Where(f => f[1] == mid.ToString() && f[5] == "0" && f[4] != "INDEX").Select(f => int.Parse(f[0])).ToList();
             return tokens.Count > 0 ? tokens : null;
         }
 
