@@ -23,13 +23,12 @@ namespace Prog
         /// </summary>
         public readonly Dictionary<int, string> ImpliedVolatility = new Dictionary<int, string>();
         private readonly Table _tbl;
-        private readonly string _kind;
-        private readonly int _mode;
 
+        /// <summary>
+        /// mode and kind ("OP" options) name the caller's use; every use shows the same columns.
+        /// </summary>
         public FrmAllMarket(List<int> tokens, int mode, string kind)
         {
-            _mode = mode;
-            _kind = kind;
             _tbl = new Table(TableManagers.Get("AllMarket"), new[]
             {
                 new TableColumn("Ticker", 90, 0, true, false),
