@@ -9,9 +9,11 @@ DATA (stubs/data/, tab-separated, '#' lines are comments; read once when the ser
   symbols.txt   <token> <market id> <ticker> <name> <series> <underlying token> <expiry yyyyMMdd>
                 <strike> <option type> <lot size> <tick size>
                 series: EQ cash equity, FUTSTK stock future, COM commodity spot, FUTCOM commodity
-                future, OPTSTK/OPTIDX stock/index option (underlying: its stock, or the index token
-                of indices.txt). Underlying is 0 for EQ/COM, else the EQ/COM token; expiry is empty
-                for EQ/COM; strike and option type are empty but for options. Tokens are unique across markets. A
+                future, OPTSTK/OPTIDX stock/index option (strike and option type CE/PE set; quoted by
+                options.py; underlying: its stock, or the index token of indices.txt), INDEX an index
+                (NIFTY 50, so that the option chain finds it). Underlying is 0 for EQ/COM/INDEX, else
+                the EQ/COM/INDEX token; expiry is empty for EQ/COM/INDEX; strike and option type are
+                empty but for options. Tokens are unique across markets. A
                 future's ticker is its underlying's ticker: tell the contracts apart by expiry.
   indices.txt   <market id> <M or SR> <name> <token>,<token>,... (M rows: three more, see indices.py)
                 M a market index (NIFTY 50, NIFTY 500, NIFTY BANK, SENSEX, BSE 500), SR a sector;
@@ -148,8 +150,11 @@ def quote(token):
 
 def quotes(query):
     asked = [int(t) for t in query.get('t', '').split(',') if re.fullmatch(r'\s*[0-9]+\s*', t)]
-    known = [t for t in dict.fromkeys(asked) if t in BY_TOKEN and t in CLOSES]
-    return '\n'.join(quote(t) for t in known)
+    known = [t for t in dict.fromkeys(asked) if t in BY_TOKEN and (t in CLOSES or options.is_option(t))]
+    # Options are priced after the other symbols move, so off their underlying's new price.
+    lines = {t: quote(t) for t in known if not options.is_option(t)}
+    lines.update((t, options.quote(t)) for t in known if options.is_option(t))
+    return '\n'.join(lines[t] for t in known)
 
 
 def avgvol(query):
@@ -227,3 +232,6 @@ def route(page, query):
     answer = PAGES.get(page) or pivots.PAGES.get(page)
     query = {k.lower(): v for k, v in query.items()}
     return answer(query) if answer else indices.route(page, query)
+
+
+import options  # noqa: E402  (options.py reads this module's data)

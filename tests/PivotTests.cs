@@ -203,7 +203,7 @@ public class PivotTests
             var grid = Ui.All(form).OfType<DataGridView>().Single();
             Assert.Equal(new[] { "Level", "Classic", "NearStrike" }, grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
             Assert.Equal(new[] { "21870.07", "21736.52", "21603.51", "21469.96", "21336.95", "21203.40", "21070.39" }, Column(grid, 1));
-            Assert.Equal(new[] { "21700", "21700", "21600", "21500", "21300", "21300", "21300" }, Column(grid, 2));
+            Assert.Equal(new[] { "21900", "21700", "21600", "21500", "21300", "21200", "21100" }, Column(grid, 2));
             Assert.StartsWith("RSL - NSE.NIFTY 50 @ ", form.Text);
             form.Close();
             main.Close();

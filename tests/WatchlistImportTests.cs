@@ -63,7 +63,7 @@ public class WatchlistImportTests
             StartTests.MenuItem(main, "Add Symbols to Watchlist").PerformClick();
             main.Close();
         });
-        Assert.Equal(new[] { 11004, 11001, 500020, 40007 }, WList.GetWLItems("Imp"));
+        Assert.Equal(new[] { 11004, 11001, 500020, 42011 }, WList.GetWLItems("Imp"));
         Assert.Contains("Some symbol(s) are not added due to incorrect information.", messages.Single());
     }
 
@@ -86,7 +86,7 @@ public class WatchlistImportTests
                 ClickImport(import);
             }
             Assert.True(import.Visible);
-            PickFile("XCH,SYMBOL\nBSE,500040\nNSE,RELIANCE,20270128\nNSE,RELIANCE,1400,CE,20261231\nNSE,RELIANCE,1500,CE,20261231\n", ".csv");
+            PickFile("XCH,SYMBOL\nBSE,500040\nNSE,RELIANCE,20270128\nNSE,RELIANCE,1400,CE,20261231\nNSE,RELIANCE,1510,CE,20261231\n", ".csv");
             Ui.Answer(messages);
             ClickImport(import);
             Assert.False(picker.Visible);
@@ -94,6 +94,6 @@ public class WatchlistImportTests
         var told = new[] { "Please upload only csv file", "File is Empty.", "File does not contain valid data", "Some symbol(s) are not added" };
         Assert.Equal(told.Length, messages.Count);
         for (var i = 0; i < told.Length; i++) Assert.Contains(told[i], messages[i]);
-        Assert.Equal(new[] { 500040, 41001, 40007 }, WList.GetWLItems("K"));
+        Assert.Equal(new[] { 500040, 41001, 42011 }, WList.GetWLItems("K"));
     }
 }

@@ -14,11 +14,18 @@ namespace Core.Table
         public delegate void OnSortColumn();
         public delegate void OnRowSelectionChanged(int rowIndex);
         public delegate void OnDoubleClick(int rowIndex);
+        public delegate void OnCellClick(int rowIndex, int columnIndex, string columnId);
 
         public event OnPaintCell PaintCell;
         public event OnSortColumn SortColumn;
         public event OnRowSelectionChanged RowSelectionChanged;
         public event OnDoubleClick DoubleClick;
+        public event OnCellClick CellClick;
+
+        /// <summary>
+        /// The tables open now; a table leaves the list through RemoveTableList.
+        /// </summary>
+        private static readonly System.Collections.Generic.List<Table> Tables = new System.Collections.Generic.List<Table>();
 
         public readonly DataGridView Grid;
         public bool IsDragDropEnable { get; set; }
@@ -68,6 +75,8 @@ namespace Core.Table
             Grid.SelectionChanged += Grid_SelectionChanged;
             Grid.CellDoubleClick += Grid_CellDoubleClick;
             Grid.CellMouseDown += Grid_CellMouseDown;
+            Grid.CellClick += (s, e) => { if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && CellClick != null) CellClick(e.RowIndex, e.ColumnIndex, _columns[e.ColumnIndex].Id); };
+            lock (Tables) Tables.Add(this);
             Grid.ColumnWidthChanged += (s, e) => _tm.SetWidth(_columns[e.Column.Index].Id, e.Column.Width);
         }
 
@@ -133,6 +142,19 @@ namespace Core.Table
         public void ClearSelection(Table t)
         {
             t.Grid.ClearSelection();
+        }
+
+        /// <summary>
+        /// Clears the selection of every open table.
+        /// </summary>
+        public static void ClearSelection()
+        {
+            lock (Tables) Tables.ForEach(t => t.Grid.ClearSelection());
+        }
+
+        public void RemoveTableList(Table t)
+        {
+            lock (Tables) Tables.Remove(t);
         }
 
         /// <summary>

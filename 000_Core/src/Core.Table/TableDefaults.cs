@@ -16,5 +16,9 @@ namespace Core.Table
         /// </summary>
         public static readonly Color TickUp = Color.FromArgb(153, 230, 153);
         public static readonly Color TickDown = Color.FromArgb(255, 170, 170);
+        public static readonly Color BidLight = Color.FromArgb(0, 0, 200);
+        public static readonly Color BidDark = Color.FromArgb(100, 180, 255);
+        public static readonly Color AskLight = Color.FromArgb(200, 0, 0);
+        public static readonly Color AskDark = Color.FromArgb(255, 110, 110);
     }
 }

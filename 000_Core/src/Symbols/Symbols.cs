@@ -226,7 +226,7 @@ namespace Symbols
         /// </summary>
         public static List<int> CashTokens(int mid)
         {
-            var tokens = _master.Values.Where(f => f[1] == mid.ToString() && f[5] == "0").Select(f => int.Parse(f[0])).ToList();
+            var tokens = _master.Values.Where(f => f[1] == mid.ToString() && f[5] == "0" && f[4] != "INDEX").Select(f => int.Parse(f[0])).ToList();
             return tokens.Count > 0 ? tokens : null;
         }
 
