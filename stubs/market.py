@@ -168,3 +168,7 @@ PAGES = {
 def route(page, query):
     answer = PAGES.get(page)
     return answer({k.lower(): v for k, v in query.items()}) if answer else None
+
+
+import anns  # noqa: E402  the announcements pages (it reads this module's data)
+PAGES.update(anns.PAGES)

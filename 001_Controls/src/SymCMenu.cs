@@ -19,6 +19,8 @@ namespace Controls
             var menu = new ContextMenuStrip();
             if (withQuote)
                 menu.Items.Add("Detailed Quote", null, (s, e) => Open("FrmCTXDetailedView", "DETAILEDQUOTE"));
+            menu.Items.Add("Announcements", null, (s, e) => Open("FrmSymAnnouncements", "ANN"));
+            menu.Items.Add("News", null, (s, e) => { if (selectedToken > 0) WorkSpace.Manager.Create("FrmSymNews", selectedToken, WindowsBound.Get("FrmSymNews")); });
             return menu;
         }
 

@@ -6,7 +6,7 @@
  *   FEATURES|<feature>,<feature>,... the features granted
  *   TOTALSYMBOL|<n>                  the most symbols a list may hold
  *   RISK1|<text> … RISK4|<text>      the risk-disclosure lines
- * Then the symbol master and the index map are downloaded.
+ * Then the symbol master, the index map and the day's announcements are downloaded.
  */
 using System;
 using System.Windows.Forms;
@@ -54,6 +54,7 @@ namespace Login
                 }
                 Symbols.Symbols.Load();
                 Symbols.SIMap.Load();
+                Anns.Announcements.Start();
                 return true;
             }
             catch (Exception ex)

@@ -17,6 +17,7 @@ namespace Prog
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             if (!Login.Login.Auth()) return;
+            DJNews.DowJonesNewsReq.StartProcess();
             using (var disclosure = new RiskDisclosure())
                 disclosure.ShowDialog();
             Application.Run(new MainForm());

@@ -101,7 +101,7 @@ namespace Anns
         string _selxcgname = "";
         string _selidxname = "";
         /// <summary>
-        /// _r holds the _annid position last computed by PaintCell and is read by tbl_DoubleClick;
+        /// _r holds the _annid position last computed by PaintCell or tbl_DoubleClick;
         /// _so is the table's sort order, where a non-negative value sorts descending in
         /// Anncompare.
         /// </summary>
@@ -946,9 +946,8 @@ namespace Anns
         }
 
         /// <summary>
-        /// Opens the detailed view for the row at _annid position _r. That is the value left by the
-        /// latest PaintCell, or 0 after the Go and filter handlers, and the view opens only when
-        /// the DETAILEDQUOTE feature is accepted.
+        /// Opens the detailed view for the clicked row, at _annid position _r (the row itself in
+        /// symbol modes, reversed otherwise), and only when the DETAILEDQUOTE feature is accepted.
         /// </summary>
         private void tbl_DoubleClick(int rowIndex)
         {
@@ -956,6 +955,7 @@ namespace Anns
             {
                 return;
             }
+            _r = ISSYMBOLBASED ? rowIndex : _count - rowIndex - 1;
             int mid = 0;
             if (_annsData1.Count <= rowIndex || _annsData1.Count < _r || _r < 0)
                 return;
@@ -1262,16 +1262,16 @@ namespace Anns
                 {
                     if ((!_isfilter || _tickerList.Count != 0 && _tickerList != null) && _annData1 != null)
                     {
-                        if (Announcements.AnnsData(i) != null)
+                        if (_annData1[i] != null)
                         {
-                            if (_tickerList.Contains(Announcements.AnnsData(i).Ticker) && _isfilter && Announcements.AnnsData(i).MID == _cboxcg.SelectedItem.ToString())
+                            if (_tickerList.Contains(_annData1[i].Ticker) && _isfilter && _annData1[i].MID == _cboxcg.SelectedItem.ToString())
                             {
                                 Int32.TryParse(_annData1[i].SeqNo, out seq);
-                                var mkid = UC.GetMarketID(Announcements.AnnsData(i).MID);
-                                int token = GetToken(Announcements.AnnsData(i).Ticker, mkid);
+                                var mkid = UC.GetMarketID(_annData1[i].MID);
+                                int token = GetToken(_annData1[i].Ticker, mkid);
                                 // Each included announcement has its resolved token stored on it,
                                 // and AnnTokens collects each token once for subscription.
-                                Announcements.AnnsData(i).token = token;
+                                _annData1[i].token = token;
                                 if (!AnnTokens.Contains(token))
                                 {
                                     AnnTokens.Add(token);
@@ -1284,9 +1284,9 @@ namespace Anns
                                 if (!_isfilter)
                                 {
                                     Int32.TryParse(_annData1[i].SeqNo, out seq);
-                                    var mkid = UC.GetMarketID(Announcements.AnnsData(i).MID);
-                                    int token = GetToken(Announcements.AnnsData(i).Ticker, mkid);
-                                    Announcements.AnnsData(i).token = token;
+                                    var mkid = UC.GetMarketID(_annData1[i].MID);
+                                    int token = GetToken(_annData1[i].Ticker, mkid);
+                                    _annData1[i].token = token;
                                     if (!AnnTokens.Contains(token))
                                     {
                                         AnnTokens.Add(token);
@@ -1743,13 +1743,13 @@ namespace Anns
             }
 
             // The block after this return runs only for the watchlist item: _mid becomes 0 and the
-            // index combo lists the watchlists, with the first one selected.
+            // index combo lists the watchlists, with the first one selected when there is one.
             if (_selxcg < marketcount) return;
             {
                 _mid = 0;
                 _cboindices.Items.Clear();
                 _cboindices.Items.AddRange(WList.GetWL());
-                _cboindices.SelectedIndex = 0;
+                if (_cboindices.Items.Count > 0) _cboindices.SelectedIndex = 0;
             }
         }
 

@@ -106,8 +106,7 @@ namespace DJNews
                                         AllNews.Add(bl[i]);
                                         // True only for the last record: with three records, i is
                                         // 2 and 2 > 1. Its first field must parse as an integer,
-                                        // otherwise the exception is logged and the sleep below is
-                                        // skipped.
+                                        // otherwise the exception is logged.
                                         if (i > bl.Length - 2)
                                             NewsCount = Int32.Parse(bl[i].Split('\t')[0].Trim());
                                     }
@@ -115,12 +114,13 @@ namespace DJNews
                             }
                         }
                     }
-                    Thread.Sleep(60000);
                 }
                 catch (Exception ex)
                 {
                     Logs.Write(ex, AssistantToken.UpdateConnection(4053));
                 }
+                // Waits between polls whether the poll worked or failed.
+                Thread.Sleep(60000);
             }
         }
         private static string NewsCheck(string CurCount)

@@ -64,7 +64,7 @@ namespace DJNews
 
         public override bool Accept(object args)
         {
-            return true;
+            return args != null && args.ToString() == tok.ToString();
         }
 
         protected override void SetText()

@@ -58,7 +58,8 @@ namespace DJNews
         TableManager tm;
         Table tbl;
         /// <summary>
-        /// Set only by OnUpdateDJSymNews; Process does nothing while it is zero or negative.
+        /// Set by the constructor and OnUpdateDJSymNews; Process does nothing while it is zero or
+        /// negative.
         /// </summary>
         int token;
 
@@ -70,6 +71,7 @@ namespace DJNews
         public SymNews(int tok)
         {
             InitializeComponent();
+            token = tok;
             // The loading image is shown while a story's detail is being fetched and hidden once
             // it is done.
             imgLoading.Image = Images.Images.Get("ajax");
@@ -120,8 +122,8 @@ namespace DJNews
         /// </summary>
         List<NewsInfo> NewsData;
         /// <summary>
-        /// Raw response strings from DowJonesScripCode, indexed by the selected row when the detail
-        /// is fetched.
+        /// The records the rows show, one a row, indexed by the selected row when the detail is
+        /// fetched.
         /// </summary>
         List<string> News;
         void tbl_RowSelectionChanged(int rowIndex)
@@ -220,6 +222,7 @@ namespace DJNews
 
             base.OnLoad(e);
             Logs.WriteFeatureCount("SymNews");
+            Process();
     
         }   
 
@@ -240,8 +243,9 @@ namespace DJNews
                 // The scrip code is looked up from the market ID and ticker; if it does not parse,
                 // SCode is zero and that zero is passed on.
                 bool suc = Int32.TryParse(Symbols.Symbols.BSEScripCode(Symbols.Symbols.MarketID(token), ticker), out SCode);
-                News = DowJonesNewsReq.DowJonesScripCode(SCode);
+                News = DowJonesNewsReq.DowJonesScripCode(SCode) ?? new List<string>();
                 NewsData = new List<NewsInfo>();
+                var records = new List<string>();
                 for (int i = 0; i < News.Count; i++)
                 {
                     // One response string may hold several records separated by three CRLF pairs,
@@ -279,10 +283,12 @@ namespace DJNews
                             // and the headline is the trimmed field 2.
                             NewsInfo nwInfo = new NewsInfo(dt.ToString("dd-MMM-yyyy") + " " + nwsData[5], ticker, "News App", nwsData[2].Trim());
                             NewsData.Add(nwInfo);
+                            records.Add(s);
                         }
                     }
                 }
                
+                News = records;
                 // The row count must be set before invalidating so that the table requests exactly
                 // one paint per parsed row.
                 tbl.RowCount = NewsData.Count;

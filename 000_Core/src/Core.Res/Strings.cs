@@ -22,6 +22,15 @@ namespace Core.Res
             { "XCHNOSUBSC", "You have not subscribed to " },
             { "XCH", " exchange." },
             { "NOSYMBOLTOWL", "There are no symbols to add to the watchlist." },
+            { "WATCHLIST", "Watch List" },
+            { "POPUP", "Pop out" },
+            { "TICKER", "Ticker" },
+            { "SYMBOL_TIME", "Time" },
+            { "SYMBOL_HEADLINE", "Headline" },
+            { "SYMBOLANNOUNCEMENT", "Announcements" },
+            { "FrmAnnouncements", "Announcements" },
+            { "CUSTOMIZE", "Customize" },
+            { "DowJonesNews", "News" },
         };
 
         /// <summary>

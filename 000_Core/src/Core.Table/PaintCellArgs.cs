@@ -15,5 +15,9 @@ namespace Core.Table
         /// Left empty, the column's colour is used.
         /// </summary>
         public Color TextColor;
+        /// <summary>
+        /// Draws the text in the regular weight.
+        /// </summary>
+        public bool TextRegular;
     }
 }

@@ -13,11 +13,21 @@ namespace Core.Table
         public delegate void OnSortColumn();
         public delegate void OnRowSelectionChanged(int rowIndex);
         public delegate void OnDoubleClick(int rowIndex);
+        public delegate void OnCellClick(int rowIndex, int columnIndex, string columnId);
+        public delegate void OnMouseCell(int rowIndex, int columnIndex);
 
         public event OnPaintCell PaintCell;
         public event OnSortColumn SortColumn;
         public event OnRowSelectionChanged RowSelectionChanged;
         public event OnDoubleClick DoubleClick;
+        public event OnCellClick CellClick;
+        public event OnMouseCell MouseEntered;
+        public event OnMouseCell MouseLeaved;
+
+        /// <summary>
+        /// The tables alive; a table leaves when its owner calls RemoveTableList.
+        /// </summary>
+        public static readonly System.Collections.Generic.List<Table> Tables = new System.Collections.Generic.List<Table>();
 
         public readonly DataGridView Grid;
         public bool IsDragDropEnable { get; set; }
@@ -28,6 +38,10 @@ namespace Core.Table
         /// 0 ascending, 1 descending.
         /// </summary>
         public int SortOrderColumn;
+        /// <summary>
+        /// False keeps the rows unselected.
+        /// </summary>
+        public bool AllowRowSelect = true;
 
         private readonly TableManager _tm;
         private readonly TableColumn[] _columns;
@@ -66,6 +80,49 @@ namespace Core.Table
             Grid.CellDoubleClick += Grid_CellDoubleClick;
             Grid.CellMouseDown += Grid_CellMouseDown;
             Grid.ColumnWidthChanged += (s, e) => _tm.SetWidth(_columns[e.Column.Index].Id, e.Column.Width);
+            Grid.CellClick += (s, e) => { if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && CellClick != null) CellClick(e.RowIndex, e.ColumnIndex, _columns[e.ColumnIndex].Id); };
+            Grid.CellMouseEnter += (s, e) => { if (MouseEntered != null) MouseEntered(e.RowIndex, e.ColumnIndex); };
+            Grid.CellMouseLeave += (s, e) => { if (MouseLeaved != null) MouseLeaved(e.RowIndex, e.ColumnIndex); };
+            Tables.Add(this);
+        }
+
+        public Font ItemsFont
+        {
+            get { return Grid.DefaultCellStyle.Font; }
+            set { Grid.DefaultCellStyle.Font = value; }
+        }
+
+        public bool HeaderVisible
+        {
+            get { return Grid.ColumnHeadersVisible; }
+            set { Grid.ColumnHeadersVisible = value; }
+        }
+
+        /// <summary>
+        /// The height of the rows, those shown and those to come.
+        /// </summary>
+        public int RowHeight
+        {
+            get { return Grid.RowTemplate.Height; }
+            set
+            {
+                Grid.RowTemplate.Height = value;
+                foreach (DataGridViewRow row in Grid.Rows) row.Height = value;
+            }
+        }
+
+        public void RemoveTableList(Table t)
+        {
+            Tables.Remove(t);
+        }
+
+        /// <summary>
+        /// Takes the column widths the manager keeps.
+        /// </summary>
+        public void Customize(TableManager tm)
+        {
+            foreach (DataGridViewColumn c in Grid.Columns)
+                c.Width = tm.Width(c.Name, c.Width);
         }
 
         public int RowCount
@@ -99,6 +156,7 @@ namespace Core.Table
             if (PaintCell != null) PaintCell(args);
             e.Value = args.CellValue;
             e.FormattingApplied = true;
+            if (args.TextRegular) e.CellStyle.Font = new Font(e.CellStyle.Font ?? Grid.Font, FontStyle.Regular);
             e.CellStyle.ForeColor = !args.TextColor.IsEmpty ? args.TextColor
                 : !column.LightColor.IsEmpty ? column.LightColor : Grid.DefaultCellStyle.ForeColor;
         }
@@ -125,6 +183,7 @@ namespace Core.Table
 
         private void Grid_SelectionChanged(object sender, System.EventArgs e)
         {
+            if (!AllowRowSelect && Grid.SelectedRows.Count > 0) { Grid.ClearSelection(); return; }
             if (Grid.SelectedRows.Count > 0 && RowSelectionChanged != null)
                 RowSelectionChanged(Grid.SelectedRows[0].Index);
         }

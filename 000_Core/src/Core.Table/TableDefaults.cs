@@ -11,5 +11,7 @@ namespace Core.Table
         public static readonly Color PriceDark = Color.FromArgb(255, 215, 0);
         public static readonly Color ChangeUpColor = Color.Green;
         public static readonly Color ChangeDownColor = Color.Red;
+        public static readonly Font ItemsFont = new Font("Arial", 8.25F, FontStyle.Regular);
+        public static readonly Color WatchlistControlTextcolor = Color.FromArgb(21, 66, 139);
     }
 }

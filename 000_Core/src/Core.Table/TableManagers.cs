@@ -9,6 +9,14 @@ namespace Core.Table
     {
         private static readonly Dictionary<string, TableManager> Managers = new Dictionary<string, TableManager>();
 
+        /// <summary>
+        /// The manager of the tables that have no kind of their own.
+        /// </summary>
+        public static TableManager Get()
+        {
+            return Get("");
+        }
+
         public static TableManager Get(string key)
         {
             TableManager tm;

@@ -38,6 +38,11 @@ namespace Core
         /// </summary>
         public static int LastTokenSelected;
 
+        /// <summary>
+        /// The feed sends the quotes of the symbols the screens subscribe, not of every symbol.
+        /// </summary>
+        public static bool IsOnDemandSubscribe = true;
+
         static LoginManager()
         {
             var settings = Config().AppSettings.Settings;

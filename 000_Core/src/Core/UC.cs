@@ -43,6 +43,19 @@ namespace Core
             return BrokerMarkets[index];
         }
 
+        public static int GetActiveMktCount()
+        {
+            return BrokerMarkets.Count(ActiveMarkets.Contains);
+        }
+
+        /// <summary>
+        /// The id of the index-th market the user may use, in the broker's order, or 0.
+        /// </summary>
+        public static int GetAciveMktID(int index)
+        {
+            return BrokerMarkets.Where(ActiveMarkets.Contains).ElementAtOrDefault(index);
+        }
+
         public static string GetMarketName(int id)
         {
             string name;

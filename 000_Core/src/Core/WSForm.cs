@@ -10,8 +10,13 @@ namespace Core
     {
         public object Args { get; set; }
 
-        public virtual void SetText()
+        protected virtual void SetText()
         {
+        }
+
+        internal void SetTitle()
+        {
+            SetText();
         }
 
         public virtual bool Accept(object args)

@@ -42,7 +42,7 @@ namespace Core
                 ? (WSForm)Activator.CreateInstance(type)
                 : Host((WndFrame)Activator.CreateInstance(type), name);
             form.Args = args;
-            form.SetText();
+            form.SetTitle();
             if (bounds != Rectangle.Empty)
             {
                 form.StartPosition = FormStartPosition.Manual;

@@ -15,6 +15,7 @@ namespace Data
     {
         private static readonly Dictionary<int, Dictionary<string, string>> Quotes = new Dictionary<int, Dictionary<string, string>>();
         private static readonly HashSet<int> Subscribed = new HashSet<int>();
+        private static readonly Dictionary<int, int> Refs = new Dictionary<int, int>();
         private static readonly AutoResetEvent Wake = new AutoResetEvent(false);
         private static Thread _thread;
 
@@ -30,6 +31,32 @@ namespace Data
                 }
             }
             Wake.Set();
+        }
+
+        /// <summary>
+        /// Subscribes the tokens for a screen that lists them, counting each screen's hold.
+        /// </summary>
+        public static void AddRef(IEnumerable<int> tokens)
+        {
+            foreach (var t in tokens.ToList())
+            {
+                lock (Quotes) Refs[t] = (Refs.ContainsKey(t) ? Refs[t] : 0) + 1;
+                Subscribe(t);
+            }
+        }
+
+        /// <summary>
+        /// Lets go of a screen's hold; a token no screen holds any more is no longer asked for.
+        /// </summary>
+        public static void Release(IEnumerable<int> tokens)
+        {
+            lock (Quotes)
+                foreach (var t in tokens.Where(Refs.ContainsKey).ToList())
+                    if (--Refs[t] == 0)
+                    {
+                        Refs.Remove(t);
+                        Subscribed.Remove(t);
+                    }
         }
 
         /// <summary>

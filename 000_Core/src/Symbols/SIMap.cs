@@ -38,5 +38,15 @@ namespace Symbols
             var items = WL.WList.GetWLItems(name);
             return items == null ? null : items.Where(t => Symbols.MarketID(t) == mid).ToList();
         }
+
+        /// <summary>
+        /// The cash members ("Cash") of an index or sector of the market, as above.
+        /// </summary>
+        public static List<int> MappedTokensList(int mid, string name, string segment)
+        {
+            var tokens = MappedTokensList(mid, name);
+            var cash = Symbols.CashTokens(mid) ?? new List<int>();
+            return tokens == null || segment != "Cash" ? tokens : tokens.Where(cash.Contains).ToList();
+        }
     }
 }

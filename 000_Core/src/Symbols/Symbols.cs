@@ -50,6 +50,37 @@ namespace Symbols
             return Field(token, 2);
         }
 
+        public static string Name(int token)
+        {
+            return Field(token, 3);
+        }
+
+        /// <summary>
+        /// The token of the market's symbol of that ticker and series, or 0.
+        /// </summary>
+        public static int Token(int mid, string ticker, string series)
+        {
+            return _master.Values.Where(f => f[1] == mid.ToString() && f[2] == ticker && f[4] == series).Select(f => int.Parse(f[0])).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The company's BSE scrip code (its BSE cash token) as text, or "" when it has none.
+        /// </summary>
+        public static string BSEScripCode(int mid, string ticker)
+        {
+            var token = Token(2, ticker, "EQ");
+            return token > 0 ? token.ToString() : "";
+        }
+
+        /// <summary>
+        /// The market's derivatives (symbols with an underlying), or null when it has none.
+        /// </summary>
+        public static List<int> FODerivative(int mid)
+        {
+            var tokens = _master.Values.Where(f => f[1] == mid.ToString() && f[5] != "0").Select(f => int.Parse(f[0])).ToList();
+            return tokens.Count > 0 ? tokens : null;
+        }
+
         public static int UnderLyingToken(int token)
         {
             int underlying;

@@ -1,0 +1,32 @@
+/*
+ * Gzip of UTF-8 text, as the news server sends and the story cache keeps it.
+ */
+using System.IO;
+using System.IO.Compression;
+using System.Text;
+
+namespace X.Pack
+{
+    public static class Compression
+    {
+        public static byte[] Compress(string text)
+        {
+            using (var output = new MemoryStream())
+            {
+                using (var gzip = new GZipStream(output, CompressionMode.Compress))
+                {
+                    var bytes = Encoding.UTF8.GetBytes(text);
+                    gzip.Write(bytes, 0, bytes.Length);
+                }
+                return output.ToArray();
+            }
+        }
+
+        public static string Decompress(byte[] data)
+        {
+            using (var gzip = new GZipStream(new MemoryStream(data), CompressionMode.Decompress))
+            using (var reader = new StreamReader(gzip, Encoding.UTF8))
+                return reader.ReadToEnd();
+        }
+    }
+}
