@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Anns;
+using Core;
+using Symbols;
+using WL;
+using Xunit;
+
+public class AnnTests
+{
+    private static void OnWindow(Action<NewAnn> act)
+    {
+        Ui.Run(() =>
+        {
+            var main = new Prog.MainForm();
+            main.Show();
+            StartTests.MenuItem(main, "Announcements").PerformClick();
+            var form = Application.OpenForms.OfType<FrmAnnouncements>().Single();
+            act(form.Controls.OfType<NewAnn>().Single());
+            form.Close();
+            main.Close();
+        });
+    }
+
+    private static DataGridView Grid(Control c)
+    {
+        return Ui.All(c).OfType<DataGridView>().Single();
+    }
+
+    private static string[] Column(Control c, int column)
+    {
+        var grid = Grid(c);
+        return Enumerable.Range(0, grid.RowCount).Select(i => (string)grid.Rows[i].Cells[column].FormattedValue).ToArray();
+    }
+
+    internal static void Raise(Control c, string method, EventArgs e)
+    {
+        typeof(DataGridView).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Grid(c), new object[] { e });
+    }
+
+    private static List<ann> Store()
+    {
+        return Enumerable.Range(0, Announcements.AnnCount).Select(Announcements.AnnsData).OrderByDescending(a => a.ADate + a.ATime).ToList();
+    }
+
+    private static void Filter(NewAnn w, string exchange, string list)
+    {
+        Ui.Find<CheckBox>(w, "_chkfilter").Checked = true;
+        Ui.Find<ComboBox>(w, "_cboxcg").SelectedItem = exchange;
+        Ui.Find<ComboBox>(w, "_cboindices").SelectedItem = list;
+        Assert.Equal(Color.Orange, Ui.Find<Button>(w, "_btngo").BackColor);
+        Ui.Find<Button>(w, "_btngo").PerformClick();
+    }
+
+    [Fact]
+    public void TheDaysAnnouncementsShowNewestFirstFilterAndTurnReadWhenOpened()
+    {
+        DmaTests.SignIn("demo", "demo@123");
+        WList.AddWLItems("Mine", new List<int> { 11002, 11018 }, 0);
+        OnWindow(w =>
+        {
+            var store = Store();
+            Ui.Wait(() => Grid(w).RowCount == store.Count);
+            Assert.Equal(store.Select(a => a.HeadLine), Column(w, 4));
+            Assert.Equal(store[0].ADate.Substring(6) + "-" + store[0].ADate.Substring(4, 2) + " " + store[0].ATime, Column(w, 3)[0]);
+            Ui.Wait(() => Column(w, 2).All(p => p != "0.00"));
+
+            var nifty = SIMap.MappedTokensList(1, "NIFTY 50").Select(Symbols.Symbols.Ticker).ToList();
+            Filter(w, "NSE", "NIFTY 50");
+            var expected = store.Where(a => a.MID == "NSE" && nifty.Contains(a.Ticker)).Select(a => a.HeadLine).ToList();
+            Ui.Wait(() => Grid(w).RowCount == expected.Count);
+            Assert.Equal(expected, Column(w, 4));
+            Assert.DoesNotContain("WIPRO", Column(w, 1));
+
+            Filter(w, "Watch List", "Mine");
+            Ui.Wait(() => Column(w, 1).Distinct().OrderBy(t => t).SequenceEqual(new[] { "TCS", "WIPRO" }));
+            Assert.Equal(store.Count(a => a.Ticker == "TCS" || a.Ticker == "WIPRO"), Grid(w).RowCount);
+
+            Ui.Find<CheckBox>(w, "_chkfilter").Checked = false;
+            Ui.Wait(() => Grid(w).RowCount == store.Count);
+            var row = Array.IndexOf(Column(w, 4), "Board meeting to consider quarterly results");
+            var color = Color.Empty;
+            Grid(w).CellFormatting += (s, e) => color = e.CellStyle.ForeColor;
+            Raise(w, "OnCellClick", new DataGridViewCellEventArgs(4, row));
+            var web = Application.OpenForms.OfType<AnnWebForm>().Single();
+            Assert.Contains("ticker=\"RELIANCE\"", Ui.Find<TextBox>(web, "txtXml").Text);
+            web.Close();
+            Assert.Equal("Board meeting to consider quarterly results", Grid(w).Rows[row].Cells[4].FormattedValue);
+            Assert.Equal(Color.SaddleBrown, color);
+        });
+    }
+
+    [Fact]
+    public void BasicIsToldOfTheQuoteFeatureAndOfBseAndNoWatchlistIsNoError()
+    {
+        DmaTests.SignIn("basic", "basic@123");
+        var messages = new List<string>();
+        OnWindow(w =>
+        {
+            Ui.Wait(() => Grid(w).RowCount == Announcements.AnnCount);
+            Ui.Answer(messages);
+            Raise(w, "OnCellDoubleClick", new DataGridViewCellEventArgs(0, 0));
+            Ui.Find<CheckBox>(w, "_chkfilter").Checked = true;
+            Ui.Answer(messages);
+            Ui.Find<ComboBox>(w, "_cboxcg").SelectedItem = "BSE";
+            Assert.False(Ui.Find<ComboBox>(w, "_cboindices").Enabled);
+            Ui.Find<ComboBox>(w, "_cboxcg").SelectedItem = "Watch List";
+            Assert.Empty(Ui.Find<ComboBox>(w, "_cboindices").Items);
+        });
+        Assert.Contains("This feature is not enabled for you.", messages[0]);
+        Assert.Contains("You have not subscribed to BSE exchange.", messages[1]);
+    }
+
+    [Fact]
+    public void TheSymbolMenuShowsTheSymbolsTenLatest()
+    {
+        DmaTests.SignIn("demo", "demo@123");
+        Ui.Run(() =>
+        {
+            new Controls.SymCMenu { selectedToken = 11001 }.MkMenu(true).Items.Cast<ToolStripItem>().Single(i => i.Text == "Announcements").PerformClick();
+            var form = Application.OpenForms.OfType<FrmSymAnnouncements>().Single();
+            Assert.Equal("Announcements - NSE.Reliance Industries Ltd", form.Text);
+            Ui.Wait(() => Grid(form).RowCount == 10);
+            Assert.All(Column(form, 1), t => Assert.Equal("RELIANCE", t));
+            Assert.Equal(Store().First(a => a.Ticker == "RELIANCE" && a.MID == "NSE").HeadLine, Column(form, 4)[0]);
+            form.Close();
+        });
+    }
+
+    [Fact]
+    public void ReplyLinesOfNineFieldsBecomeAnnouncementsOfTheirExchange()
+    {
+        DmaTests.SignIn("demo", "demo@123");
+        var anns = Announcements.Parse("7\t20261218\t10:05\t2\tTCS\tHead\thttps://x/7.xml\tAGM\tTata\r\nshort\tline\r\n");
+        var a = anns.Single();
+        Assert.Equal(new[] { "BSE", "7", "20261218", "10:05", "TCS", "Head", "https://x/7.xml", "AGM" }, new[] { a.MID, a.SeqNo, a.ADate, a.ATime, a.Ticker, a.HeadLine, a.RSSLink, a.Category });
+    }
+}
