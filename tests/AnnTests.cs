@@ -110,6 +110,8 @@ public class AnnTests
             Assert.False(Ui.Find<ComboBox>(w, "_cboindices").Enabled);
             Ui.Find<ComboBox>(w, "_cboxcg").SelectedItem = "Watch List";
             Assert.Empty(Ui.Find<ComboBox>(w, "_cboindices").Items);
+            Ui.Find<Button>(w, "_btngo").PerformClick();
+            Assert.Equal(0, Grid(w).RowCount);
         });
         Assert.Contains("This feature is not enabled for you.", messages[0]);
         Assert.Contains("You have not subscribed to BSE exchange.", messages[1]);

@@ -49,7 +49,7 @@ public class FrameworkTests
                 form.Show();
                 tbl.RowCount = 3;
                 Assert.Equal("2:B", tbl.Grid.Rows[2].Cells[1].FormattedValue);
-                Assert.Equal(Color.Blue, color);
+                Assert.Equal(Color.Yellow, color);
                 Assert.Equal("1:B", tbl.Grid.Rows[1].Cells[1].FormattedValue);
                 Assert.Equal(Color.Red, color);
 

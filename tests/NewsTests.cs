@@ -40,6 +40,7 @@ public class NewsTests
             Assert.Equal("Dividend declared", grid.Rows[1].Cells[3].FormattedValue);
             grid.CurrentCell = grid.Rows[1].Cells[0];
             Assert.Equal("The board declared a dividend.", Ui.Find<TextBox>(form, "txtDetailedNews").Text);
+            System.IO.File.Delete(LoginManager.AllUsersPath + "N2026121802");
 
             var second = Open(11002);
             Assert.NotSame(form, second);

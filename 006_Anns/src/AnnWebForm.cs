@@ -18,6 +18,7 @@ namespace Anns
             Text = Core.Res.Strings.Get("SYMBOLANNOUNCEMENT");
             Size = new Size(640, 400);
             Controls.Add(_text);
+            Shown += (s, e) => _text.Select(0, 0);
         }
 
         public void LoadXmlAndDisplay(string link)

@@ -520,7 +520,7 @@ namespace Anns
             {
                 _ftoken = new List<int>();
                 _mid = 0;
-                _ftoken = WList.GetWLItems(_selidxname);
+                _ftoken = WList.GetWLItems(_selidxname) ?? new List<int>();
 
             }
             _tickerList = new List<string>();

@@ -1,6 +1,7 @@
 /*
  * A virtual grid: it holds no data, each cell it shows asks PaintCell for its text and colour. A
- * header click sets the sort column and order and asks the owner to sort through SortColumn.
+ * header click sets the sort column and order and asks the owner to sort through SortColumn. It
+ * takes the colours of the theme (Themes) it is made in.
  */
 using System.Drawing;
 using System.Windows.Forms;
@@ -61,6 +62,11 @@ namespace Core.Table
                 AllowUserToDeleteRows = false,
                 Dock = DockStyle.Fill
             };
+            if (Themes.CurrentThemeId() == 0)
+            {
+                Grid.BackgroundColor = Grid.DefaultCellStyle.BackColor = Color.Black;
+                Grid.DefaultCellStyle.ForeColor = Color.White;
+            }
             foreach (var c in columns)
             {
                 var col = new DataGridViewTextBoxColumn
@@ -145,8 +151,8 @@ namespace Core.Table
         }
 
         /// <summary>
-        /// The text is the handler's CellValue; the colour its TextColor, else the column's, else
-        /// the grid's.
+        /// The text is the handler's CellValue; the colour its TextColor, else the column's of the
+        /// theme, else the grid's.
         /// </summary>
         private void Grid_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
@@ -157,8 +163,9 @@ namespace Core.Table
             e.Value = args.CellValue;
             e.FormattingApplied = true;
             if (args.TextRegular) e.CellStyle.Font = new Font(e.CellStyle.Font ?? Grid.Font, FontStyle.Regular);
+            var themed = Themes.CurrentThemeId() == 0 ? column.DarkColor : column.LightColor;
             e.CellStyle.ForeColor = !args.TextColor.IsEmpty ? args.TextColor
-                : !column.LightColor.IsEmpty ? column.LightColor : Grid.DefaultCellStyle.ForeColor;
+                : !themed.IsEmpty ? themed : Grid.DefaultCellStyle.ForeColor;
         }
 
         /// <summary>
