@@ -1,6 +1,7 @@
 """The market part of the stand-in server: symbol master, indices, live quotes, MA crossovers.
 
-server.py calls route(page, query) for every request it does not answer itself (page: the lower-cased
+server.py calls route(page, query) for every request it does not answer itself (anns.py adds the
+announcement pages to PAGES) (page: the lower-cased
 path; query: a dict of the query string, keys taken case-insensitively here) and serves the text
 returned, or 404 for None. Every answer is computed from the data files below and the request.
 

@@ -68,6 +68,10 @@ public class AnnTests
             Assert.Equal(store.Select(a => a.HeadLine), Column(w, 4));
             Assert.Equal(store[0].ADate.Substring(6) + "-" + store[0].ADate.Substring(4, 2) + " " + store[0].ATime, Column(w, 3)[0]);
             Ui.Wait(() => Column(w, 2).All(p => p != "0.00"));
+            Raise(w, "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(1, -1, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
+            Assert.Equal(Column(w, 1).OrderByDescending(t => t), Column(w, 1));
+            Raise(w, "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(1, -1, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
+            Assert.Equal(Column(w, 1).OrderBy(t => t), Column(w, 1));
 
             var nifty = SIMap.MappedTokensList(1, "NIFTY 50").Select(Symbols.Symbols.Ticker).ToList();
             Filter(w, "NSE", "NIFTY 50");

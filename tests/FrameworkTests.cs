@@ -57,7 +57,7 @@ public class FrameworkTests
                 ClickHeader(tbl.Grid, 1);
                 ClickHeader(tbl.Grid, 1);
                 ClickHeader(tbl.Grid, 0);
-                Assert.Equal(new[] { "B0", "B1", "B0", "A0" }, sorts);
+                Assert.Equal(new[] { "B-1", "B1", "B-1", "A-1" }, sorts);
 
                 rows.Clear();
                 tbl.Grid.CurrentCell = tbl.Grid.Rows[2].Cells[0];

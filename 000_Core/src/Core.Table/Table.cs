@@ -36,7 +36,7 @@ namespace Core.Table
         public int selectedToken;
         public string SortColumnId;
         /// <summary>
-        /// 0 ascending, 1 descending.
+        /// -1 after a click on a new column; each click on it again turns the sign. Screens read the sign.
         /// </summary>
         public int SortOrderColumn;
         /// <summary>
@@ -169,7 +169,7 @@ namespace Core.Table
         }
 
         /// <summary>
-        /// A new column sorts ascending; the same column again switches the order.
+        /// A new column gives -1; the same column again turns the sign.
         /// </summary>
         private void Grid_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
@@ -177,12 +177,12 @@ namespace Core.Table
             var id = _columns[e.ColumnIndex].Id;
             if (id == SortColumnId)
             {
-                SortOrderColumn = SortOrderColumn == 0 ? 1 : 0;
+                SortOrderColumn = -SortOrderColumn;
             }
             else
             {
                 SortColumnId = id;
-                SortOrderColumn = 0;
+                SortOrderColumn = -1;
             }
             if (SortColumn != null) SortColumn();
             InvalidateTable();
