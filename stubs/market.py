@@ -1,9 +1,9 @@
 """The market part of the stand-in server: symbol master, indices, live quotes, MA crossovers.
 
-server.py calls route(page, query) for every request it does not answer itself (anns.py adds the
-announcement pages to PAGES) (page: the lower-cased
+server.py calls route(page, query) for every request it does not answer itself (page: the lower-cased
 path; query: a dict of the query string, keys taken case-insensitively here) and serves the text
 returned, or 404 for None. Every answer is computed from the data files below and the request.
+anns.py adds the announcement pages to PAGES (their formats are at its top).
 
 DATA (stubs/data/, tab-separated, '#' lines are comments; read once when the server starts)
   markets.txt   <market id> <name>                       1 NSE, 2 BSE, 3 MCX
