@@ -63,8 +63,8 @@ public class AnnTests
         WList.AddWLItems("Mine", new List<int> { 11002, 11018 }, 0);
         OnWindow(w =>
         {
+            Ui.Wait(() => Grid(w).RowCount == Announcements.AnnCount);
             var store = Store();
-            Ui.Wait(() => Grid(w).RowCount == store.Count);
             Assert.Equal(store.Select(a => a.HeadLine), Column(w, 4));
             Assert.Equal(store[0].ADate.Substring(6) + "-" + store[0].ADate.Substring(4, 2) + " " + store[0].ATime, Column(w, 3)[0]);
             Ui.Wait(() => Column(w, 2).All(p => p != "0.00"));
