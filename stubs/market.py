@@ -3,6 +3,7 @@
 server.py calls route(page, query) for every request it does not answer itself (page: the lower-cased
 path; query: a dict of the query string, keys taken case-insensitively here) and serves the text
 returned, or 404 for None. Every answer is computed from the data files below and the request.
+anns.py adds the announcement pages to PAGES (their formats are at its top).
 
 DATA (stubs/data/, tab-separated, '#' lines are comments; read once when the server starts)
   markets.txt   <market id> <name>                       1 NSE, 2 BSE, 3 MCX
@@ -235,3 +236,5 @@ def route(page, query):
 
 
 import options  # noqa: E402  (options.py reads this module's data)
+import anns  # noqa: E402  the announcements pages (it reads this module's data)
+PAGES.update(anns.PAGES)

@@ -20,6 +20,8 @@ namespace Controls
             if (withQuote)
                 menu.Items.Add("Detailed Quote", null, (s, e) => Open("FrmCTXDetailedView", "DETAILEDQUOTE"));
             menu.Items.Add("Symbol R&&S", null, (s, e) => { if (selectedToken > 0) WorkSpace.Manager.Create("FrmSymRS", selectedToken, WindowsBound.Get("FrmSymRS")); });
+            menu.Items.Add("Announcements", null, (s, e) => Open("FrmSymAnnouncements", "ANN"));
+            menu.Items.Add("News", null, (s, e) => { if (selectedToken > 0) WorkSpace.Manager.Create("FrmSymNews", selectedToken, WindowsBound.Get("FrmSymNews")); });
             return menu;
         }
 

@@ -31,6 +31,7 @@ namespace Prog
             menu.Items.Add("Add Symbols to Watchlist", null, (s, e) => SDlg.SymbolsSelectionDialog.AddToWatchList());
             menu.Items.Add("Option Chain", null, (s, e) => { var f = new WSForm { Text = "Option Chain", Icon = Icon, Size = new System.Drawing.Size(1080, 420) }; f.Controls.Add(new Option { Dock = DockStyle.Fill }); f.Show(); });
             menu.Items.Add("Indicator Alerts", null, (s, e) => WorkSpace.Manager.Create("FrmIndicatorAlertManager", null, WindowsBound.Get("FrmIndicatorAlertManager")));
+            menu.Items.Add("Announcements", null, (s, e) => { if (FeatureMaster.Accepted("ANN")) WorkSpace.Manager.Create("FrmAnnouncements", null, WindowsBound.Get("FrmAnnouncements")); });
             MainMenuStrip = menu;
             Controls.Add(menu);
         }

@@ -21,6 +21,7 @@ namespace Prog
             RTDRegistration.RegisterRTD();
             var rtd = new RTDDataService();
             rtd.Start();
+            DJNews.DowJonesNewsReq.StartProcess();
             using (var disclosure = new RiskDisclosure())
                 disclosure.ShowDialog();
             Application.Run(new MainForm());

@@ -80,6 +80,15 @@ namespace Core.Res
             { "HELP", "Help" },
             { "OPTIONSALERTSMANAGER", "Options Alerts Manager" },
             { "INDICATORALERTMGR", "Indicator Alert Manager" },
+            { "WATCHLIST", "Watch List" },
+            { "POPUP", "Pop out" },
+            { "TICKER", "Ticker" },
+            { "SYMBOL_TIME", "Time" },
+            { "SYMBOL_HEADLINE", "Headline" },
+            { "SYMBOLANNOUNCEMENT", "Announcements" },
+            { "FrmAnnouncements", "Announcements" },
+            { "CUSTOMIZE", "Customize" },
+            { "DowJonesNews", "News" },
         };
 
         /// <summary>

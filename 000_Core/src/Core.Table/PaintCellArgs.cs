@@ -23,5 +23,8 @@ namespace Core.Table
         /// Left empty, the grid's back colour is used.
         /// </summary>
         public Color FillColor;
+        /// Draws the text in the regular weight.
+        /// </summary>
+        public bool TextRegular;
     }
 }

@@ -70,9 +70,9 @@ namespace Core.Table
             if (!IsSector) return Data.Symbol.Value(token, id);
             int idxTok = ExData.IndexTokenList.GetIdxToken(Data.Index.Name(token));
             if (id == "CombinedFutOI")
-                return Symbols.Symbols.IsUnderlyingFutures(idxTok) ? Controls.ExcelProcess.GetTotalTradeOI(idxTok).ToString(CultureInfo.InvariantCulture) : "NA";
+                return Symbols.Symbols.IsUnderlyingFutures(idxTok) ? global::Controls.ExcelProcess.GetTotalTradeOI(idxTok).ToString(CultureInfo.InvariantCulture) : "NA";
             if (id == "COMBINEDFUTOICHGPER")
-                return ExData.EODDatas.GetOpenint(idxTok) > 0 ? Controls.ExcelProcess.GetCombinedOiChgPer(idxTok).ToString(CultureInfo.InvariantCulture) : "NA";
+                return ExData.EODDatas.GetOpenint(idxTok) > 0 ? global::Controls.ExcelProcess.GetCombinedOiChgPer(idxTok).ToString(CultureInfo.InvariantCulture) : "NA";
             return Data.Index.Value(Data.Index.IndexPosition(token), id);
         }
     }

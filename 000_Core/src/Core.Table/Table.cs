@@ -1,6 +1,7 @@
 /*
  * A virtual grid: it holds no data, each cell it shows asks PaintCell for its text and colour. A
- * header click sets the sort column and order and asks the owner to sort through SortColumn.
+ * header click sets the sort column and order and asks the owner to sort through SortColumn. It
+ * takes the colours of the theme (Themes) it is made in.
  */
 using System.Drawing;
 using System.Linq;
@@ -15,17 +16,20 @@ namespace Core.Table
         public delegate void OnRowSelectionChanged(int rowIndex);
         public delegate void OnDoubleClick(int rowIndex);
         public delegate void OnCellClick(int rowIndex, int columnIndex, string columnId);
+        public delegate void OnMouseCell(int rowIndex, int columnIndex);
 
         public event OnPaintCell PaintCell;
         public event OnSortColumn SortColumn;
         public event OnRowSelectionChanged RowSelectionChanged;
         public event OnDoubleClick DoubleClick;
         public event OnCellClick CellClick;
+        public event OnMouseCell MouseEntered;
+        public event OnMouseCell MouseLeaved;
 
         /// <summary>
-        /// The tables open now; a table leaves the list through RemoveTableList.
+        /// The tables alive; a table leaves when its owner calls RemoveTableList.
         /// </summary>
-        private static readonly System.Collections.Generic.List<Table> Tables = new System.Collections.Generic.List<Table>();
+        public static readonly System.Collections.Generic.List<Table> Tables = new System.Collections.Generic.List<Table>();
 
         public readonly DataGridView Grid;
         public bool IsDragDropEnable { get; set; }
@@ -37,6 +41,10 @@ namespace Core.Table
         /// descending.
         /// </summary>
         public int SortOrderColumn;
+        /// <summary>
+        /// False keeps the rows unselected.
+        /// </summary>
+        public bool AllowRowSelect = true;
 
         private readonly TableManager _tm;
         private readonly TableColumn[] _columns;
@@ -57,6 +65,11 @@ namespace Core.Table
                 AllowUserToDeleteRows = false,
                 Dock = DockStyle.Fill
             };
+            if (Themes.CurrentThemeId() == 0)
+            {
+                Grid.BackgroundColor = Grid.DefaultCellStyle.BackColor = Color.Black;
+                Grid.DefaultCellStyle.ForeColor = Color.White;
+            }
             foreach (var c in columns)
             {
                 var col = new DataGridViewTextBoxColumn
@@ -78,6 +91,33 @@ namespace Core.Table
             Grid.CellClick += (s, e) => { if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && CellClick != null) CellClick(e.RowIndex, e.ColumnIndex, _columns[e.ColumnIndex].Id); };
             lock (Tables) Tables.Add(this);
             Grid.ColumnWidthChanged += (s, e) => _tm.SetWidth(_columns[e.Column.Index].Id, e.Column.Width);
+            Grid.CellMouseEnter += (s, e) => { if (MouseEntered != null) MouseEntered(e.RowIndex, e.ColumnIndex); };
+            Grid.CellMouseLeave += (s, e) => { if (MouseLeaved != null) MouseLeaved(e.RowIndex, e.ColumnIndex); };
+        }
+
+        public Font ItemsFont
+        {
+            get { return Grid.DefaultCellStyle.Font; }
+            set { Grid.DefaultCellStyle.Font = value; }
+        }
+
+        public bool HeaderVisible
+        {
+            get { return Grid.ColumnHeadersVisible; }
+            set { Grid.ColumnHeadersVisible = value; }
+        }
+
+        /// <summary>
+        /// The height of the rows, those shown and those to come.
+        /// </summary>
+        public int RowHeight
+        {
+            get { return Grid.RowTemplate.Height; }
+            set
+            {
+                Grid.RowTemplate.Height = value;
+                foreach (DataGridViewRow row in Grid.Rows) row.Height = value;
+            }
         }
 
         public int RowCount
@@ -170,8 +210,10 @@ namespace Core.Table
             if (PaintCell != null) PaintCell(args);
             e.Value = args.CellValue;
             e.FormattingApplied = true;
+            if (args.TextRegular) e.CellStyle.Font = new Font(e.CellStyle.Font ?? Grid.Font, FontStyle.Regular);
+            var themed = Themes.CurrentThemeId() == 0 ? column.DarkColor : column.LightColor;
             e.CellStyle.ForeColor = !args.TextColor.IsEmpty ? args.TextColor
-                : !column.LightColor.IsEmpty ? column.LightColor : Grid.DefaultCellStyle.ForeColor;
+                : !themed.IsEmpty ? themed : Grid.DefaultCellStyle.ForeColor;
             if (args.Selected) e.CellStyle.BackColor = Grid.DefaultCellStyle.SelectionBackColor;
             else if (!args.FillColor.IsEmpty)
             {
@@ -202,6 +244,7 @@ namespace Core.Table
 
         private void Grid_SelectionChanged(object sender, System.EventArgs e)
         {
+            if (!AllowRowSelect && Grid.SelectedRows.Count > 0) { Grid.ClearSelection(); return; }
             if (Grid.SelectedRows.Count > 0 && RowSelectionChanged != null)
                 RowSelectionChanged(Grid.SelectedRows[0].Index);
         }

@@ -20,5 +20,7 @@ namespace Core.Table
         public static readonly Color BidDark = Color.FromArgb(100, 180, 255);
         public static readonly Color AskLight = Color.FromArgb(200, 0, 0);
         public static readonly Color AskDark = Color.FromArgb(255, 110, 110);
+        public static readonly Font ItemsFont = new Font("Arial", 8.25F, FontStyle.Regular);
+        public static readonly Color WatchlistControlTextcolor = Color.FromArgb(21, 66, 139);
     }
 }

@@ -42,6 +42,9 @@ namespace Core
         /// The yearly risk-free rate the option screens price with (0.1 is 10%); 0 until set.
         /// </summary>
         public static double InterestRate;
+        /// The feed sends the quotes of the symbols the screens subscribe, not of every symbol.
+        /// </summary>
+        public static bool IsOnDemandSubscribe = true;
 
         static LoginManager()
         {
