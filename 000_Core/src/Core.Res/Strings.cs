@@ -87,7 +87,6 @@ namespace Core.Res
             { "SYMBOL_HEADLINE", "Headline" },
             { "SYMBOLANNOUNCEMENT", "Announcements" },
             { "FrmAnnouncements", "Announcements" },
-            { "CUSTOMIZE", "Customize" },
             { "DowJonesNews", "News" },
         };
 
