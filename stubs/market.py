@@ -31,7 +31,9 @@ REQUESTS (GET; UTF-8 text, lines joined by \n, numbers invariant with 2 decimals
       |SYMBOL_HIGH=<high>|SYMBOL_LOW=<low>|SYMBOL_CLOSE=<close>|SYMBOL_TOTVOL=<int>|SYMBOL_TIME=<HH:mm:ss>
       (one line, no break) per known asked token, in the order asked, each token once; unknown tokens
       are left out. close is the last close in history. Each time a token is quoted its price takes
-      a random step of a whole number of ticks within +-0.5% (it starts from the close); open is its
+      a random step of a whole number of ticks within +-0.5% (it starts from the close), plus a
+      twentieth of its distance to a level close * (1 + sin(seconds since 1970 / 120 + token) / 10),
+      so the symbols drift apart over the minutes, each within about +-10%; open is its
       first live price, high/low the extremes since, volume grows by 1-200 lots (of 100 units when
       the lot size is 1), time is the server's local time. Prices live as long as the server runs.
   /dataservice/dmacross.aspx?m=<market id>&t=<c|f1|f2|f3>&p1=<short period>&p2=<long period>&s=<b|s>
@@ -45,6 +47,7 @@ REQUESTS (GET; UTF-8 text, lines joined by \n, numbers invariant with 2 decimals
       expired at the last date, by expiry). Answers ERR|<reason> when p1 or p2 is not a positive
       integer, p1 >= p2, p2 > (number of dates - 1), m is not a market, or t or s is not one above.
 """
+import math
 import os
 import random
 import re
@@ -108,7 +111,9 @@ def quote(token):
     q = LIVE.get(token)
     price = q['ltp'] if q else close
     most = int(price * HALF_PERCENT / tick)
-    price = max(tick, price + tick * RANDOM.randint(-most, most))
+    # The walk is pulled a twentieth of the way to a level that drifts within +-10% of the close.
+    level = close * (1 + Decimal(math.sin(time.time() / 120 + token)) / 10)
+    price = max(tick, price + tick * (RANDOM.randint(-most, most) + int((level - price) / tick / 20)))
     if q is None:
         q = LIVE[token] = {'open': price, 'high': price, 'low': price, 'vol': 0, 'val': 0, 'tick': '',
                            'book': (0, 0, 0, 0), 'oi': prev_oi(token) if sym[5] != '0' else None}
