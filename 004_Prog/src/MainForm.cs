@@ -25,6 +25,7 @@ namespace Prog
             }
             menu.Items.Add("Change Password", null, (s, e) => new Login.Frmchangepassword().ShowDialog(this));
             menu.Items.Add("DMA CrossOver", null, (s, e) => WorkSpace.Manager.Create("DMACrossOver", null, WindowsBound.Get("DMACrossOver")));
+            menu.Items.Add("Market Breadth", null, (s, e) => WorkSpace.Manager.Create("FrmMktBreadth", null, WindowsBound.Get("FrmMktBreadth")));
             MainMenuStrip = menu;
             Controls.Add(menu);
         }

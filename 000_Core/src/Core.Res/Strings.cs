@@ -22,6 +22,7 @@ namespace Core.Res
             { "XCHNOSUBSC", "You have not subscribed to " },
             { "XCH", " exchange." },
             { "NOSYMBOLTOWL", "There are no symbols to add to the watchlist." },
+            { "MARKETBREADTH", "Market Breadth" },
         };
 
         /// <summary>

@@ -11,5 +11,14 @@ namespace Core.Table
         public static readonly Color PriceDark = Color.FromArgb(255, 215, 0);
         public static readonly Color ChangeUpColor = Color.Green;
         public static readonly Color ChangeDownColor = Color.Red;
+        public static readonly Font ItemsFont = new Font("Arial", 8.25F, FontStyle.Regular);
+
+        /// <summary>
+        /// The text colour of table items in the current theme.
+        /// </summary>
+        public static Color ItemsColor
+        {
+            get { return Themes.CurrentThemeId() == 0 ? Color.White : Color.Black; }
+        }
     }
 }

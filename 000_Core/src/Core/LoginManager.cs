@@ -38,6 +38,14 @@ namespace Core
         /// </summary>
         public static int LastTokenSelected;
 
+        /// <summary>
+        /// The current colour theme (Core.Table.Themes).
+        /// </summary>
+        public static Core.Colors.ThemeId ThemeId
+        {
+            get { return (Core.Colors.ThemeId)Core.Table.Themes.CurrentThemeId(); }
+        }
+
         static LoginManager()
         {
             var settings = Config().AppSettings.Settings;

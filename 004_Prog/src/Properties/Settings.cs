@@ -1,0 +1,47 @@
+/*
+ * The program's user settings: the last bounds and state of the windows that keep their own
+ * (market breadth), saved per user between runs.
+ */
+using System.Configuration;
+using System.Drawing;
+
+namespace Prog.Properties
+{
+    internal sealed class Settings : ApplicationSettingsBase
+    {
+        private static readonly Settings defaultInstance = (Settings)Synchronized(new Settings());
+
+        public static Settings Default
+        {
+            get { return defaultInstance; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("100, 100")]
+        public Point MktBreadthWinLocation
+        {
+            get { return (Point)this["MktBreadthWinLocation"]; }
+            set { this["MktBreadthWinLocation"] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("420, 320")]
+        public Size MktBreadthWinSize
+        {
+            get { return (Size)this["MktBreadthWinSize"]; }
+            set { this["MktBreadthWinSize"] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("False")]
+        public bool MktBreadthMaximised
+        {
+            get { return (bool)this["MktBreadthMaximised"]; }
+            set { this["MktBreadthMaximised"] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("False")]
+        public bool MktBreadthMinimised
+        {
+            get { return (bool)this["MktBreadthMinimised"]; }
+            set { this["MktBreadthMinimised"] = value; }
+        }
+    }
+}
