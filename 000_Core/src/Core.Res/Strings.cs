@@ -88,6 +88,7 @@ namespace Core.Res
             { "SYMBOLANNOUNCEMENT", "Announcements" },
             { "FrmAnnouncements", "Announcements" },
             { "DowJonesNews", "News" },
+            { "MARKETBREADTH", "Market Breadth" },
         };
 
         /// <summary>

@@ -22,5 +22,13 @@ namespace Core.Table
         public static readonly Color AskDark = Color.FromArgb(255, 110, 110);
         public static readonly Font ItemsFont = new Font("Arial", 8.25F, FontStyle.Regular);
         public static readonly Color WatchlistControlTextcolor = Color.FromArgb(21, 66, 139);
+
+        /// <summary>
+        /// The text colour of table items in the current theme.
+        /// </summary>
+        public static Color ItemsColor
+        {
+            get { return Themes.CurrentThemeId() == 0 ? Color.White : Color.Black; }
+        }
     }
 }

@@ -42,9 +42,19 @@ namespace Core
         /// The yearly risk-free rate the option screens price with (0.1 is 10%); 0 until set.
         /// </summary>
         public static double InterestRate;
+
+        /// <summary>
         /// The feed sends the quotes of the symbols the screens subscribe, not of every symbol.
         /// </summary>
         public static bool IsOnDemandSubscribe = true;
+
+        /// <summary>
+        /// The current colour theme (Core.Table.Themes).
+        /// </summary>
+        public static Core.Colors.ThemeId ThemeId
+        {
+            get { return (Core.Colors.ThemeId)Core.Table.Themes.CurrentThemeId(); }
+        }
 
         static LoginManager()
         {
