@@ -1,13 +1,29 @@
 /*
  * Stand-in for the order-management system, a host program that is not part of this project.
- * My Profile shows the signed-in user's profile as the sign-in reply gave it.
+ * My Profile shows the signed-in user's profile as the sign-in reply gave it; the vendor and the
+ * holdings' tickers come from the sign-in reply too (OMS and HOLDINGS lines).
  */
+using System.Collections.Generic;
 using System.Windows.Forms;
 
 namespace Core
 {
     public static class TradeFactory
     {
+        public static OmsVendor OmsVendorInitialized = OmsVendor.None;
+        private static List<string> _holdings = new List<string>();
+
+        public static void Init(string vendor, string holdings)
+        {
+            OmsVendorInitialized = vendor == "ki" ? OmsVendor.ki : OmsVendor.None;
+            _holdings = new List<string>(holdings.Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries));
+        }
+
+        public static List<string> GetHoldingsSymbolList()
+        {
+            return new List<string>(_holdings);
+        }
+
         public static void MyProfile(string clientId)
         {
             using (var f = new Form { Text = "My Profile", Icon = Res.Images.AppIcon, StartPosition = FormStartPosition.CenterParent, AutoSize = true, FormBorderStyle = FormBorderStyle.FixedDialog, MaximizeBox = false, MinimizeBox = false })

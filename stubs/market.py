@@ -2,7 +2,8 @@
 
 server.py calls route(page, query) for every request it does not answer itself (page: the lower-cased
 path; query: a dict of the query string, keys taken case-insensitively here) and serves the text
-returned, or 404 for None. Every answer is computed from the data files below and the request.
+returned, or 404 for None; pages not listed here go to flash.py's route. Every answer is computed
+from the data files below and the request.
 
 DATA (stubs/data/, tab-separated, '#' lines are comments; read once when the server starts)
   markets.txt   <market id> <name>                       1 NSE, 2 BSE, 3 MCX
@@ -167,4 +168,8 @@ PAGES = {
 
 def route(page, query):
     answer = PAGES.get(page)
-    return answer({k.lower(): v for k, v in query.items()}) if answer else None
+    query = {k.lower(): v for k, v in query.items()}
+    if answer is None:
+        import flash
+        return flash.route(page, query)
+    return answer(query)

@@ -13,6 +13,8 @@ POST /dataservice/login.aspx?cmd=login     form: id, pw, v
     FEATURES|<feature>,<feature>,...        the features granted to the user
     TOTALSYMBOL|<n>                         the most symbols a list may hold for the user
     RISK1|<text> ... RISK4|<text>           the risk-disclosure lines
+    DATE|<yyyyMMdd>                         the trading day (the server's day)
+    OMS|<vendor>|<ticker>,...               the user's order system and holdings (holdings.txt), if any
   or ERR|<reason>
 GET  /dataservice/login.aspx?cmd=logout&s=<session>       OK, or ERR|<reason>
 POST /dataservice/login.aspx?cmd=chgpwd    form: id, d=<old>|<new>
@@ -105,6 +107,8 @@ def login(form):
     with open(data('risk.txt'), encoding='utf-8') as f:
         for i, text in enumerate(f.read().splitlines()[:4]):
             lines.append('RISK%d|%s' % (i + 1, text))
+    lines.append('DATE|' + time.strftime('%Y%m%d'))
+    lines += ['OMS|%s|%s' % (r[1], r[2]) for r in rows('holdings.txt') if r[0].lower() == user[0].lower()]
     return '\n'.join(lines)
 
 
@@ -176,7 +180,7 @@ class Handler(http.server.BaseHTTPRequestHandler):
         for prefix, kind in (('/autoupdateim/updates/', 'common'), ('/auimnontradetcp/updates/', 'order')):
             if page.startswith(prefix):
                 return update_file(kind, path[len(prefix):])
-        return market.route(page, query)
+        return market.route(page, dict(query, _host=self.headers.get('Host', '')))
 
     def answer(self, form):
         with LOCK:

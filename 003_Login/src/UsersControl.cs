@@ -6,6 +6,8 @@
  *   FEATURES|<feature>,<feature>,... the features granted
  *   TOTALSYMBOL|<n>                  the most symbols a list may hold
  *   RISK1|<text> … RISK4|<text>      the risk-disclosure lines
+ *   DATE|<yyyyMMdd>                  the trading day
+ *   OMS|<vendor>|<ticker>,...        the order system's vendor and the user's holdings
  * Then the symbol master and the index map are downloaded.
  */
 using System;
@@ -21,6 +23,7 @@ namespace Login
             try
             {
                 UC.Clear();
+                TradeFactory.Init("", "");
                 foreach (var line in reply.Split('\n'))
                 {
                     var f = line.TrimEnd('\r').Split('|');
@@ -37,6 +40,12 @@ namespace Login
                             break;
                         case "TOTALSYMBOL":
                             FeatureMaster.TotalSymbol = int.Parse(f[1]);
+                            break;
+                        case "DATE":
+                            LoginManager.CurrentDate = DateTime.ParseExact(f[1].Trim(), "yyyyMMdd", null);
+                            break;
+                        case "OMS":
+                            TradeFactory.Init(f[1], f[2]);
                             break;
                         case "RISK1":
                             LoginManager.RiskDisclosure1 = f[1];

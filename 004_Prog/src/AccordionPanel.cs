@@ -15,7 +15,7 @@ using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Core;
-using NewBoardMeetings;
+using static Prog.NewBoardMeetings;
 
 namespace Prog
 {

@@ -173,7 +173,7 @@ namespace Prog
             try
             {
                 if (lblSymbolSource == null) return;
-                bool dark = Table.Themes.CurrentThemeId() == 0;
+                bool dark = Core.Table.Themes.CurrentThemeId() == 0;
                 foreColor = dark ? Color.White : Color.Black;
                 backColor = dark ? Color.Black : Color.White;
                 backColor2 = dark ? black1 : white1;

@@ -816,7 +816,7 @@ namespace Prog
             tlpGlobalIndices.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
             tlpGlobalIndices.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
             tlpGlobalIndices.Controls.Add(cPanel2, 0, 2);
-            tlpGlobalIndices.Controls.Add(cPanel1, 0, 2);
+            tlpGlobalIndices.Controls.Add(cPanel1, 1, 2);
             tlpGlobalIndices.Controls.Add(pnlIndex1, 0, 0);
             tlpGlobalIndices.Controls.Add(pnlIndex2, 1, 0);
             tlpGlobalIndices.Controls.Add(pnlIndex3, 0, 1);

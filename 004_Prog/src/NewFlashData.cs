@@ -9,20 +9,13 @@
  */
 #region Used Namespace
 using Core;
-using ToolBar;
 using Data;
 using Controls;
 using ExData;
-using Charting.CUImg.Parallax;
-using Charting.Graph;
-using Charting.ChartData;
-using ChartObjs;
-using Indicators;
 using System;
 using System.IO;
 using AppLogs;
 using System.Windows.Forms;
-using Charting.CUImg;
 using System.Drawing;
 using System.Reflection;
 using System.Threading;
@@ -311,17 +304,17 @@ namespace Prog
             // For example, "45.67%" becomes "45.67"; the suffix panel supplies its own "%".
             string deliv = data.DeliveryPercent.Replace("%", "");
 
-            // decimal.Parse uses the current culture and throws on empty or non-numeric text. That
-            // exception aborts NSE before any of its labels change, and it also skips BSE, indices
-            // and rates for this refresh.
-            decimal tradedTmp = decimal.Parse(data.TotalTradedQty.Replace(",", ""));
+            // decimal.Parse reads the invariant text SDManager keeps and throws on empty or
+            // non-numeric text. That exception aborts NSE before any of its labels change, and it
+            // also skips BSE, indices and rates for this refresh.
+            decimal tradedTmp = decimal.Parse(data.TotalTradedQty.Replace(",", ""), System.Globalization.CultureInfo.InvariantCulture);
             // AwayFromZero rounds 2.5 to 3 where the default banker's rounding would give 2. For
             // example, "1,23,45,678.5" becomes 12345678.5, then 12345679, and is shown as
             // "12,345,679" under an en-US style culture.
             tradedTmp = Math.Round(tradedTmp, 0, MidpointRounding.AwayFromZero); 
             string traded = tradedTmp.ToString("#,##0"); 
 
-            decimal grossTmp = decimal.Parse(data.GrossDelivQty.Replace(",", ""));
+            decimal grossTmp = decimal.Parse(data.GrossDelivQty.Replace(",", ""), System.Globalization.CultureInfo.InvariantCulture);
             grossTmp = Math.Round(grossTmp, 0, MidpointRounding.AwayFromZero); 
             string gross = grossTmp.ToString("#,##0"); 
 
@@ -488,7 +481,7 @@ namespace Prog
         {
             // Percent labels are left out on purpose: their colour shows the sign and is set in
             // UpdateGlobalIndices.
-            Color color = Table.Themes.CurrentThemeId() == 0
+            Color color = Core.Table.Themes.CurrentThemeId() == 0
                 ? Color.White
                 : Color.Black;
 
@@ -513,10 +506,10 @@ namespace Prog
             ApplyThemeToPnlGlobalIndices();
             ApplyThemeToControl(pnlRBIRates);
 
-            bool black = Table.Themes.CurrentThemeId() == 0;
+            bool black = Core.Table.Themes.CurrentThemeId() == 0;
 
 
-            this.BackColor = Table.Themes.Color1;
+            this.BackColor = Core.Table.Themes.Color1;
             Color tblPnlbackcolor = black ? black1 : white1;
             Color backcolor = black ? black2 : white2;
             Color fcolor = black ? Color.White : Color.Black;
@@ -600,7 +593,7 @@ namespace Prog
         }
 
         /// <summary>
-        /// The event argument is ignored; the current theme id is read again from Table.Themes.
+        /// The event argument is ignored; the current theme id is read again from Core.Table.Themes.
         /// </summary>
         private void ThemeChanged(object obj)
         {
@@ -619,6 +612,7 @@ namespace Prog
             EventManager.Remove("ThemeChanged", ThemeChanged);
             this.CancelTask();
             _cancellationTokenSource?.Dispose();
+            base.OnHandleDestroyed(e);
         }
         /// <summary>
         /// Cancelling does not stop a RefreshFlashData call that has already started, because it

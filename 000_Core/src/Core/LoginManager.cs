@@ -38,6 +38,11 @@ namespace Core
         /// </summary>
         public static int LastTokenSelected;
 
+        /// <summary>
+        /// The trading day, from the sign-in reply.
+        /// </summary>
+        public static DateTime CurrentDate = DateTime.Today;
+
         static LoginManager()
         {
             var settings = Config().AppSettings.Settings;

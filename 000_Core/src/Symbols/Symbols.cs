@@ -74,5 +74,22 @@ namespace Symbols
             var tokens = (CashTokens(mid) ?? new List<int>()).Where(underlyings.Contains).ToList();
             return tokens.Count > 0 ? tokens : null;
         }
+
+        /// <summary>
+        /// The market's derivative symbols (those with an underlying), or null when it has none.
+        /// </summary>
+        public static List<int> FODerivative(int mid)
+        {
+            var tokens = _master.Values.Where(f => f[1] == mid.ToString() && f[5] != "0").Select(f => int.Parse(f[0])).ToList();
+            return tokens.Count > 0 ? tokens : null;
+        }
+
+        /// <summary>
+        /// The token of the market's symbol of that ticker and series, or 0.
+        /// </summary>
+        public static int Token(int mid, string ticker, string series)
+        {
+            return _master.Values.Where(f => f[1] == mid.ToString() && f[2] == ticker && f[4] == series).Select(f => int.Parse(f[0])).FirstOrDefault();
+        }
     }
 }
