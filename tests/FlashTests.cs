@@ -45,7 +45,7 @@ public class FlashTests
             main.Show();
             StartTests.MenuItem(main, "Flash Data").PerformClick();
             var flash = Application.OpenForms.OfType<WSForm>().SelectMany(f => f.Controls.OfType<NewFlashData>()).Last();
-            Ui.Wait(() => Main(flash, "NSEDelivValueMain") != "");
+            Ui.Wait(() => Main(flash, "NSEDelivValueMain") == "45.67");
             Assert.Equal("Flash Data", flash.FindForm().Text);
             Assert.Equal("1234.56", Main(flash, "FIIEquityValue"));
             var sold = Ui.Find<Label>(flash, "lblFIIEquityStatus");
@@ -53,7 +53,6 @@ public class FlashTests
             Assert.Equal(Color.FromArgb(201, 53, 53), sold.BackColor);
             Assert.Equal("BOUGHT", Ui.Find<Label>(flash, "lblDIIEquityStatus").Text);
             Assert.Equal("1122.73", Main(flash, "DIIEquityValue"));
-            Assert.Equal("45.67", Main(flash, "NSEDelivValueMain"));
             Assert.Equal(21862m.ToString("#,##0"), Main(flash, "NSETradedValueMain"));
             Assert.Equal(9985m.ToString("#,##0"), Main(flash, "NSEGrossValueMain"));
             Assert.Equal("17-Dec-2026", Ui.Find<Label>(flash, "NSEDate").Text);

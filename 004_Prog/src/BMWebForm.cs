@@ -17,6 +17,7 @@ namespace Prog
             Text = "Board Meeting";
             Size = new Size(600, 400);
             Controls.Add(_text);
+            Shown += (s, e) => _text.Select(0, 0);
         }
 
         public void LoadXmlAndDisplay(string url)

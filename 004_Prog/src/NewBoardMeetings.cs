@@ -208,7 +208,7 @@ namespace Prog
         void InitializeSymbolSource()
         {
             // The order of the entries matters: markets first, then watchlists, then "My
-            // Holdings". Other methods compare SelectedIndex with GetBrokerMktCount() - 1 to tell
+            // Holdings". Other methods compare SelectedIndex with _marketCount to tell
             // a market entry from a watchlist entry.
             cmbSymbolSource.Items.Clear();
             _marketCount = UC.GetBrokerMktCount();
@@ -289,7 +289,7 @@ namespace Prog
             if (string.IsNullOrEmpty(idxName)) return;
             try
             {
-                if (this.cmbSymbolSource.SelectedIndex >= 0 && this.cmbSymbolSource.SelectedIndex < UC.GetBrokerMktCount() - 1)
+                if (this.cmbSymbolSource.SelectedIndex >= 0 && this.cmbSymbolSource.SelectedIndex < _marketCount)
                 {
                     if (cmbSymbolSource.SelectedIndex == 0 && idxName == "All Markets")
                     {
@@ -403,10 +403,10 @@ namespace Prog
 
 
             // _mid, selectedExchange and the ticker list must be set before RefreshData, because
-            // ProcessData uses _mid to resolve tokens and RebuildAccordion filters on the other
-            // two.
-            _mid = UC.GetBrokerMktID(cmbSymbolSource.SelectedIndex);
-            if (this.cmbSymbolSource.SelectedIndex < UC.GetBrokerMktCount() - 1)
+            // BuildSymbolDict reads _mid and RebuildAccordion filters on the other two. A
+            // watchlist or holdings entry keeps the last market's _mid.
+            if (cmbSymbolSource.SelectedIndex < _marketCount) _mid = UC.GetBrokerMktID(cmbSymbolSource.SelectedIndex);
+            if (this.cmbSymbolSource.SelectedIndex < _marketCount)
                 selectedExchange = this.cmbSymbolSource.SelectedItem.ToString();
             else
                 selectedExchange = string.Empty;
@@ -510,9 +510,9 @@ namespace Prog
                             string[] sub = l.Split(new string[] { "\t" }, StringSplitOptions.RemoveEmptyEntries);
                             // A line with fewer than five fields throws here. The catch logs it
                             // and skips the remaining lines; rows already added stay, and
-                            // RebuildTokLists does not run. The token is resolved with the current
-                            // _mid and series "EQ", whichever exchange the line came from.
-                            int tvalue = BMHelperProcess.GetToken(_mid, sub[1].Trim(), "EQ");
+                            // RebuildTokLists does not run. The token is resolved in the
+                            // exchange the line came from, with series "EQ".
+                            int tvalue = BMHelperProcess.GetToken(UC.GetMarketID(key), sub[1].Trim(), "EQ");
                             string mDate = sub[4].Trim();
 
                             if (mDate == currStr)

@@ -11,7 +11,7 @@ namespace Core
     public class SearchBarControl : UserControl
     {
         private readonly TextBox _text = new TextBox { BorderStyle = BorderStyle.FixedSingle, Dock = DockStyle.Fill, Name = "txtSearch" };
-        private readonly Label _hint = new Label { ForeColor = Color.Gray, AutoSize = true, Location = new Point(3, 3) };
+        private readonly Label _hint = new Label { ForeColor = Color.Gray, BackColor = SystemColors.Window, AutoSize = true, Location = new Point(3, 3) };
 
         public event EventHandler<string> SearchTriggered;
 
