@@ -30,7 +30,9 @@ REQUESTS (GET; UTF-8 text, lines joined by \n, numbers invariant with 2 decimals
       |SYMBOL_HIGH=<high>|SYMBOL_LOW=<low>|SYMBOL_CLOSE=<close>|SYMBOL_TOTVOL=<int>|SYMBOL_TIME=<HH:mm:ss>
       (one line, no break) per known asked token, in the order asked, each token once; unknown tokens
       are left out. close is the last close in history. Each time a token is quoted its price takes
-      a random step of a whole number of ticks within +-0.5% (it starts from the close); open is its
+      a random step of a whole number of ticks within +-0.5% (it starts from the close), plus a
+      tenth of the way to the token's own target, a price within +-15% of the close drawn at its
+      first quote, so within a minute the symbols drift apart across the %change bands; open is its
       first live price, high/low the extremes since, volume grows by 1-200 lots (of 100 units when
       the lot size is 1), time is the server's local time. Prices live as long as the server runs.
   /dataservice/dmacross.aspx?m=<market id>&t=<c|f1|f2|f3>&p1=<short period>&p2=<long period>&s=<b|s>
@@ -53,6 +55,7 @@ from decimal import Decimal, ROUND_HALF_UP
 DATA = os.path.join(os.path.dirname(os.path.abspath(__file__)), 'data')
 CENT = Decimal('0.01')
 HALF_PERCENT = Decimal('0.005')
+DRIFT = Decimal('0.1')
 
 
 def rows(name):
@@ -72,7 +75,7 @@ for key, values in rows('history.txt'):
         DATES = values.split(',')
     else:
         CLOSES[int(key)] = [Decimal(v) for v in values.split(',')]
-LIVE = {}            # token -> {'ltp', 'open', 'high', 'low', 'vol'}
+LIVE = {}            # token -> {'ltp', 'open', 'high', 'low', 'vol', 'target'}
 RANDOM = random.Random()
 
 
@@ -95,10 +98,11 @@ def quote(token):
     tick, lot = Decimal(sym[10]), int(sym[9])
     q = LIVE.get(token)
     price = q['ltp'] if q else close
+    target = q['target'] if q else close * (1 + Decimal(RANDOM.randint(-1500, 1500)) / 10000)
     most = int(price * HALF_PERCENT / tick)
-    price = max(tick, price + tick * RANDOM.randint(-most, most))
+    price = max(tick, price + tick * (int((target - price) * DRIFT / tick) + RANDOM.randint(-most, most)))
     if q is None:
-        q = LIVE[token] = {'open': price, 'high': price, 'low': price, 'vol': 0}
+        q = LIVE[token] = {'open': price, 'high': price, 'low': price, 'vol': 0, 'target': target}
     q['ltp'], q['high'], q['low'] = price, max(q['high'], price), min(q['low'], price)
     q['vol'] += RANDOM.randint(1, 200) * (lot if lot > 1 else 100)
     change = price - close

@@ -12,9 +12,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Linq;
-using Prog.Core;
-using Prog.Core.Controls;
-using Prog.Core.ExceptionHandling;
+using Core;
 
 namespace Prog
 {

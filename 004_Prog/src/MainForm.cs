@@ -25,6 +25,7 @@ namespace Prog
             }
             menu.Items.Add("Change Password", null, (s, e) => new Login.Frmchangepassword().ShowDialog(this));
             menu.Items.Add("DMA CrossOver", null, (s, e) => WorkSpace.Manager.Create("DMACrossOver", null, WindowsBound.Get("DMACrossOver")));
+            menu.Items.Add("Market Breadth", null, (s, e) => WorkSpace.Manager.Create("FrmMktBreadth", null, WindowsBound.Get("FrmMktBreadth")));
             menu.Items.Add("Flash Data", null, (s, e) => { var f = new WSForm { Text = "Flash Data", ClientSize = new System.Drawing.Size(900, 535) }; f.Controls.Add(new NewFlashData(true) { Dock = DockStyle.Fill }); f.Show(); });
             MainMenuStrip = menu;
             Controls.Add(menu);

@@ -9,9 +9,9 @@
  */
 using System;
 using System.Windows.Forms;
-using Prog.Core;
+using Core;
 using System.Drawing;
-using Prog.Core.Table;
+using Core.Table;
 using System.Drawing.Drawing2D;
 using System.Drawing.Text;
 using System.Linq;

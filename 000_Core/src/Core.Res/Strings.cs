@@ -19,6 +19,7 @@ namespace Core.Res
             { "SPMA_PCls", "Short MA (Prev)" },
             { "LPMA_PCls", "Long MA (Prev)" },
             { "DMACrossOver", "DMA CrossOver" },
+            { "MARKETBREADTH", "Market Breadth" },
             { "XCHNOSUBSC", "You have not subscribed to " },
             { "XCH", " exchange." },
             { "NOSYMBOLTOWL", "There are no symbols to add to the watchlist." },

@@ -43,6 +43,14 @@ namespace Core
         /// </summary>
         public static DateTime CurrentDate = DateTime.Today;
 
+        /// <summary>
+        /// The colour theme in use (Core.Table.Themes).
+        /// </summary>
+        public static Colors.ThemeId ThemeId
+        {
+            get { return (Colors.ThemeId)Core.Table.Themes.CurrentThemeId(); }
+        }
+
         static LoginManager()
         {
             var settings = Config().AppSettings.Settings;
