@@ -36,7 +36,7 @@ public class BoardMeetingTests
     private static void Choose(Control bm, string source, params string[] expected)
     {
         Ui.All(bm).OfType<ComboBox>().Single().SelectedItem = source;
-        Ui.Wait(() => Shown(bm).SequenceEqual(expected));
+        Ui.Wait(() => Shown(bm).OrderBy(x => x).SequenceEqual(expected.OrderBy(x => x)));
     }
 
     [Fact]
@@ -60,7 +60,7 @@ public class BoardMeetingTests
             var link = Ui.All(bm).OfType<LinkLabel>().Single(l => l.Text == "Board meeting to consider quarterly results" && l.Parent.Parent.Parent is AccordionPanel a && a.Ticker == "RELIANCE");
             typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(link, new object[] { EventArgs.Empty });
             var xml = Application.OpenForms.OfType<BMWebForm>().Single();
-            Assert.Contains("<Symbol>RELIANCE</Symbol>", Ui.Text(xml));
+            Ui.Wait(() => Ui.Text(xml).Contains("<Symbol>RELIANCE</Symbol>"));
             xml.Close();
 
             Ui.Click(bm, "Tomorrow");

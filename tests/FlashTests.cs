@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
@@ -45,7 +46,8 @@ public class FlashTests
             main.Show();
             StartTests.MenuItem(main, "Flash Data").PerformClick();
             var flash = Application.OpenForms.OfType<WSForm>().SelectMany(f => f.Controls.OfType<NewFlashData>()).Last();
-            Ui.Wait(() => Main(flash, "NSEDelivValueMain") == "45.67");
+            Func<List<string>> tiles = () => Enumerable.Range(1, 6).Select(i => Ui.Find<Label>(flash, "lblIndex" + i + "Name").Text).ToList();
+            Ui.Wait(() => Main(flash, "NSEDelivValueMain") == "45.67" && tiles().OrderBy(t => t).SequenceEqual(new[] { "DAX", "DOW JONES", "FTSE 100", "NASDAQ", "NIKKEI 225", "S&P 500" }));
             Assert.Equal("Flash Data", flash.FindForm().Text);
             Assert.Equal("1234.56", Main(flash, "FIIEquityValue"));
             var sold = Ui.Find<Label>(flash, "lblFIIEquityStatus");
@@ -56,9 +58,7 @@ public class FlashTests
             Assert.Equal(21862m.ToString("#,##0"), Main(flash, "NSETradedValueMain"));
             Assert.Equal(9985m.ToString("#,##0"), Main(flash, "NSEGrossValueMain"));
             Assert.Equal("17-Dec-2026", Ui.Find<Label>(flash, "NSEDate").Text);
-            var tiles = Enumerable.Range(1, 6).Select(i => Ui.Find<Label>(flash, "lblIndex" + i + "Name").Text).ToList();
-            Assert.Equal(new[] { "DAX", "DOW JONES", "FTSE 100", "NASDAQ", "NIKKEI 225", "S&P 500" }, tiles.OrderBy(t => t));
-            var dow = tiles.IndexOf("DOW JONES") + 1;
+            var dow = tiles().IndexOf("DOW JONES") + 1;
             Assert.Equal("-0.30%", Ui.Find<Label>(flash, "lblIndex" + dow + "Pct").Text);
             Assert.Equal("-132.55 | 44,102.85", Ui.Find<Label>(flash, "lblIndex" + dow + "Details").Text);
 
@@ -66,7 +66,7 @@ public class FlashTests
             {
                 Ui.Find<Button>(flash, w.B).PerformClick();
                 var window = Application.OpenForms.OfType<WSForm>().Last(f => f.Controls.Cast<Control>().Any(c => c.GetType() == w.T));
-                Assert.Equal(w.First, Column(window, 0)[0]);
+                Ui.Wait(() => Column(window, 0).FirstOrDefault() == w.First);
                 window.Close();
             }
 
@@ -77,21 +77,21 @@ public class FlashTests
             Assert.Equal("1234.56", Main(inner, "FIIEquityValue"));
             Ui.Find<Button>(inner, "btnRBIRate").PerformClick();
             var rbi = Application.OpenForms.OfType<WSForm>().Last(f => f.Controls.OfType<FrmRBIRef>().Any());
-            Assert.Equal(new[] { "5.50", "5.25", "3.35", "5.50" }, Column(rbi, 1));
+            Ui.Wait(() => Column(rbi, 1).SequenceEqual(new[] { "5.50", "5.25", "3.35", "5.50" }));
             rbi.Close();
             popup.Close();
 
             var tabs = Ui.All(flash).OfType<TabControl>().Single();
             tabs.SelectedIndex = 2;
-            Assert.Equal(new[] { "ONGC", "WIPRO", "ITC", "INFY", "HDFCBANK" }, Column(Ui.All(flash).OfType<BulkBlockDeals>().Single(), 2));
+            Ui.Wait(() => Column(Ui.All(flash).OfType<BulkBlockDeals>().Single(), 2).SequenceEqual(new[] { "ONGC", "WIPRO", "ITC", "INFY", "HDFCBANK" }));
             tabs.SelectedIndex = 3;
-            Assert.Equal("17.23", Column(Ui.All(flash).OfType<Ipo>().Single(), 5)[0]);
+            Ui.Wait(() => Column(Ui.All(flash).OfType<Ipo>().Single(), 5).FirstOrDefault() == "17.23");
             tabs.SelectedIndex = 4;
             var eod = Ui.All(flash).OfType<EodReports>().Single();
-            Assert.Equal(TopMoves(1, true).Concat(TopMoves(1, false)), Column(eod, 1));
+            Ui.Wait(() => Column(eod, 1).SequenceEqual(TopMoves(1, true).Concat(TopMoves(1, false))));
             var exchange = (ToolStripComboBox)Ui.All(eod).OfType<ToolStrip>().Single().Items["cmbExchange"];
             exchange.SelectedItem = "BSE";
-            Assert.Equal(TopMoves(2, true).Concat(TopMoves(2, false)), Column(eod, 1));
+            Ui.Wait(() => Column(eod, 1).SequenceEqual(TopMoves(2, true).Concat(TopMoves(2, false))));
             flash.FindForm().Close();
             main.Close();
         });

@@ -1,6 +1,7 @@
 /*
  * A table of one data-server page: each reply line (fields split by '|') is a row, shown in the
- * given columns. Rows computes the rows from the reply; Reload asks the page again.
+ * given columns. Rows computes the rows from the reply; Reload asks the page again, in the
+ * background, and fills the table on the UI thread when the reply comes.
  */
 using System;
 using System.Collections.Generic;
@@ -57,18 +58,23 @@ namespace Controls
 
         public void Reload()
         {
-            try
+            var wc = new CWC();
+            wc.DownloadStringCompleted += (s, e) =>
             {
-                using (var wc = new CWC())
-                    Data = Rows(wc.DownloadString(LoginManager.HttpProtocal + LoginManager.DataServerIP + "/dataservice/" + Page));
-            }
-            catch (Exception ex)
-            {
-                AppLogs.Logs.Write(ex, GetType().Name);
-                Data = new List<string[]>();
-            }
-            Table.RowCount = Data.Count;
-            Table.InvalidateTable();
+                wc.Dispose();
+                try
+                {
+                    Data = Rows(e.Result);
+                }
+                catch (Exception ex)
+                {
+                    AppLogs.Logs.Write(ex, GetType().Name);
+                    Data = new List<string[]>();
+                }
+                Table.RowCount = Data.Count;
+                Table.InvalidateTable();
+            };
+            wc.DownloadStringAsync(new Uri(LoginManager.HttpProtocal + LoginManager.DataServerIP + "/dataservice/" + Page));
         }
     }
 }

@@ -1,5 +1,5 @@
 /*
- * A board meeting's XML document, fetched from its link and shown as text.
+ * A board meeting's XML document, fetched from its link in the background and shown as text.
  */
 using System;
 using System.Drawing;
@@ -23,15 +23,14 @@ namespace Prog
         public void LoadXmlAndDisplay(string url)
         {
             Text = "Board Meeting - " + url;
-            try
+            var wc = new CWC();
+            wc.DownloadStringCompleted += (s, e) =>
             {
-                using (var wc = new CWC())
-                    _text.Text = wc.DownloadString(url).Replace("\r\n", "\n").Replace("\n", "\r\n");
-            }
-            catch (Exception ex)
-            {
-                _text.Text = "The document could not be loaded: " + ex.Message;
-            }
+                wc.Dispose();
+                _text.Text = e.Error != null ? "The document could not be loaded: " + e.Error.Message : e.Result.Replace("\r\n", "\n").Replace("\n", "\r\n");
+                _text.Select(0, 0);
+            };
+            wc.DownloadStringAsync(new Uri(url));
         }
     }
 }
