@@ -3,7 +3,8 @@
 server.py calls route(page, query) for every request it does not answer itself (page: the lower-cased
 path; query: a dict of the query string, keys taken case-insensitively here) and serves the text
 returned, or 404 for None. Every answer is computed from the data files below and the request.
-anns.py adds the announcement pages to PAGES (their formats are at its top).
+anns.py adds the announcement pages to PAGES (their formats are at its top); pages
+none of market.py, pivots.py and indices.py knows go to flash.py's route.
 
 DATA (stubs/data/, tab-separated, '#' lines are comments; read once when the server starts)
   markets.txt   <market id> <name>                       1 NSE, 2 BSE, 3 MCX
@@ -37,8 +38,8 @@ REQUESTS (GET; UTF-8 text, lines joined by \n, numbers invariant with 2 decimals
       (one line, no break) per known asked token, in the order asked, each token once; unknown tokens
       are left out. close is the last close in history. Each time a token is quoted its price takes
       a random step of a whole number of ticks within +-0.5% (it starts from the close), plus a
-      twentieth of its distance to a level close * (1 + sin(seconds since 1970 / 120 + token) / 10),
-      so the symbols drift apart over the minutes, each within about +-10%; open is its
+      twentieth of its distance to a level close * (1 + sin(seconds since 1970 / 120 + token) / 20),
+      so the symbols drift apart over the minutes, each within about +-5%; open is its
       first live price, high/low the extremes since, volume grows by 1-200 lots (of 100 units when
       the lot size is 1), time is the server's local time. Then |SYMBOL_DATE=<dd-MM-yyyy>
       |SYMBOL_VOLUME=<last trade qty>|SYMBOL_TOTVAL=<traded value>|SYMBOL_AVG=<value/volume>
@@ -122,8 +123,8 @@ def quote(token):
     q = LIVE.get(token)
     price = q['ltp'] if q else close
     most = int(price * HALF_PERCENT / tick)
-    # The walk is pulled a twentieth of the way to a level that drifts within +-10% of the close.
-    level = close * (1 + Decimal(math.sin(time.time() / 120 + token)) / 10)
+    # The walk is pulled a twentieth of the way to a level that drifts within +-5% of the close.
+    level = close * (1 + Decimal(math.sin(time.time() / 120 + token)) / 20)
     price = max(tick, price + tick * (RANDOM.randint(-most, most) + int((level - price) / tick / 20)))
     if q is None:
         q = LIVE[token] = {'open': price, 'high': price, 'low': price, 'vol': 0, 'val': 0, 'tick': '',
@@ -237,7 +238,11 @@ def route(page, query):
     import pivots
     answer = PAGES.get(page) or pivots.PAGES.get(page)
     query = {k.lower(): v for k, v in query.items()}
-    return answer(query) if answer else indices.route(page, query)
+    if answer:
+        return answer(query)
+    import flash
+    answer = indices.route(page, query)
+    return answer if answer is not None else flash.route(page, query)
 
 
 import options  # noqa: E402  (options.py reads this module's data)

@@ -7,6 +7,8 @@
  *   TOTALSYMBOL|<n>                  the most symbols a list may hold
  *   TOTALDETAILQUOTE|<n>             the most symbol windows open at once
  *   RISK1|<text> … RISK4|<text>      the risk-disclosure lines
+ *   DATE|<yyyyMMdd>                  the trading day
+ *   OMS|<vendor>|<ticker>,...        the order system's vendor and the user's holdings
  * Then the symbol master, the index map and the day's announcements are downloaded.
  */
 using System;
@@ -22,6 +24,7 @@ namespace Login
             try
             {
                 UC.Clear();
+                TradeFactory.Init("", "");
                 foreach (var line in reply.Split('\n'))
                 {
                     var f = line.TrimEnd('\r').Split('|');
@@ -44,6 +47,12 @@ namespace Login
                             break;
                         case "TOTALDETAILQUOTE":
                             FeatureMaster.TotalDetailQuote = int.Parse(f[1]);
+                            break;
+                        case "DATE":
+                            LoginManager.CurrentDate = DateTime.ParseExact(f[1].Trim(), "yyyyMMdd", null);
+                            break;
+                        case "OMS":
+                            TradeFactory.Init(f[1], f[2]);
                             break;
                         case "RISK1":
                             LoginManager.RiskDisclosure1 = f[1];

@@ -33,6 +33,7 @@ namespace Prog
             menu.Items.Add("Indicator Alerts", null, (s, e) => WorkSpace.Manager.Create("FrmIndicatorAlertManager", null, WindowsBound.Get("FrmIndicatorAlertManager")));
             menu.Items.Add("Announcements", null, (s, e) => { if (FeatureMaster.Accepted("ANN")) WorkSpace.Manager.Create("FrmAnnouncements", null, WindowsBound.Get("FrmAnnouncements")); });
             menu.Items.Add("Market Breadth", null, (s, e) => WorkSpace.Manager.Create("FrmMktBreadth", null, WindowsBound.Get("FrmMktBreadth")));
+            menu.Items.Add("Flash Data", null, (s, e) => { var f = new WSForm { Text = "Flash Data", ClientSize = new System.Drawing.Size(900, 535) }; f.Controls.Add(new NewFlashData(true) { Dock = DockStyle.Fill }); f.Show(); });
             MainMenuStrip = menu;
             Controls.Add(menu);
         }

@@ -56,6 +56,11 @@ namespace Core
             get { return (Core.Colors.ThemeId)Core.Table.Themes.CurrentThemeId(); }
         }
 
+        /// <summary>
+        /// The trading day, from the sign-in reply.
+        /// </summary>
+        public static DateTime CurrentDate = DateTime.Today;
+
         static LoginManager()
         {
             var settings = Config().AppSettings.Settings;

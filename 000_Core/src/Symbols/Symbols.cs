@@ -239,5 +239,6 @@ namespace Symbols
             var tokens = (CashTokens(mid) ?? new List<int>()).Where(underlyings.Contains).ToList();
             return tokens.Count > 0 ? tokens : null;
         }
+
     }
 }
