@@ -35,7 +35,9 @@ REQUESTS (GET; UTF-8 text, lines joined by \n, numbers invariant with 2 decimals
       |SYMBOL_HIGH=<high>|SYMBOL_LOW=<low>|SYMBOL_CLOSE=<close>|SYMBOL_TOTVOL=<int>|SYMBOL_TIME=<HH:mm:ss>
       (one line, no break) per known asked token, in the order asked, each token once; unknown tokens
       are left out. close is the last close in history. Each time a token is quoted its price takes
-      a random step of a whole number of ticks within +-0.5% (it starts from the close); open is its
+      a random step of a whole number of ticks within +-0.5% (it starts from the close; a step that
+      would take it over 2% from the close goes the other way, so options keep it among their
+      strikes); open is its
       first live price, high/low the extremes since, volume grows by 1-200 lots (of 100 units when
       the lot size is 1), time is the server's local time. Then |SYMBOL_DATE=<dd-MM-yyyy>
       |SYMBOL_VOLUME=<last trade qty>|SYMBOL_TOTVAL=<traded value>|SYMBOL_AVG=<value/volume>
@@ -118,7 +120,8 @@ def quote(token):
     q = LIVE.get(token)
     price = q['ltp'] if q else close
     most = int(price * HALF_PERCENT / tick)
-    price = max(tick, price + tick * RANDOM.randint(-most, most))
+    step = tick * RANDOM.randint(-most, most)
+    price = max(tick, price + (step if abs(price + step - close) <= close * 4 * HALF_PERCENT else -step))
     if q is None:
         q = LIVE[token] = {'open': price, 'high': price, 'low': price, 'vol': 0, 'val': 0, 'tick': '',
                            'book': (0, 0, 0, 0), 'oi': prev_oi(token) if sym[5] != '0' else None}

@@ -170,7 +170,7 @@ public class OptionTests
             Assert.Empty(Ui.Find<ComboBox>(chain, "cboExpdt").Items);
             Ui.On<SDlg.SymbolsSelectionDialog>(d =>
             {
-                Ui.All(d).OfType<TextBox>().Single().Text = "NSE RELIANCE FUTSTK 20270128";
+                Ui.All(d).OfType<TextBox>().Single().Text = "RELIANCE.XX 20270128-NSE";
                 Ui.Click(d, "OK");
             });
             Ui.Find<Button>(chain, "btnSymSelection").PerformClick();

@@ -351,6 +351,7 @@ namespace Prog {
             _tbl.RowSelectionChanged += tbl_RowSelectionChanged;
             _tbl.FillLastColumn = true;
             _tbl.SortColumn += tbl_SortColumn;
+            _tbl.SortOrderColumn = 1; // the strikes start ascending, so a first header click turns them
             _tbl.CellClick += tbl_CellClick;
             // The grid holds the focus, so Ctrl+E reaches the key handler from there.
             _tbl.Grid.PreviewKeyDown += tableLayoutPanel1_PreviewKeyDown;
