@@ -31,7 +31,7 @@ public class FlashTests
     {
         var lines = File.ReadAllLines(Path.Combine(Path.GetDirectoryName(StartTests.ServerLog), "../data/history.txt"));
         return lines.Where(l => !l.StartsWith("#") && !l.StartsWith("DATE")).Select(l => l.Split('\t'))
-            .Where(f => Symbols.Symbols.MarketID(int.Parse(f[0])) == mid && Symbols.Symbols.UnderLyingToken(int.Parse(f[0])) == 0)
+            .Where(f => Symbols.Symbols.CashTokens(mid).Contains(int.Parse(f[0])))
             .Select(f => { var c = f[1].Split(',').Select(v => decimal.Parse(v, CultureInfo.InvariantCulture)).ToArray(); return new { T = Symbols.Symbols.Ticker(int.Parse(f[0])), P = (c[c.Length - 1] - c[c.Length - 2]) / c[c.Length - 2] }; })
             .Where(m => gainers ? m.P > 0 : m.P < 0).OrderBy(m => gainers ? -m.P : m.P).Take(EodReports.Top).Select(m => m.T).ToArray();
     }

@@ -89,7 +89,6 @@ namespace Core.Res
             { "SYMBOLANNOUNCEMENT", "Announcements" },
             { "FrmAnnouncements", "Announcements" },
             { "DowJonesNews", "News" },
-            { "MARKETBREADTH", "Market Breadth" },
         };
 
         /// <summary>
