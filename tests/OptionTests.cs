@@ -85,14 +85,15 @@ public class OptionTests
             });
             // In the money: calls below the price, puts above; the highest call OI marked.
             var itm = System.Drawing.Color.FromArgb(255, 248, 198);
-            Ui.Wait(() => Enumerable.Range(0, grid.RowCount).All(r => (Fill(grid, r, "SYMBOL_TPRICE") == itm) == (strikes[r] < Price())
-                && (Fill(grid, r, "LAST") == itm) == (strikes[r] > Price())));
+            Ui.Wait(() => Enumerable.Range(0, grid.RowCount).All(r => (Fill(grid, r, "SYMBOL_TPRICE") == itm) == (Num(Column(grid, "StrikePrice")[r]) < Price())
+                && (Fill(grid, r, "LAST") == itm) == (Num(Column(grid, "StrikePrice")[r]) > Price())));
             Ui.Wait(() =>
             {
                 var oi = Column(grid, "SYMBOL_OI").Select(Num).ToList();
                 return Fill(grid, oi.IndexOf(oi.Max()), "SYMBOL_OI") == System.Drawing.Color.FromArgb(0, 204, 204);
             });
 
+            strikes = Column(grid, "StrikePrice").Select(Num).ToArray();
             DmaTests.ClickHeader(chain, 10);
             Assert.Equal(strikes.AsEnumerable().Reverse(), Column(grid, "StrikePrice").Select(Num));
             DmaTests.ClickHeader(chain, 10);
