@@ -11,7 +11,7 @@ namespace Controls
         {
             int ul;
             int.TryParse(Symbols.Symbols.UnderLyingToken(token).ToString(), out ul);
-            return OptionVolatility.GetOptionVolatity(token, Prog.Helper.GetUnderlyingTokenPrice(ul).ToString(CultureInfo.InvariantCulture));
+            return Prog.OptionVolatility.GetOptionVolatity(token, Prog.Helper.GetUnderlyingTokenPrice(ul).ToString(CultureInfo.InvariantCulture));
         }
     }
 }
