@@ -34,6 +34,8 @@ public class RtdTests
         Assert.Equal("BSE", Ask("exchange|500010_0"));
         Assert.Equal("NSE", Ask("exchange|NIFTY 50_1"));
         Assert.True(double.Parse(AskLive("combinedfutoi|NIFTY 50_1")) > 0);
+        // The stand-in prices its options at 25% volatility.
+        Ui.Wait(() => Math.Abs(double.Parse(Ask("impvol|42011_0")) - 25) < 10);
         Assert.Equal("FORMAT_ERROR", Ask("SYMBOL_TPRICE"));
         Assert.Equal("ITEM_ERROR", Ask("SYMBOL_TPRICE|11001"));
         Assert.Equal("TOKEN_ERROR", Ask("SYMBOL_TPRICE|RELIANCE_0"));
@@ -50,7 +52,7 @@ public class RtdTests
         Assert.Equal("NA", Ask("yer_todate_ret|11001_0"));
         Assert.Equal("NA", Ask("blbrplow|11001_0"));
         Assert.Equal("NA", Ask("optiontype|11001_0"));
-        Assert.Equal("NA", Ask("5days_avg_vol|11001_0"));
+        Assert.Equal("9453160", Ask("5days_avg_vol|11001_0"));
     }
 
     [Fact]

@@ -88,14 +88,16 @@ namespace Controls
 
         /// <summary>
         /// Returns in percent over 5 days, a month, a year and since the year's start, the 52-week
-        /// low and high close, and the option type: "NA" where the history does not reach back or
-        /// the data server keeps no such figure (ISIN, volumes, previous open).
+        /// low and high close, the option type and the 5-day average volume: "NA" where the history
+        /// does not reach back or the data server keeps no such figure (ISIN, previous open).
         /// </summary>
         public static string GetStaticValues(string topic, int token)
         {
             var h = History(token);
             if (topic.ToLower() == "optiontype")
                 return Symbols.Symbols.OPType(token) == "" ? "NA" : Symbols.Symbols.OPType(token);
+            if (topic.ToLower() == "5days_avg_vol")
+                return SecCmenu.AvgVolume(token) > 0 ? SecCmenu.AvgVolume(token).ToString(CultureInfo.InvariantCulture) : "NA";
             if (h.Count == 0) return "NA";
             var last = h[h.Count - 1];
             Func<DateTime, double> closeAt = d => d < h[0].Key ? double.NaN : h.Last(c => c.Key <= d).Value;

@@ -34,7 +34,17 @@ namespace Controls
 
         public bool isunusual(int token)
         {
-            long avg, vol;
+            long vol, avg = AvgVolume(token);
+            long.TryParse(Data.Symbol.Value(token, "SYMBOL_TOTVOL"), out vol);
+            return avg > 0 && vol > 2 * avg;
+        }
+
+        /// <summary>
+        /// The symbol's average volume of the last 5 days, asked once; 0 when it has no history.
+        /// </summary>
+        public static long AvgVolume(int token)
+        {
+            long avg;
             lock (AvgVolumes)
             {
                 if (!AvgVolumes.TryGetValue(token, out avg))
@@ -54,8 +64,7 @@ namespace Controls
                     AvgVolumes[token] = avg;
                 }
             }
-            long.TryParse(Data.Symbol.Value(token, "SYMBOL_TOTVOL"), out vol);
-            return avg > 0 && vol > 2 * avg;
+            return avg;
         }
     }
 }
