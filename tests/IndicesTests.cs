@@ -202,5 +202,6 @@ public class IndicesTests
         Assert.Equal(p, ExData.IndexTokenList.GetIndexPosition(ExData.IndexTokenList.GetIdxToken("NIFTY BANK")));
         Assert.Equal(0, Data.Index.IndexPosition("NO SUCH"));
         Assert.Equal("", Data.Index.Value(0, "INDEX_CURRENTVALUE"));
+        Assert.NotEqual("0.00", Data.Index.Value(p, "INDEX_LASTCLOSE"));
     }
 }

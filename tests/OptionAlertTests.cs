@@ -141,6 +141,8 @@ public class OptionAlertTests
             var below = new Alert { Tokens = new List<int> { 11002 }, Field = "SYMBOL_TPRICE", Above = false, Value = ltp - 1000, Title = "TCS" };
             AlertStore.Add(above);
             AlertStore.Add(below);
+            Data.Feed.Release(new[] { 11002 });
+            Assert.True(Data.Feed.IsSubscribed(11002));
             Ui.Answer(messages);
             AlertStore.Check(11002);
             AlertStore.Check(11002);

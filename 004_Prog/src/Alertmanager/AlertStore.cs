@@ -4,7 +4,8 @@
  *   <token>,<token>,...<TAB><field><TAB><A above or B below><TAB><value><TAB><1 fired or 0><TAB><title>
  * An alert watches the sum of the field over its tokens (one symbol's LTP, %change or volume; a
  * call and a put's LTP for a combined premium). It is checked on every "UpdateSymbol" of one of its
- * tokens and fires once, with a message, when the sum passes its value.
+ * tokens and fires once, with a message, when the sum passes its value. The store holds a feed
+ * reference on its alerts' tokens, so a window that lets them go does not stop the checks.
  */
 using System;
 using System.Collections.Generic;
@@ -67,7 +68,7 @@ namespace Prog.Alertmanager
                 }).ToList();
                 EventManager.Remove("UpdateSymbol", Check);
                 EventManager.Add("UpdateSymbol", Check);
-                _alerts.Where(a => !a.Fired).SelectMany(a => a.Tokens).ToList().ForEach(Data.Feed.Subscribe);
+                Data.Feed.AddRef(_alerts.Where(a => !a.Fired).SelectMany(a => a.Tokens));
                 return _alerts;
             }
         }
@@ -82,7 +83,7 @@ namespace Prog.Alertmanager
         public static void Add(Alert alert)
         {
             Alerts.Add(alert);
-            alert.Tokens.ForEach(Data.Feed.Subscribe);
+            Data.Feed.AddRef(alert.Tokens);
             Save();
         }
 
