@@ -67,13 +67,15 @@ public class OptionTests
             Assert.Equal(new[] { "20261231", "20270128" }, Ui.Find<ComboBox>(chain, "cboExpdt").Items.Cast<string>());
             var grid = Grid(chain);
             var all = Symbols.Symbols.UnderlyingOptions(11001).Select(t => Num(Symbols.Symbols.StrikePrice(t))).Distinct().ToList();
-            // 12 strikes: the window is cut to 4 above the price and as many below.
+            // 12 strikes: the window is cut to 4 above the price and as many below. The window is
+            // the price's at the load, so a price that has crossed a strike since is loaded again.
             Ui.Wait(() =>
             {
                 var shown = Column(grid, "StrikePrice").Select(Num).ToList();
                 var above = Math.Min(4, all.Count(x => x > Price()));
-                return shown.Count(x => x > Price()) == above && shown.Count(x => x < Price()) == (above > 0 ? Math.Min(4, all.Count(x => x < Price())) : 0)
-                    && Column(grid, "LAST").All(p => p != "0.00");
+                var ok = shown.Count(x => x > Price()) == above && shown.Count(x => x < Price()) == (above > 0 ? Math.Min(4, all.Count(x => x < Price())) : 0);
+                if (!ok) Load(chain, "RELIANCE.EQ-NSE");
+                return ok && Column(grid, "LAST").All(p => p != "0.00");
             });
             var strikes = Column(grid, "StrikePrice").Select(Num).ToArray();
             Assert.Equal(strikes.OrderBy(s => s), strikes);
