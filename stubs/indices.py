@@ -15,9 +15,9 @@ REQUESTS (GET; lines joined by \n, numbers invariant with 2 decimals)
   /dataservice/indexvalues.aspx?t=<index token>,...
       <token>|INDEX_CURRENTVALUE=<level>|INDEX_CHANGE=<level-close>|INDEX_CHANGE_PERCENT=<percent>
       |INDEX_INITIALVALUE=<open>|INDEX_HIGH=<high>|INDEX_LOW=<low>|INDEX_LASTCLOSE=<close>
-      (one line) per known asked token. The level is taken from the members' live prices, which
-      each ask moves one step (as a quote does); open from their first live prices, close from
-      their last closes; high and low are the extremes of the levels answered since the start.
+      (one line) per known asked token: the index's own quote (market.py), whose price is the
+      level taken from the members' live prices, which each ask moves one step; open is its first
+      level, high and low the extremes since; close is the level at the members' last closes.
   /api/Masters/Groups/Index/<exchange name>?category=all
       JSON {"<group>": ["<index name>", ...], ...}: the exchange's indices by group, groups in order
       of first appearance; {} for an exchange without indices.
@@ -41,7 +41,6 @@ INDEX = [r for r in market.INDICES if r[1] == 'M' and len(r) > 6]
 BY_TOKEN = {int(r[5]): r for r in INDEX}
 MONTHLY = {int(k): v for k, v in rows('idxmonthly.txt')}
 OPENINT = market.OPENINT
-EXTREMES = {}        # index token -> [high, low]
 
 
 def members(r):
@@ -59,6 +58,18 @@ def close_at(r, day):
     return level(r, {t: CLOSES[t][day] for t in members(r)})
 
 
+def current(token):
+    """The index's level (2 decimals) after each of its members' prices moves one step."""
+    r = BY_TOKEN[token]
+    for t in members(r):
+        market.quote(t)
+    return level(r, {t: LIVE[t]['ltp'] for t in members(r)}).quantize(market.CENT)
+
+
+for token, r in BY_TOKEN.items():   # an index's closes, for its quote, where the history has none
+    CLOSES.setdefault(token, [close_at(r, day).quantize(market.CENT) for day in range(len(DATES))])
+
+
 def index_list(query):
     return '\n'.join('%s|%s|%s' % (r[5], r[0], r[2]) for r in INDEX)
 
@@ -69,16 +80,13 @@ def values(query):
         r = BY_TOKEN.get(token)
         if r is None:
             continue
-        for t in members(r):
-            market.quote(t)
-        now = level(r, {t: LIVE[t]['ltp'] for t in members(r)})
-        ext = EXTREMES.setdefault(token, [now, now])
-        ext[:] = [max(ext[0], now), min(ext[1], now)]
-        close = close_at(r, -1)
+        market.quote(token)      # its members move one step and the index stands at their level
+        q, close = LIVE[token], close_at(r, -1)
+        now = q['ltp']
         lines.append('%d|INDEX_CURRENTVALUE=%s|INDEX_CHANGE=%s|INDEX_CHANGE_PERCENT=%s|INDEX_INITIALVALUE=%s'
                      '|INDEX_HIGH=%s|INDEX_LOW=%s|INDEX_LASTCLOSE=%s' % (
                          token, num(now), num(now - close), num((now - close) * 100 / close),
-                         num(level(r, {t: LIVE[t]['open'] for t in members(r)})), num(ext[0]), num(ext[1]),
+                         num(q['open']), num(q['high']), num(q['low']),
                          num(close)))
     return '\n'.join(lines)
 

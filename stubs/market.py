@@ -13,7 +13,7 @@ DATA (stubs/data/, tab-separated, '#' lines are comments; read once when the ser
                 series: EQ cash equity, FUTSTK stock future, COM commodity spot, FUTCOM commodity
                 future, OPTSTK/OPTIDX stock/index option (strike and option type CE/PE set; quoted by
                 options.py; underlying: its stock, or the index token of indices.txt), INDEX an index
-                (NIFTY 50, so that the option chain finds it). Underlying is 0 for EQ/COM/INDEX, else
+                of indices.txt (quoted at its level, see indices.py; the option chain finds NIFTY 50). Underlying is 0 for EQ/COM/INDEX, else
                 the EQ/COM/INDEX token; expiry is empty for EQ/COM/INDEX; strike and option type are
                 empty but for options. Tokens are unique across markets. A
                 future's ticker is its underlying's ticker: tell the contracts apart by expiry.
@@ -126,6 +126,9 @@ def quote(token):
     # The walk is pulled a twentieth of the way to a level that drifts within +-5% of the close.
     level = close * (1 + Decimal(math.sin(time.time() / 120 + token)) / 20)
     price = max(tick, price + tick * (RANDOM.randint(-most, most) + int((level - price) / tick / 20)))
+    if sym[4] == 'INDEX':   # an index stands at its members' level (indices.py) as they move
+        import indices
+        price = indices.current(token)
     if q is None:
         q = LIVE[token] = {'open': price, 'high': price, 'low': price, 'vol': 0, 'val': 0, 'tick': '',
                            'book': (0, 0, 0, 0), 'oi': prev_oi(token) if sym[5] != '0' else None}

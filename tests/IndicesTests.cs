@@ -122,6 +122,22 @@ public class IndicesTests
     }
 
     [Fact]
+    public void ADoubleClickOpensTheIndexsDetailedQuoteAtTheGridsOpenAndClose()
+    {
+        SignIn("demo", "demo@123");
+        OnGrid(frame =>
+        {
+            Choose(frame, "CboCategory", "Sectoral");
+            Ui.Wait(() => Column(frame, 5)[0] != "0.00");
+            Grid(frame).CurrentCell = Grid(frame).Rows[0].Cells[1];
+            typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Grid(frame), new object[] { new DataGridViewCellEventArgs(1, 0) });
+            var card = Application.OpenForms.OfType<WSForm>().Single(f => f.Text == "Detailed Quote - NIFTY BANK NSE");
+            Ui.Wait(() => Ui.Text(card).Contains(Column(frame, 5)[0]) && Ui.Text(card).Contains(Column(frame, 8)[0]));
+            card.Close();
+        });
+    }
+
+    [Fact]
     public void CopyAndLinkToExcelPutTheVisibleRowsOnTheClipboard()
     {
         SignIn("demo", "demo@123");

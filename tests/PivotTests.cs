@@ -209,4 +209,23 @@ public class PivotTests
             main.Close();
         });
     }
+
+    [Fact]
+    public void SrLevelsShowTheIndexTheyOpenWithUntilTheUserPicksOneInTheList()
+    {
+        DmaTests.SignIn("demo", "demo@123");
+        File.Delete(LoginManager.AllUsersPath + "demo.store");
+        Func<string, string> pp = name => decimal.Parse(ExData.EODDatas.GetMRSdata(1, name).pp, CultureInfo.InvariantCulture).ToString("F2", CultureInfo.InvariantCulture);
+        Ui.Run(() =>
+        {
+            var form = WorkSpace.Manager.Create("FrmSRSLevels", "NIFTY BANK", System.Drawing.Rectangle.Empty);
+            var grids = new Control[] { Ui.All(form).OfType<FrmSectors>().Single(), Ui.All(form).OfType<RSI>().Single() }
+                .Select(c => Ui.All(c).OfType<DataGridView>().Single()).ToArray(); // the indices list, the levels
+            Ui.Wait(() => grids[0].RowCount == 2 && grids[0].CurrentCell != null);
+            Assert.Equal(pp("NIFTY BANK"), Column(grids[1], 1)[3]);
+            typeof(DataGridView).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grids[0], new object[] { new KeyEventArgs(Keys.Down) });
+            Ui.Wait(() => Column(grids[1], 1)[3] == pp("NIFTY 500"));
+            form.Close();
+        });
+    }
 }

@@ -10,20 +10,23 @@ namespace Prog
     public class FrmSRSLevels : WSForm
     {
         private readonly RSI _levels;
+        private string _named; // the index it was opened with, kept over the list's own selections till the user picks
 
         public FrmSRSLevels()
         {
             Text = Core.Res.Strings.Get("FrmSRSLevels");
             Icon = Core.Res.Images.AppIcon;
-            Size = new System.Drawing.Size(900, 360);
-            var split = new SplitContainer { Dock = DockStyle.Fill, SplitterDistance = 560 };
+            Size = new System.Drawing.Size(980, 360);
+            var split = new SplitContainer { Dock = DockStyle.Fill };
             var indices = new FrmSectors(true, false) { Dock = DockStyle.Fill };
             var names = Symbols.SIMap.Indices();
             _levels = new RSI(names.Length > 0 ? names[0] : "", true) { Dock = DockStyle.Fill };
             split.Panel1.Controls.Add(indices);
             split.Panel2.Controls.Add(_levels);
             Controls.Add(split);
-            EventManager.Add("IndicesChanged", _levels.IndexChanged);
+            split.SplitterDistance = 560; // once the split has the window's width
+            OnUserPick(indices);
+            EventManager.Add("IndicesChanged", Follow);
         }
 
         /// <summary>
@@ -31,12 +34,24 @@ namespace Prog
         /// </summary>
         protected override void SetText()
         {
-            _levels.IndexChanged(Args as string);
+            _levels.IndexChanged(_named = Args as string);
+        }
+
+        private void Follow(object name)
+        {
+            if (_named == null) _levels.IndexChanged(name);
+        }
+
+        private void OnUserPick(Control c)
+        {
+            c.MouseDown += (s, e) => _named = null;
+            c.KeyDown += (s, e) => _named = null;
+            foreach (Control child in c.Controls) OnUserPick(child);
         }
 
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
-            EventManager.Remove("IndicesChanged", _levels.IndexChanged);
+            EventManager.Remove("IndicesChanged", Follow);
             base.OnFormClosed(e);
         }
     }

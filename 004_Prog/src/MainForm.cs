@@ -16,7 +16,7 @@ namespace Prog
             Text = Application.ProductName + " - " + LoginManager.UserName;
             Icon = Core.Res.Images.AppIcon;
             Size = new System.Drawing.Size(1024, 600);
-            var menu = new MenuStrip();
+            var menu = new MenuStrip { LayoutStyle = ToolStripLayoutStyle.Flow }; // items wrap rather than hide past the window's width
             // Commands are found by their type; each command's ID is its item's text.
             foreach (var type in typeof(Command).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(Command)) && !t.IsAbstract))
             {
