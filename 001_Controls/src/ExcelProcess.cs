@@ -20,7 +20,7 @@ namespace Controls
         /// <summary>
         /// The ProgID under which RTDRegistration registers the program's RTD server.
         /// </summary>
-        public const string RtdServer = "IXDEVIK.RTDServer";
+        private const string RtdServer = "IXDEVIK.RTDServer";
 
         /// <summary>
         /// Puts the visible columns' headers and each row's shown texts on the clipboard.

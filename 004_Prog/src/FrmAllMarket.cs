@@ -54,10 +54,12 @@ namespace Prog
         }
 
         /// <summary>
-        /// Shows the given tokens (a copy: callers reuse their lists) in place of the rows.
+        /// Shows the given tokens (a copy: callers reuse their lists) in place of the rows, whose
+        /// feed references it gives back.
         /// </summary>
         public void AddWLItems(List<int> tokens)
         {
+            WL.BList.RemoveViewToken(RowVectorTokens);
             RowVectorTokens.Clear();
             RowVectorTokens.AddRange(tokens.Distinct());
             Data.DataParseSnap.AddOnDemandFnOTokens(RowVectorTokens);
@@ -67,8 +69,19 @@ namespace Prog
 
         public void ClearTable()
         {
+            WL.BList.RemoveViewToken(RowVectorTokens);
             RowVectorTokens.Clear();
             _tbl.RowCount = 0;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                ClearTable();
+                EventManager.Remove("UpdateSymbol", UpdateSymbol);
+            }
+            base.Dispose(disposing);
         }
 
         private void UpdateSymbol(object token)

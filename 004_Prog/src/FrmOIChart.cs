@@ -24,7 +24,11 @@ namespace Prog
             chart.Items.Add(new OptionChartPanel.Series { Name = "Put", Color = Color.FromArgb(200, 0, 0) });
             Controls.Add(chart);
             EventManager.Add("UpdateSTS", Fill);
-            FormClosed += (s, e) => EventManager.Remove("UpdateSTS", Fill);
+            FormClosed += (s, e) =>
+            {
+                EventManager.Remove("UpdateSTS", Fill);
+                if (Args != null) WL.BList.RemoveTradeFnOToken((List<int>)A[3]);
+            };
         }
 
         /// <summary>

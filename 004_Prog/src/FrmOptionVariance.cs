@@ -31,7 +31,11 @@ namespace Prog
                     grid.Columns.Add(side + h, side + " " + h);
             Controls.Add(grid);
             EventManager.Add("UpdateSTS", Fill);
-            FormClosed += (s, e) => EventManager.Remove("UpdateSTS", Fill);
+            FormClosed += (s, e) =>
+            {
+                EventManager.Remove("UpdateSTS", Fill);
+                if (Args != null) WL.BList.RemoveTradeFnOToken((List<int>)A[1]);
+            };
         }
 
         private object[] A

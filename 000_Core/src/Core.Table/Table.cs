@@ -29,7 +29,7 @@ namespace Core.Table
         /// <summary>
         /// The tables alive; a table leaves when its owner calls RemoveTableList.
         /// </summary>
-        public static readonly System.Collections.Generic.List<Table> Tables = new System.Collections.Generic.List<Table>();
+        private static readonly System.Collections.Generic.List<Table> Tables = new System.Collections.Generic.List<Table>();
 
         public readonly DataGridView Grid;
         public bool IsDragDropEnable { get; set; }

@@ -5,7 +5,7 @@
  * An alert watches the sum of the field over its tokens (one symbol's LTP, %change or volume; a
  * call and a put's LTP for a combined premium). It is checked on every "UpdateSymbol" of one of its
  * tokens and fires once, with a message, when the sum passes its value. The store holds a feed
- * reference on its alerts' tokens, so a window that lets them go does not stop the checks.
+ * reference on its unfired alerts' tokens, so a window that lets them go does not stop the checks.
  */
 using System;
 using System.Collections.Generic;
@@ -90,6 +90,7 @@ namespace Prog.Alertmanager
         public static void Remove(Alert alert)
         {
             Alerts.Remove(alert);
+            if (!alert.Fired) Data.Feed.Release(alert.Tokens);
             Save();
         }
 
@@ -112,6 +113,7 @@ namespace Prog.Alertmanager
                 var current = a.Current();
                 if (!a.Met(current)) continue;
                 a.Fired = true;
+                Data.Feed.Release(a.Tokens);
                 Save();
                 ConfirmBox.Show("Alert: " + a.Title + " is " + current.ToString("0.00", CultureInfo.InvariantCulture) + " (" + (a.Above ? "above " : "below ")
                     + a.Value.ToString(CultureInfo.InvariantCulture) + ")", ConfirmBox.Buttons.OK, ConfirmBox.Icons.Information);
