@@ -1,5 +1,6 @@
 /*
- * The order-management systems the program works with (a host's vendor; None when there is none).
+ * Part of the stand-in for the order-management system (see TradeFactory.cs), a host program that
+ * is not part of this project: the vendors the program knows (None when the user has none).
  */
 namespace Core
 {

@@ -1,7 +1,7 @@
 /*
  * Stand-in for the order-management system, a host program that is not part of this project.
  * My Profile shows the signed-in user's profile as the sign-in reply gave it; the vendor and the
- * holdings' tickers come from the sign-in reply too (OMS and HOLDINGS lines).
+ * holdings' tickers come from the sign-in reply's OMS line (OMS|<vendor>|<ticker>,...).
  */
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -63,10 +63,10 @@ public class AnnTests
         WList.AddWLItems("Mine", new List<int> { 11002, 11018 }, 0);
         OnWindow(w =>
         {
-            Ui.Wait(() => Grid(w).RowCount == Announcements.AnnCount);
-            var store = Store();
-            Assert.Equal(store.Select(a => a.HeadLine), Column(w, 4));
-            Assert.Equal(store[0].ADate.Substring(6) + "-" + store[0].ADate.Substring(4, 2) + " " + store[0].ATime, Column(w, 3)[0]);
+            // The store is read anew in each wait: the poller may bring a newly posted one meanwhile.
+            List<ann> store = null;
+            Ui.Wait(() => Column(w, 4).SequenceEqual((store = Store()).Select(a => a.HeadLine))
+                && Column(w, 3)[0] == store[0].ADate.Substring(6) + "-" + store[0].ADate.Substring(4, 2) + " " + store[0].ATime);
             Ui.Wait(() => Column(w, 2).All(p => p != "0.00"));
             Raise(w, "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(1, -1, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
             Assert.Equal(Column(w, 1).OrderByDescending(t => t), Column(w, 1));
@@ -75,17 +75,15 @@ public class AnnTests
 
             var nifty = SIMap.MappedTokensList(1, "NIFTY 50").Select(Symbols.Symbols.Ticker).ToList();
             Filter(w, "NSE", "NIFTY 50");
-            var expected = store.Where(a => a.MID == "NSE" && nifty.Contains(a.Ticker)).Select(a => a.HeadLine).ToList();
-            Ui.Wait(() => Grid(w).RowCount == expected.Count);
-            Assert.Equal(expected, Column(w, 4));
+            Ui.Wait(() => Column(w, 4).SequenceEqual(Store().Where(a => a.MID == "NSE" && nifty.Contains(a.Ticker)).Select(a => a.HeadLine)));
             Assert.DoesNotContain("WIPRO", Column(w, 1));
 
             Filter(w, "Watch List", "Mine");
-            Ui.Wait(() => Column(w, 1).Distinct().OrderBy(t => t).SequenceEqual(new[] { "TCS", "WIPRO" }));
-            Assert.Equal(store.Count(a => a.Ticker == "TCS" || a.Ticker == "WIPRO"), Grid(w).RowCount);
+            Ui.Wait(() => Column(w, 1).Distinct().OrderBy(t => t).SequenceEqual(new[] { "TCS", "WIPRO" })
+                && Grid(w).RowCount == Store().Count(a => a.Ticker == "TCS" || a.Ticker == "WIPRO"));
 
             Ui.Find<CheckBox>(w, "_chkfilter").Checked = false;
-            Ui.Wait(() => Grid(w).RowCount == store.Count);
+            Ui.Wait(() => Grid(w).RowCount == Announcements.AnnCount);
             var row = Array.IndexOf(Column(w, 4), "Board meeting to consider quarterly results");
             var color = Color.Empty;
             Grid(w).CellFormatting += (s, e) => color = e.CellStyle.ForeColor;
@@ -133,6 +131,14 @@ public class AnnTests
             Ui.Wait(() => Grid(form).RowCount == 10);
             Assert.All(Column(form, 1), t => Assert.Equal("RELIANCE", t));
             Assert.Equal(Store().First(a => a.Ticker == "RELIANCE" && a.MID == "NSE").HeadLine, Column(form, 4)[0]);
+            Ui.On<SelectWatchListDialog>(d =>
+            {
+                Ui.All(d).OfType<ComboBox>().Single().Text = "Announced";
+                Ui.Click(d, "OK");
+            });
+            Ui.On<SymbolsSelection>(d => Ui.Click(d, "Add"));
+            Ui.Click(form, "Add to watchlist");
+            Assert.Equal(new[] { 11001 }, WList.GetWLItems("Announced"));
             form.Close();
         });
     }

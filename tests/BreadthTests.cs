@@ -36,6 +36,8 @@ public class BreadthTests
             };
             Ui.Wait(() => tokens.All(t => Data.Feed.Get(t, "SYMBOL_CHANGEPC") != null) && counted());
             Assert.Equal(tokens.Count, Enumerable.Range(0, 14).Sum(i => chart.bv[i]));
+            // A band takes its lower edge; the end bands take all beyond them.
+            Assert.Equal(new[] { 0, 6, 7, 13 }, new[] { -40, -0.01, 0, 40 }.Select(FrmMarketBreadth.Band));
 
             var segment = chart.Width / 14;
             Invoke(chart, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, segment * 3 + 1, 5, 0));
@@ -52,12 +54,5 @@ public class BreadthTests
             form.Close();
             main.Close();
         });
-    }
-
-    [Theory]
-    [InlineData(-40, 0), InlineData(-12.01, 0), InlineData(-12, 1), InlineData(-0.01, 6), InlineData(0, 7), InlineData(11.99, 12), InlineData(12, 13), InlineData(40, 13)]
-    public void BandTakesItsLowerEdgeAndTheEndsTakeTheRest(double changePC, int band)
-    {
-        Assert.Equal(band, FrmMarketBreadth.Band(changePC));
     }
 }

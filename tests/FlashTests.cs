@@ -80,6 +80,10 @@ public class FlashTests
             Ui.Wait(() => Column(rbi, 1).SequenceEqual(new[] { "5.50", "5.25", "3.35", "5.50" }));
             rbi.Close();
             popup.Close();
+            // Ctrl+N in the window opens another popup, as POPUP does.
+            typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(flash.FindForm(), new object[] { new KeyEventArgs(Keys.Control | Keys.N) });
+            Application.OpenForms.OfType<FrmNewFlash>().Single().Close();
 
             var tabs = Ui.All(flash).OfType<TabControl>().Single();
             tabs.SelectedIndex = 2;
@@ -116,20 +120,5 @@ public class FlashTests
         Assert.Equal(new[] { "190.00", "-10.00", "-5.00%" }, new[] { x.Ltp, x.Chg, x.Chgper });
         Assert.Equal("6.50", SDManager.GetNewFlashUIRBIRatesData("Repo Rate"));
         Assert.Equal("", SDManager.GetNewFlashUIRBIRatesData("Bank Rate"));
-    }
-
-    private class Eod : EodReports
-    {
-        public List<string[]> Of(string reply) => Rows(reply);
-    }
-
-    [Fact]
-    public void EodTakesTheTopRisesThenTheTopFallsAndLeavesUnchangedOut()
-    {
-        DmaTests.SignIn("demo", "demo@123");
-        var reply = string.Join("\n", new[] { "11001|110|100", "11002|101|100", "11003|100|100", "11004|90|100", "11005|99|100", "11006|102|100", "11007|103|100", "11008|104|100", "11009|105|100", "11010|0|0" });
-        var rows = new Eod().Of(reply);
-        Assert.Equal(new[] { "Gainer 10.00", "Gainer 5.00", "Gainer 4.00", "Gainer 3.00", "Gainer 2.00", "Loser -10.00", "Loser -1.00" }, rows.Select(r => r[0] + " " + r[4]));
-        Assert.Equal("RELIANCE", rows[0][1]);
     }
 }

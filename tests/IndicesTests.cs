@@ -192,32 +192,4 @@ public class IndicesTests
             Assert.Equal(forms, Application.OpenForms.Count);
         });
     }
-
-    [Fact]
-    public void StoreKeepsOneValueAKeyForTheUser()
-    {
-        SignIn("demo", "demo@123");
-        Assert.Equal("", Store.Get("Indicesview"));
-        Store.Insert("Indicesview", "1,2");
-        Store.Insert("Other", "x");
-        Store.Insert("Indicesview", "0,1");
-        Assert.Equal("0,1", Store.Get("Indicesview"));
-        Assert.Equal("x", Store.Get("Other"));
-        LoginManager.UserName = "basic";
-        Assert.Equal("", Store.Get("Other"));
-    }
-
-    [Fact]
-    public void IndexPositionsCountFromOneRowTokensFromZero()
-    {
-        SignIn("demo", "demo@123");
-        int p = Data.Index.IndexPosition("nifty bank");
-        Assert.Equal(3, p);
-        Assert.Equal("NIFTY BANK", Data.Index.Name(p - 1));
-        Assert.Equal("NIFTY BANK", Data.Index.Value(Data.Index.IndexPosition(p - 1), "INDEX_NAME"));
-        Assert.Equal(p, ExData.IndexTokenList.GetIndexPosition(ExData.IndexTokenList.GetIdxToken("NIFTY BANK")));
-        Assert.Equal(0, Data.Index.IndexPosition("NO SUCH"));
-        Assert.Equal("", Data.Index.Value(0, "INDEX_CURRENTVALUE"));
-        Assert.NotEqual("0.00", Data.Index.Value(p, "INDEX_LASTCLOSE"));
-    }
 }

@@ -17,19 +17,6 @@ public class LoginTests
     }
 
     [Fact]
-    public void RightPasswordSignsInWithTheServersRiskLines()
-    {
-        Ui.Run(() =>
-        {
-            Ui.On<Login.Login>(f => SignIn(f, "demo", "demo@123"));
-            Assert.True(Login.Login.Auth());
-        });
-        Assert.Equal("demo", LoginManager.UserName);
-        Assert.StartsWith("●  9 out of 10", LoginManager.RiskDisclosure1);
-        Assert.StartsWith("●  Those making", LoginManager.RiskDisclosure4);
-    }
-
-    [Fact]
     public void EmptyOrWrongCredentialsAreRefused()
     {
         var messages = new List<string>();

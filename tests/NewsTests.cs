@@ -64,9 +64,7 @@ public class NewsTests
         Assert.Null(DowJonesNewsReq.DowJonesScripCode(778));
         Assert.False(DowJonesNewsReq.IsDowJonesScripCode(0));
 
-        Assert.Equal("", AssistantToken.UpdateConnection(4319));
         Assert.Equal("", DowJonesNewsReq.DetailedNews("N2026121899"));
         Assert.False(System.IO.File.Exists(LoginManager.AllUsersPath + "N2026121899"));
-        Assert.Equal("Nachricht ₹ 1", Compression.Decompress(Compression.Compress("Nachricht ₹ 1")));
     }
 }

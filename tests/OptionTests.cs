@@ -169,8 +169,21 @@ public class OptionTests
         var messages = new List<string>();
         OnChain(chain =>
         {
+            var free = Symbols.Symbols.UnderlyingOptions(11001).Where(t => !Data.Feed.IsSubscribed(t)).ToList();
+            Load(chain, "RELIANCE.EQ-NSE");
+            Ui.Wait(() => Grid(chain).RowCount > 0);
             Load(chain, "NOSUCH.EQ-NSE");
             Assert.Empty(Ui.Find<ComboBox>(chain, "cboExpdt").Items);
+            // The feed's next updates bring no rows back, and the old chain's tokens are given back.
+            var updates = 0;
+            EventManager.CommandEventHandler update = o => updates++;
+            EventManager.Add("UpdateSymbol", update);
+            Data.Feed.AddRef(new[] { 11002 });
+            Ui.Wait(() => updates > 1);
+            Data.Feed.Release(new[] { 11002 });
+            EventManager.Remove("UpdateSymbol", update);
+            Assert.Equal(0, Grid(chain).RowCount);
+            Assert.DoesNotContain(free, Data.Feed.IsSubscribed);
             Ui.On<SDlg.SymbolsSelectionDialog>(d =>
             {
                 Ui.All(d).OfType<TextBox>().Single().Text = "RELIANCE.XX 20270128-NSE";

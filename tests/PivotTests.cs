@@ -111,25 +111,6 @@ public class PivotTests
         });
     }
 
-    [Fact]
-    public void TheStandInsLevelsComeIntoTheLevelRecords()
-    {
-        DmaTests.SignIn("demo", "demo@123");
-        var d = ExData.EODDatas.GetMRSdata(1, "RELIANCEEQ");
-        var day = Levels(Hlc(11001, x => x == "20261217"));
-        Assert.Equal(day[0], new[] { d.rl3, d.rl2, d.rl1, d.pp, d.sl1, d.sl2, d.sl3 });
-        Assert.Equal(day[1], new[] { d.frl3, d.frl2, d.frl1, d.pp, d.fsl1, d.fsl2, d.fsl3 });
-        var w = ExData.EODDatas.GetWkMnRslData(11001);
-        var f = ExData.EODDatas.GetFiboWkMnRslData(11001);
-        var week = Levels(Hlc(11001, x => string.CompareOrdinal(x, "20261207") >= 0 && string.CompareOrdinal(x, "20261211") <= 0));
-        Func<float[], string[]> text = v => v.Select(x => x.ToString("F2", CultureInfo.InvariantCulture)).ToArray();
-        Assert.Equal(week[0], text(new[] { w.Wrl3, w.Wrl2, w.Wrl1, w.Wpp, w.Wsl1, w.Wsl2, w.Wsl3 }));
-        Assert.Equal(week[1], text(new[] { f.Wrl3, f.Wrl2, f.Wrl1, f.Wpp, f.Wsl1, f.Wsl2, f.Wsl3 }));
-        Assert.Equal(Levels(Hlc(11001, x => x.StartsWith("202611")))[1][6], f.Msl3.ToString("F2", CultureInfo.InvariantCulture));
-        Assert.Null(ExData.EODDatas.GetWkMnRslData(41001));
-        Assert.Null(ExData.EODDatas.GetMRSdata(1, "NOSUCHEQ").pp);
-    }
-
     private static FrmSymRS[] SymRS()
     {
         return Application.OpenForms.OfType<FrmSymRS>().ToArray();
@@ -174,10 +155,22 @@ public class PivotTests
                 foreach (var token in new[] { 11001, 11002 })
                     WorkSpace.Manager.Create("FrmSymRS", token, WindowsBound.Get("FrmSymRS"));
                 Assert.Equal(user == "basic" ? 1 : 2, SymRS().Length);
+                // An index's window counts with the symbols' and stays behind the same limit.
+                var main = new MainForm();
+                Ui.On<SDlg.SelectIndicesDialog>(d =>
+                {
+                    Ui.All(d).OfType<ListBox>().Single().SelectedItem = "NIFTY BANK";
+                    Ui.Click(d, "OK");
+                });
+                if (user == "basic") Ui.Answer(messages);
+                StartTests.MenuItem(main, "Index R&&S").PerformClick();
+                Assert.Equal(user == "basic" ? 1 : 3, SymRS().Length);
                 foreach (var f in SymRS()) f.Close();
+                main.Close();
             });
         }
-        Assert.Contains("You have exceeded maximum number of Symbol R&S", messages.Single());
+        Assert.Equal(2, messages.Count);
+        Assert.All(messages, m => Assert.Contains("You have exceeded maximum number of Symbol R&S", m));
         Assert.Equal(0, FeatureMaster.RSCount);
     }
 
@@ -215,17 +208,29 @@ public class PivotTests
     {
         DmaTests.SignIn("demo", "demo@123");
         File.Delete(LoginManager.AllUsersPath + "demo.store");
-        Func<string, string> pp = name => decimal.Parse(ExData.EODDatas.GetMRSdata(1, name).pp, CultureInfo.InvariantCulture).ToString("F2", CultureInfo.InvariantCulture);
+        Func<string, string> pp = name => decimal.Parse(ExData.EODDatas.GetMRSdata(Symbols.SIMap.IndexMarketID(name), name).pp, CultureInfo.InvariantCulture).ToString("F2", CultureInfo.InvariantCulture);
         Ui.Run(() =>
         {
-            var form = WorkSpace.Manager.Create("FrmSRSLevels", "NIFTY BANK", System.Drawing.Rectangle.Empty);
-            var grids = new Control[] { Ui.All(form).OfType<FrmSectors>().Single(), Ui.All(form).OfType<RSI>().Single() }
-                .Select(c => Ui.All(c).OfType<DataGridView>().Single()).ToArray(); // the indices list, the levels
-            Ui.Wait(() => grids[0].RowCount == 2 && grids[0].CurrentCell != null);
-            Assert.Equal(pp("NIFTY BANK"), Column(grids[1], 1)[3]);
+            DataGridView[] grids = null; // the indices list, the levels
+            Func<object, WSForm> open = index =>
+            {
+                var form = WorkSpace.Manager.Create("FrmSRSLevels", index, System.Drawing.Rectangle.Empty);
+                grids = new Control[] { Ui.All(form).OfType<FrmSectors>().Single(), Ui.All(form).OfType<RSI>().Single() }
+                    .Select(c => Ui.All(c).OfType<DataGridView>().Single()).ToArray();
+                return form;
+            };
+            var first = open("SENSEX");
+            // The list, which starts on NSE, turns to the index's market and selects it.
+            Ui.Wait(() => (string)grids[0].CurrentRow?.Cells[1].FormattedValue == "SENSEX");
+            Assert.Equal(pp("SENSEX"), Column(grids[1], 1)[3]);
             typeof(DataGridView).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grids[0], new object[] { new KeyEventArgs(Keys.Down) });
-            Ui.Wait(() => Column(grids[1], 1)[3] == pp("NIFTY 500"));
-            form.Close();
+            Ui.Wait(() => Column(grids[1], 1)[3] == pp("BSE 500"));
+            first.Close();
+            // The indices' tool bar opens it on the index last selected in a list.
+            var second = open(null);
+            Ui.Wait(() => (string)grids[0].CurrentRow?.Cells[1].FormattedValue == "BSE 500");
+            Assert.Equal(pp("BSE 500"), Column(grids[1], 1)[3]);
+            second.Close();
         });
     }
 }

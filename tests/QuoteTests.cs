@@ -42,8 +42,13 @@ public class QuoteTests
             Assert.Equal(before + 1, FeatureMaster.DQCount);
 
             Assert.Same(form, WorkSpace.Manager.Create("FrmCTXDetailedView", RelianceNearFut, WindowsBound.Get("FrmCTXDetailedView")));
-            var other = WorkSpace.Manager.Create("FrmCTXDetailedView", 41004, WindowsBound.Get("FrmCTXDetailedView"));
+            var other = WorkSpace.Manager.Create("FrmCTXDetailedView", 11001, WindowsBound.Get("FrmCTXDetailedView"));
             Assert.NotSame(form, other);
+            // A contract without an expiry: the master's facts and no dates.
+            Assert.Equal("RELIANCE/" + Symbols.Symbols.GetInstrumentName(11001), Label(Card(other), "lblSymbol"));
+            Assert.Equal("Reliance Industries Ltd-NSE", Label(Card(other), "lblCompanyName"));
+            Assert.Equal(Symbols.Symbols.MktLot(11001).ToString(), Label(Card(other), "lblMktLotValue"));
+            Assert.Equal("", Label(Card(other), "lblexpdatevalue") + Label(Card(other), "lbllasttradingdatevalue"));
             other.Close();
 
             Ui.Answer(messages);
@@ -64,19 +69,15 @@ public class QuoteTests
             var form = WorkSpace.Manager.Create("FrmCTXDetailedView", 41007, WindowsBound.Get("FrmCTXDetailedView"));
             var card = (Prog.CTXDetailedQuoteFuture)Card(form);
             Func<string, double> v = f => double.Parse(Data.Symbol.Value(41007, f), System.Globalization.CultureInfo.InvariantCulture);
-            string[] quote = null;
+            // The card and the reads below are one quote apart only when no poll came between them.
             Ui.Wait(() =>
             {
-                var seen = new[] { "SYMBOL_BID", "SYMBOL_ASK", "SYMBOL_TOTBID", "SYMBOL_TOTASK" }.Select(f => Data.Symbol.Value(41007, f)).ToArray();
                 card.RefreshCard();
-                var same = quote != null && seen.SequenceEqual(quote) && seen[0] != "0.00";
-                quote = seen;
-                return same;
+                float bid = (float)v("SYMBOL_BID"), ask = (float)v("SYMBOL_ASK");
+                return bid > 0 && (ask - bid).ToString("0.00") == Label(card, "cLabel1")
+                    && ((ask - bid) / ask * 100f).ToString("N2") + "%" == Label(card, "lblBidsOrdersValue")
+                    && (v("SYMBOL_TOTBID") / v("SYMBOL_TOTASK")).ToString("0.00") == Label(card, "lblRatioValue");
             });
-            float bid = (float)v("SYMBOL_BID"), ask = (float)v("SYMBOL_ASK");
-            Assert.Equal((ask - bid).ToString("0.00"), Label(card, "cLabel1"));
-            Assert.Equal(((ask - bid) / ask * 100f).ToString("N2") + "%", Label(card, "lblBidsOrdersValue"));
-            Assert.Equal((v("SYMBOL_TOTBID") / v("SYMBOL_TOTASK")).ToString("0.00"), Label(card, "lblRatioValue"));
             form.Close();
         });
     }

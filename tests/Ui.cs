@@ -77,17 +77,19 @@ static class Ui
     }
 
     /// <summary>
-    /// Runs the message loop until the condition holds; fails after 20 seconds.
+    /// Runs the message loop until the condition holds; fails after 20 seconds. The condition is
+    /// not asked again once it held: live values may have moved on since.
     /// </summary>
     public static void Wait(Func<bool> done)
     {
         var end = DateTime.Now.AddSeconds(20);
-        while (!done() && DateTime.Now < end)
+        bool held;
+        while (!(held = done()) && DateTime.Now < end)
         {
             Application.DoEvents();
             Thread.Sleep(20);
         }
-        Assert.True(done(), "timed out");
+        Assert.True(held, "timed out");
     }
 
     public static T Find<T>(Control parent, string name) where T : Control

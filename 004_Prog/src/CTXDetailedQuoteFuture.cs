@@ -440,15 +440,21 @@ namespace Prog
 
 
         /// <summary>
-        /// Called once from the token constructor and expects the expiry as yyyyMMdd. If the length
-        /// is not 8 it returns before setting any label, so the symbol, name, lot and tick size
-        /// also keep their designer defaults.
+        /// Called once from the token constructor. The symbol, name, lot and tick size come from the
+        /// symbol master; the expiry, as yyyyMMdd, fills both dates, which stay empty when the
+        /// contract has none.
         /// </summary>
         private void UpdateStaticValues()
         {
             int mktid = Symbols.Symbols.MarketID(Token);
             string ticker = Symbols.Symbols.Ticker(Token);
             string expDate = Symbols.Symbols.ExpDate(Token);
+
+            lblSymbol.Text = ticker + "/"+Symbols.Symbols.GetInstrumentName(Token);
+            lblCompanyName.Text = Symbols.Symbols.Name(Token) +"-"+ Symbols.Symbols.MarketName(Token);
+            lblMktLotValue.Text = Symbols.Symbols.MktLot(Token).ToString();
+            lblticksizevalue.Text = Symbols.Symbols.Ticksize(Token).ToString(Symbols.Symbols.PriceFormatString(Token));
+            lbllasttradingdatevalue.Text = lblexpdatevalue.Text = "";
 
             // validate format
             if (expDate.Length != 8) return;
@@ -461,10 +467,6 @@ namespace Prog
 
             lbllasttradingdatevalue.Text = newformat;
             lblexpdatevalue.Text = newformat;
-            lblSymbol.Text = ticker + "/"+Symbols.Symbols.GetInstrumentName(Token);
-            lblCompanyName.Text = Symbols.Symbols.Name(Token) +"-"+ Symbols.Symbols.MarketName(Token);
-            lblMktLotValue.Text = Symbols.Symbols.MktLot(Token).ToString();
-            lblticksizevalue.Text = Symbols.Symbols.Ticksize(Token).ToString(Symbols.Symbols.PriceFormatString(Token));
         }
 
 

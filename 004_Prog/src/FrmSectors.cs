@@ -10,6 +10,7 @@
  * and underlying-price utilities.
  */
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Threading.Tasks;
 using System;
@@ -575,6 +576,26 @@ namespace Prog
 			if (_fireIndexChange)
 				EventManager.Invoke("IndicesChanged", Data.Index.Value(Data.Index.IndexPosition(_selectedRow), "INDEX_NAME").ToUpper());
 
+		}
+
+		/// <summary>
+		/// Makes the index the selected row. Where the rows shown do not hold it, the exchange turns
+		/// to its market, or else the category to All, and the caller asks again once the rows came.
+		/// </summary>
+		public void SelectIndex(string name)
+		{
+			int token = Data.Index.IndexPosition(name) - 1;
+			for (int row = 0; row < _rowVector.Count; row++)
+			{
+				if (_rowVector.Token(row) != token) continue;
+				if (_selectedRow == token && _tbl.Grid.CurrentCell?.RowIndex == row) return;
+				_tbl.Grid.CurrentCell = _tbl.Grid.Rows[row].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+				tbl_RowSelectionChanged(row);
+				return;
+			}
+			string market = UC.GetMarketName(SIMap.IndexMarketID(name));
+			if (_tcXch.SelectedItem?.ToString() != market) _tcXch.SelectedItem = market;
+			else _tcCategory.SelectedIndex = 0;
 		}
 
 		/// <summary>

@@ -27,7 +27,7 @@ namespace Prog
             menu.Items.Add("DMA CrossOver", null, (s, e) => WorkSpace.Manager.Create("DMACrossOver", null, WindowsBound.Get("DMACrossOver")));
             menu.Items.Add("Indices", null, (s, e) => WorkSpace.Manager.Create("FrmSectors", null, WindowsBound.Get("FrmSectors")));
             menu.Items.Add("Support && Resistance", null, (s, e) => WorkSpace.Manager.Create("RSI", null, WindowsBound.Get("RSI")));
-            menu.Items.Add("Index R&&S", null, (s, e) => { var index = SDlg.SelectIndicesDialog.Show(); if (index != "") new FrmSymRS(index).Show(); });
+            menu.Items.Add("Index R&&S", null, (s, e) => { var index = SDlg.SelectIndicesDialog.Show(); if (index == "") return; var rs = new FrmSymRS(index); if (rs.Accept((object)null)) rs.Dispose(); else rs.Show(); });
             menu.Items.Add("Add Symbols to Watchlist", null, (s, e) => SDlg.SymbolsSelectionDialog.AddToWatchList());
             menu.Items.Add("Option Chain", null, (s, e) => { var f = new WSForm { Text = "Option Chain", Icon = Icon, Size = new System.Drawing.Size(1080, 420) }; f.Controls.Add(new Option { Dock = DockStyle.Fill }); f.Show(); });
             menu.Items.Add("Indicator Alerts", null, (s, e) => WorkSpace.Manager.Create("FrmIndicatorAlertManager", null, WindowsBound.Get("FrmIndicatorAlertManager")));

@@ -83,6 +83,7 @@ namespace Prog
             this.ToolBarContainer.Visible = true;
             this.CaptionText = "Flash Data";
             this.AddToolBarItems(MkToolBarRight());
+            Load += (s, e) => { FindForm().KeyPreview = true; FindForm().KeyDown += MainForm_KeyDown; };
             pnlRBIRates.Visible = false;
             btnRBIRate.Visible = false;
         }

@@ -497,7 +497,7 @@ namespace Prog {
         /// <summary>
         /// Commits _temptok as the new underlying: it resolves the display name, empties both
         /// views, then reloads expiries and tokens through LoadProcess(false). When _temptok is 0
-        /// the views are emptied and LoadProcess returns at once.
+        /// the views are emptied and LoadProcess empties the expiries and gives back the tokens.
         /// </summary>
         private void SymChangeProcess()
         {
@@ -680,7 +680,15 @@ namespace Prog {
         /// underlying reaches, since the others still have _ulTok at zero during OnLoad.
         /// </summary>
         private void LoadProcess(bool isLoad) {
-            if (_ulTok <= 0) return;
+            if (_ulTok <= 0) {
+                // No underlying: the expiries and tokens are emptied and given back too, so no
+                // later update rebuilds the previous chain.
+                RemoveToken();
+                _visibletokens.Clear();
+                GetUniqueExpiry();
+                UnderLyingTokenOptions(true);
+                return;
+            }
             _title = " Options for  - " + _name;
             Text = _title;
             if (_obj != null) {
@@ -778,12 +786,16 @@ namespace Prog {
             // it also pushes an empty list to the row view when the expiry has no tokens. Any
             // exception, such as no selected expiry, is logged and leaves _tokens partly built.
             try {
-                // No expiries: the grid and the token list are emptied and nothing else runs.
+                // No expiries: the grid and the token list are emptied and the subscribed tokens
+                // given back.
                 if (_expiryDateDict.Count == 0) {
                     if (_tbl != null) {
                         _tbl.Grid.Rows.Clear();
                         _tokens.Clear();
                     }
+                    BList.RemoveViewToken(_subscribedTokens).ConfigureAwait(false);
+                    BList.RemoveTradeFnOToken(_subscribedTokens).ConfigureAwait(false);
+                    _subscribedTokens.Clear();
                     return;
                 }
                 List<int> optTokenList = _expiryDateDict[cboExpdt.SelectedItem.ToString()];
@@ -1967,9 +1979,9 @@ namespace Prog {
             _visibletokens.Clear();
 
             UnderLyingTokenOptions(true);
-            // This makes _visibletokens the same list object as _tokens, so later clears of either
-            // empty both.
-            _visibletokens = _tokens;
+            // A copy, so RemoveToken gives back the very tokens taken here, whatever _tokens
+            // holds by then.
+            _visibletokens = new List<int>(_tokens);
             if (_visibletokens.Count > 0) {
                 DataParseSnap.BestAddTokens(_visibletokens);
             }

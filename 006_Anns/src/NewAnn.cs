@@ -1806,7 +1806,9 @@ namespace Anns
 
         private void btnAddToWatchlist_Click(object sender, EventArgs e)
         {
-
+            var swl = new SelectWatchListDialog(true);
+            if (swl.ShowDialog() != DialogResult.OK || swl.SelectedWLName == "") return;
+            new SymbolsSelection(new List<int> { _token }, swl.SelectedWLName).ShowDialog();
         }
 
         #endregion
