@@ -56,9 +56,15 @@ public class BoardMeetingTests
             search.Text = "";
             Ui.Click(bm, "Forthcoming");
             Assert.Equal(new[] { "NSE ITC", "NSE WIPRO", "NSE RELIANCE" }, Shown(bm));
+            var onClick = typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic);
+            foreach (var ticker in new[] { "ITC", "WIPRO", "ITC" })
+            {
+                onClick.Invoke(Ui.All(bm).OfType<Label>().Single(l => l.Text == ticker && l.Visible), new object[] { EventArgs.Empty });
+                Assert.Equal(new[] { "NSE ITC", "NSE WIPRO", "NSE RELIANCE" }, Shown(bm));
+            }
             Ui.Click(bm, "Today");
             var link = Ui.All(bm).OfType<LinkLabel>().Single(l => l.Text == "Board meeting to consider quarterly results" && l.Parent.Parent.Parent is AccordionPanel a && a.Ticker == "RELIANCE");
-            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(link, new object[] { EventArgs.Empty });
+            onClick.Invoke(link, new object[] { EventArgs.Empty });
             var xml = Application.OpenForms.OfType<BMWebForm>().Single();
             Ui.Wait(() => Ui.Text(xml).Contains("<Symbol>RELIANCE</Symbol>"));
             xml.Close();

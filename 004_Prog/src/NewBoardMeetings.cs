@@ -706,9 +706,9 @@ namespace Prog
         }
 
         /// <summary>
-        /// Restacks the visible panels in Controls order. scrollY is zero or negative, so the
-        /// current view stays put: if the view is scrolled 120 px down, the first panel is placed
-        /// at y = -120.
+        /// Restacks the visible panels in the order they stand, top to bottom, which is the order
+        /// RebuildAccordion laid them out in. scrollY is zero or negative, so the current view
+        /// stays put: if the view is scrolled 120 px down, the first panel is placed at y = -120.
         /// </summary>
         private void RearrangeAccordionItems()
         {
@@ -720,7 +720,7 @@ namespace Prog
                 int y = 0;
                 int panelWidth = pnlContent.Width - 30;
 
-                foreach (Control c in pnlContent.Controls)
+                foreach (Control c in pnlContent.Controls.Cast<Control>().OrderBy(p => p.Top).ToList())
                 {
                     if (c is AccordionPanel && c.Visible)
                     {
