@@ -106,6 +106,20 @@ public class BoardMeetingTests
     }
 
     [Fact]
+    public void WithTwoMarketsTheSecondIsAMarket()
+    {
+        DmaTests.SignIn("demo", "demo@123");
+        UC.Clear();
+        UC.AddMarket(1, "NSE", true);
+        UC.AddMarket(2, "BSE", true);
+        OnBrowser(bm =>
+        {
+            Ui.Wait(() => Shown(bm).SequenceEqual(new[] { "NSE RELIANCE", "NSE TCS" }));
+            Choose(bm, "BSE", "BSE HDFCBANK");
+        });
+    }
+
+    [Fact]
     public void RowsSplitByTheTradingDayAndTakeTheTokenOfTheirExchange()
     {
         DmaTests.SignIn("demo", "demo@123");

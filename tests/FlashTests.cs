@@ -79,7 +79,10 @@ public class FlashTests
             var rbi = Application.OpenForms.OfType<WSForm>().Last(f => f.Controls.OfType<FrmRBIRef>().Any());
             Ui.Wait(() => Column(rbi, 1).SequenceEqual(new[] { "5.50", "5.25", "3.35", "5.50" }));
             rbi.Close();
+            var destroyed = false;
+            inner.HandleDestroyed += (s, e) => destroyed = true;
             popup.Close();
+            Assert.True(destroyed);
             // Ctrl+N in the window opens another popup, as POPUP does.
             typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                 .Invoke(flash.FindForm(), new object[] { new KeyEventArgs(Keys.Control | Keys.N) });
