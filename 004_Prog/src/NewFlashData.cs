@@ -605,10 +605,12 @@ namespace Prog
 
         /// <summary>
         /// The timer is stopped first so no new tick starts. Cancelling then makes pending
-        /// continuations return before they touch the disposed control.
+        /// continuations return before they touch the disposed control. A handle that is only
+        /// being recreated keeps the timer, the token and the theme subscription.
         /// </summary>
         protected override void OnHandleDestroyed(EventArgs e)
         {
+            if (RecreatingHandle) { base.OnHandleDestroyed(e); return; }
             _updateTimer?.Dispose();
             EventManager.Remove("ThemeChanged", ThemeChanged);
             this.CancelTask();
