@@ -131,9 +131,9 @@ public class BoardMeetingTests
             var process = typeof(NewBoardMeetings).GetMethod("ProcessData", BindingFlags.Instance | BindingFlags.NonPublic);
             Func<string, List<int>> toks = n => (List<int>)typeof(NewBoardMeetings).GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(bm);
             var reply = "1\tINFY\tA\tx\t" + d(0) + "\r\n2\tLT\tB\tx\t" + d(1) + "\r\n3\tTCS\tC\tx\t" + d(-1) + "\r\n4\tITC\tD\tx\t" + d(5) + "\r\n5\tSBIN\tshort\r\n6\tWIPRO\tE\tx\t" + d(0);
-            Assert.False((bool)process.Invoke(bm, new object[] { reply, "BSE" }));
+            Assert.True((bool)process.Invoke(bm, new object[] { reply, "BSE" }));
             Assert.True((bool)process.Invoke(bm, new object[] { "1\tINFY\tA\tx\t" + d(0), "NSE" }));
-            Assert.Equal(new[] { 500040, 11004 }, toks("_bmTodayToks"));
+            Assert.Equal(new[] { 500040, 500180, 11004 }, toks("_bmTodayToks"));
             Assert.Equal(new[] { 500110 }, toks("_bmTomorrowToks"));
             Assert.Equal(new[] { 500020, 500070 }, toks("_bmForthComeToks"));
             bm.Dispose();

@@ -508,10 +508,10 @@ namespace Prog
                         foreach (string l in lines)
                         {
                             string[] sub = l.Split(new string[] { "\t" }, StringSplitOptions.RemoveEmptyEntries);
-                            // A line with fewer than five fields throws here. The catch logs it
-                            // and skips the remaining lines; rows already added stay, and
-                            // RebuildTokLists does not run. The token is resolved in the
-                            // exchange the line came from, with series "EQ".
+                            // A line with fewer than five fields is skipped and the later lines
+                            // are still read. The token is resolved in the exchange the line came
+                            // from, with series "EQ".
+                            if (sub.Length < 5) continue;
                             int tvalue = BMHelperProcess.GetToken(UC.GetMarketID(key), sub[1].Trim(), "EQ");
                             string mDate = sub[4].Trim();
 
@@ -578,8 +578,8 @@ namespace Prog
                         : _currentTab == 1 ? _bmTomorrowData
                         : _bmForthComingData;
 
-            // With no single exchange selected, "My Holdings" uses a case-insensitive substring
-            // match, so a holding "ABC" also matches "ABCD". Other sources need an exact ticker
+            // With no single exchange selected, "My Holdings" uses a case-insensitive exact
+            // match, so a holding "ABC" does not match "ABCD". Other sources need an exact ticker
             // match. If neither list has entries, the result stays empty and "No meetings found"
             // is shown.
             if (selectedExchange == string.Empty)
@@ -588,7 +588,7 @@ namespace Prog
                 {
                     var upperFilters = HoldingsList.Select(f => f.ToUpper()).ToList();
                     all = tabData.Values.SelectMany(x => x).Where(m =>
-                        upperFilters.Any(f => m.Ticker.ToUpper().Contains(f))).ToList();
+                        upperFilters.Any(f => m.Ticker.ToUpper() == f)).ToList();
                 }
                 else if (_idxticker != null && _idxticker.Count > 0)
                     all = tabData.Values.SelectMany(x => x).Where(m => _idxticker.Any(f => m.Ticker == f)).ToList();
