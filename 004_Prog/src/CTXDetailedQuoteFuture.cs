@@ -354,6 +354,8 @@ namespace Prog
 
                 lblVolumeValue.ForeColor = highlightColor;
             }
+            else
+                lblVolumeValue.ResetForeColor();
             lblAvgPriceValue.Text = $"{avgprice.ToString(Symbols.Symbols.PriceFormatString(Token))}" ?? "";
             lblTurnover.Text = $"{turnover.ToString(Symbols.Symbols.PriceFormatString(Token))}" ?? ""; 
             string rangeAmt, rangePercent;
