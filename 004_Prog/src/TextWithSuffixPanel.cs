@@ -107,11 +107,14 @@ public class TextWithSuffixPanel : Panel
         set 
         { 
             // Font does not overload this operator, so this is a reference check: a new Font with
-            // identical settings still triggers a relayout.
+            // identical settings still triggers a relayout. The font it replaces is disposed once
+            // the labels have taken the new one, as Dispose does with the fonts held.
             if (_mainFont != value)
             {
+                Font old = _mainFont;
                 _mainFont = value;
                 UpdateDisplay();
+                old?.Dispose();
             }
         }
     }
@@ -125,8 +128,10 @@ public class TextWithSuffixPanel : Panel
         { 
             if (_suffixFont != value)
             {
+                Font old = _suffixFont;
                 _suffixFont = value;
                 UpdateDisplay();
+                old?.Dispose();
             }
         }
     }
