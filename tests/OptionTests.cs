@@ -131,6 +131,24 @@ public class OptionTests
     }
 
     [Fact]
+    public void AnExpiryOfFiveStrikesStillShowsTheStrikesAroundThePrice()
+    {
+        DmaTests.SignIn("demo", "demo@123");
+        OnChain(chain =>
+        {
+            Load(chain, "RELIANCE.EQ-NSE");
+            var grid = Grid(chain);
+            Ui.Wait(() => grid.RowCount > 0);
+            // The expiry keeps only the five strikes nearest the price; a choice of 30 is cut to one a side.
+            var expiry = ((Dictionary<string, List<int>>)typeof(Option).GetField("_expiryDateDict", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(chain))["20261231"];
+            var five = expiry.Select(t => Num(Symbols.Symbols.StrikePrice(t))).Distinct().OrderBy(k => Math.Abs(k - Price())).Take(5).ToList();
+            expiry.RemoveAll(t => !five.Contains(Num(Symbols.Symbols.StrikePrice(t))));
+            Ui.Find<ComboBox>(chain, "cmbnoofstrikes").SelectedItem = "30";
+            Ui.Wait(() => grid.RowCount == 2);
+        });
+    }
+
+    [Fact]
     public void TheRowViewFiltersByMoneynessAndTypeAndAddsToAWatchlist()
     {
         DmaTests.SignIn("demo", "demo@123");

@@ -774,6 +774,7 @@ namespace Prog {
                 }
             }
             catch (Exception ex) {
+                AppLogs.Logs.Write(ex);
             }
         }
 
@@ -821,12 +822,12 @@ namespace Prog {
                     int cnt = 0;
                     // Half the chosen count goes above the underlying price and up to the same
                     // number below. When that exceeds half the available strikes it is cut to half
-                    // minus two. Example: a choice of 20 gives 10; with 8 strikes, 10 > 4, so it
-                    // becomes 2.
+                    // minus two, but at least one. Example: a choice of 20 gives 10; with 8 strikes,
+                    // 10 > 4, so it becomes 2; with 5 strikes it becomes 1.
                     int selcnt = int.Parse(cmbnoofstrikes.SelectedItem.ToString()) / 2;
                     _selectedStrikePrice.Clear();
                     if (selcnt > _strikePrice.Count / 2) {
-                        selcnt = (_strikePrice.Count / 2) - 2;
+                        selcnt = Math.Max(1, (_strikePrice.Count / 2) - 2);
                     }
                     // The Where is evaluated lazily while the loop runs, so cnt stops it after
                     // selcnt strikes. Example: with strikes 90 to 125 in steps of 5, price 102 and
@@ -1927,12 +1928,12 @@ namespace Prog {
                 ConfirmBox.Show("There is no symbol for Add to WatchList");
                 return;
             }
-            SelectWatchListDialog selWLDialog = new SelectWatchListDialog(true);
+            using SelectWatchListDialog selWLDialog = new SelectWatchListDialog(true);
             if (selWLDialog.ShowDialog() == DialogResult.OK) {
                 string wlName = selWLDialog.SelectedWLName;
                 if (wlName == "")
                     return;
-                SymbolsSelection wl = new SymbolsSelection(_currenTokensList, wlName);
+                using SymbolsSelection wl = new SymbolsSelection(_currenTokensList, wlName);
                 wl.ShowDialog();
             }
         }
