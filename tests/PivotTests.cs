@@ -198,6 +198,16 @@ public class PivotTests
             Assert.Equal(new[] { "21870.07", "21736.52", "21603.51", "21469.96", "21336.95", "21203.40", "21070.39" }, Column(grid, 1));
             Assert.Equal(new[] { "21900", "21700", "21600", "21500", "21300", "21200", "21100" }, Column(grid, 2));
             Assert.StartsWith("RSL - NSE.NIFTY 50 @ ", form.Text);
+            // A font change reaches the window, which has no weekly or monthly grid.
+            EventManager.Invoke("GlobalFontChanged", null);
+            // Without the trend flag the index gets the tabbed window, with its daily tab only.
+            var host = new Form();
+            var tabbed = new RSI("NIFTY 50", false) { Dock = DockStyle.Fill };
+            host.Controls.Add(tabbed);
+            host.Show();
+            Assert.Equal(new[] { "Daily" }, Ui.All(tabbed).OfType<TabPage>().Select(p => p.Text));
+            Assert.Equal(Column(grid, 1), Column(Ui.All(tabbed).OfType<DataGridView>().Single(), 1));
+            host.Close();
             form.Close();
             main.Close();
         });

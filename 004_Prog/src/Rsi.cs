@@ -140,7 +140,8 @@ namespace Prog
 
         /// <summary>
         /// The index fields are set before InitProcessTrendWindow because the daily calculation
-        /// there reads _indexName and the market ID.
+        /// there reads _indexName and the market ID. Without the trend flag the tabbed window is
+        /// built, with its daily tab only.
         /// </summary>
         public RSI(string indexName, bool isIndexTrend)
         {
@@ -149,7 +150,7 @@ namespace Prog
             _isIndexTrend = isIndexTrend;
             _mkId = Symbols.SIMap.IndexMarketID(indexName);
             _idxPosition = Data.Index.IndexPosition(indexName);
-            InitProcessTrendWindow();
+            if (isIndexTrend) InitProcessTrendWindow(); else InitProcess();
         }
 
         /// <summary>
@@ -334,8 +335,8 @@ namespace Prog
         private void CustFontChanged(object obj)
         {
             _dailyTable.Customize(_tmDaily);
-            _weeklyTable.Customize(_tmWeekly);
-            _monthlyTable.Customize(_tmMonthly);
+            _weeklyTable?.Customize(_tmWeekly);
+            _monthlyTable?.Customize(_tmMonthly);
         }
         #region "Symbol Change"
         /// <summary>
@@ -525,7 +526,7 @@ namespace Prog
     /// <summary>
     /// A resistance row (0 to 2) takes the up colour once price reaches it, and a support row (4 to
     /// 6) takes the down colour once price falls to it. For example, with R1 at 105 and price 106,
-    /// row 2 turns up. With S1 at 95 and price 94, row 4 turns down. Row 3 matches neither test.
+    /// row 2 turns up. With S1 at 95 and price 94, row 4 turns down. Row 3 is coloured by its side.
     /// </summary>
     private void ApplyCellFormatting(PaintCellArgs e, float ps, float classicLevel, float fibonacciLevel, RSIData data)
     {
@@ -533,7 +534,7 @@ namespace Prog
 
       float levelValue = e.ID == "Classic" ? classicLevel : e.ID == "Fibonacci" ? fibonacciLevel : 0;
       
-      if (levelValue > 0)
+      if (levelValue > 0 && e.Row != 3)
       {
         if (ps > 0 && ((e.Row < 3 && ps >= levelValue) || (e.Row > 3 && ps <= levelValue)))
         {
@@ -543,13 +544,13 @@ namespace Prog
       }
       else if (e.Row == 3) // PP row
       {
-        // Reached only when the pivot row's level is not positive. Green means price lies between
-        // it and the first resistance; red means price lies between it and the first support.
+        // Green means price lies between the pivot and the first resistance; red means price lies
+        // between it and the first support.
         if (ps > levelValue && ps < GetClassicLevel(2, data))
           e.FillColor = Color.FromArgb(204, 255, 153);
         else if (ps < levelValue && ps > GetClassicLevel(4, data))
           e.FillColor = Color.FromArgb(255, 204, 204);
-        e.TextColor = Color.Black;
+        if (!e.FillColor.IsEmpty) e.TextColor = Color.Black;
       }
     }
     #endregion
@@ -687,12 +688,14 @@ namespace Prog
           wMrsd.sl2 = wRsl.Wsl2.ToString();
           wMrsd.sl3 = wRsl.Wsl3.ToString();
 
-          // If the Fibonacci record is missing, the classic values already copied are never
-          // parsed, so both sets stay zero. The Fibonacci pivot replaces the classic pivot set
-          // above.
+          // If the Fibonacci record is missing, only the classic values already copied are
+          // parsed. The Fibonacci pivot replaces the classic pivot set above.
           ExData.RslData fwRsl = (ExData.EODDatas.GetFiboWkMnRslData(Token));
           if (fwRsl == null)
+          {
+            ParseDailyData(data, wMrsd);
             return;
+          }
           wMrsd.pp = fwRsl.Wpp.ToString();
           wMrsd.frl1 = fwRsl.Wrl1.ToString();
           wMrsd.frl2 = fwRsl.Wrl2.ToString();
@@ -717,11 +720,14 @@ namespace Prog
           mMrsd.sl2 = mRsl.Msl2.ToString();
           mMrsd.sl3 = mRsl.Msl3.ToString();
 
-          // Same rule as the weekly case: a missing Fibonacci record leaves all monthly levels at
-          // zero, and its pivot replaces the classic one.
+          // Same rule as the weekly case: a missing Fibonacci record leaves only the classic
+          // levels, and its pivot replaces the classic one.
           ExData.RslData fmRsl = (ExData.EODDatas.GetFiboWkMnRslData(Token));
           if (fmRsl == null)
+          {
+            ParseDailyData(data, mMrsd);
             return;
+          }
           mMrsd.pp = fmRsl.Mpp.ToString();
           mMrsd.frl1 = fmRsl.Mrl1.ToString();
           mMrsd.frl2 = fmRsl.Mrl2.ToString();
