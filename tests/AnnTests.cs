@@ -143,6 +143,104 @@ public class AnnTests
         });
     }
 
+    private static int Refs(int token)
+    {
+        var refs = (Dictionary<int, int>)typeof(Data.Feed).GetField("Subscribed", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+        lock (typeof(Data.Feed).GetField("Quotes", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null))
+        {
+            int n;
+            return refs.TryGetValue(token, out n) ? n : 0;
+        }
+    }
+
+    private static int Token(NewAnn w, int row)
+    {
+        return Symbols.Symbols.Token(UC.GetMarketID(Column(w, 0)[row]), Column(w, 1)[row], "EQ");
+    }
+
+    [Fact]
+    public void SortingByTimeTakesAnUndatedOneAndASymbolWindowKeepsToItsOwnPrices()
+    {
+        DmaTests.SignIn("demo", "demo@123");
+        OnWindow(w =>
+        {
+            Ui.Wait(() => Grid(w).RowCount == Announcements.AnnCount);
+            var store = typeof(Announcements).GetField("_anns", BindingFlags.Static | BindingFlags.NonPublic);
+            var day = (List<ann>)store.GetValue(null);
+            store.SetValue(null, day.Concat(new[] { new ann("NSE", "999", "", "", "TCS", "1", "TCS", "Undated", "", "", "") }).ToList());
+            try
+            {
+                EventManager.Invoke("UpdateAnnouncements", null);
+                Ui.Wait(() => Grid(w).RowCount == day.Count + 1);
+                Raise(w, "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(3, -1, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
+                Assert.Equal("Undated", Column(w, 4).Last());
+            }
+            finally
+            {
+                store.SetValue(null, day);
+                EventManager.Invoke("UpdateAnnouncements", null);
+            }
+
+            Ui.Wait(() => Grid(w).RowCount == day.Count);
+            var tcs = Refs(11002);
+            var reliance = Refs(11001);
+            WorkSpace.Manager.Create("FrmSymAnnouncements", 11001, WindowsBound.Get("FrmSymAnnouncements"));
+            var sym = Application.OpenForms.OfType<FrmSymAnnouncements>().Single();
+            Ui.Wait(() => Grid(sym).RowCount == 10);
+            sym.Close();
+            Assert.Equal(reliance, Refs(11001));
+            Assert.Equal(tcs, Refs(11002));
+        });
+    }
+
+    [Fact]
+    public void ASymbolWindowFollowsTheViewedSymbolEvenMidDownloadOrToOneWithoutAnnouncements()
+    {
+        DmaTests.SignIn("demo", "demo@123");
+        Ui.Run(() =>
+        {
+            WorkSpace.Manager.Create("FrmSymAnnouncements", 11001, WindowsBound.Get("FrmSymAnnouncements"));
+            var form = Application.OpenForms.OfType<FrmSymAnnouncements>().Single();
+            var w = form.Controls.OfType<NewAnn>().Single();
+            var mi = typeof(NewAnn).GetField("_mi", BindingFlags.Instance | BindingFlags.NonPublic);
+            // The view changes while the first download runs.
+            Assert.True(System.Threading.SpinWait.SpinUntil(() => (int)mi.GetValue(w) != -1, 10000));
+            EventManager.Invoke("SymbolViewChanged", 11002);
+            Ui.Wait(() => Grid(w).RowCount > 0 && Column(w, 4)[0] == "Interim dividend record date fixed");
+            EventManager.Invoke("SymbolViewChanged", 11005);
+            Ui.Wait(() => Grid(w).RowCount == 0);
+            form.Close();
+        });
+    }
+
+    [Fact]
+    public void TheLandingPageAndTheStoreFedSymbolPanelTakeClicksOnTheirRows()
+    {
+        DmaTests.SignIn("demo", "demo@123");
+        WList.AddWLItems("Few", new List<int> { 11018 }, 0);
+        Ui.Run(() =>
+        {
+            var form = new Form();
+            var landing = new NewAnn(true, "") { Dock = DockStyle.Fill };
+            form.Controls.Add(landing);
+            form.Show();
+            Filter(landing, "Watch List", "Few");
+            Ui.Wait(() => Grid(landing).RowCount == 5 && (string)Grid(landing).Rows[0].Cells[1].FormattedValue == "WIPRO");
+            Raise(landing, "OnCellClick", new DataGridViewCellEventArgs(4, 4));
+            form.Close();
+
+            form = new Form();
+            var panel = new NewAnn(11001) { Dock = DockStyle.Fill };
+            form.Controls.Add(panel);
+            form.Show();
+            EventManager.Invoke("UpdateSymAnn", 11001);
+            Ui.Wait(() => Grid(panel).RowCount == Store().Count(a => a.Ticker == "RELIANCE"));
+            Grid(panel).Rows[0].Selected = true;
+            Assert.Equal(Token(panel, 0), LoginManager.LastTokenSelected);
+            form.Close();
+        });
+    }
+
     [Fact]
     public void ReplyLinesOfNineFieldsBecomeAnnouncementsOfTheirExchange()
     {

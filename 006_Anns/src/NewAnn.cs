@@ -89,10 +89,10 @@ namespace Anns
         private readonly bool _issym;
         private bool _isfilter;
         /// <summary>
-        /// Static list of tokens for the listed rows, shared by all instances; UpdateAnnouncements
-        /// clears it and refills it on each rebuild.
+        /// Tokens for the listed rows; UpdateAnnouncements clears it and refills it on each
+        /// rebuild.
         /// </summary>
-        static List<int> AnnTokens = new List<int>();
+        List<int> AnnTokens = new List<int>();
         string _sc = "";
         /// <summary>
         /// Market ID used for index and sector lookups; set to 0 when the watchlist item is chosen.
@@ -107,7 +107,7 @@ namespace Anns
         /// </summary>
         private int _tok, _r, _so;
         /// <summary>
-        /// Static _annid position of the last selected row, restored by tbl_GridFocus when the grid
+        /// Static grid row of the last selected row, restored by tbl_GridFocus when the grid
         /// regains focus.
         /// </summary>
         static int RowIndex = -1;
@@ -131,10 +131,10 @@ namespace Anns
         /// </summary>
         private readonly bool _isLandingPage;
         /// <summary>
-        /// Static copy of the previous subscription list; UpdateAnnouncements releases it when the
-        /// new token count differs.
+        /// Copy of the previous subscription list; UpdateAnnouncements releases it once the new
+        /// list is subscribed.
         /// </summary>
-        static List<Int32> _oldTokens = new List<Int32>();
+        List<Int32> _oldTokens = new List<Int32>();
         private Color foreColor;
         private Color backColor;
         /// <summary>
@@ -330,6 +330,7 @@ namespace Anns
 
             _bw = new BackgroundWorker();
             _bw.DoWork += bw_DoWork;
+            _bw.RunWorkerCompleted += (s, e) => { if (e.Error == null && (int)e.Result != _token) _bw.RunWorkerAsync(); };
             // The first download starts here, after InitTable, so the table already exists when
             // the worker's UpdateAnnouncements sets RowCount.
             _bw.RunWorkerAsync();
@@ -571,16 +572,18 @@ namespace Anns
         }
 
         /// <summary>
-        /// Runs on a thread-pool thread, so everything in Getannsdata starts off the UI thread.
+        /// Runs on a thread-pool thread, so everything in Getannsdata starts off the UI thread. The
+        /// result is the token it started for.
         /// </summary>
         private void bw_DoWork(object sender, DoWorkEventArgs e)
         {
+            e.Result = _token;
             Getannsdata();
         }
 
         /// <summary>
         /// If the payload does not parse, _token becomes 0. When a download is already running,
-        /// only _token changes and no second run is queued.
+        /// only _token changes, and the worker runs again for it when that download completes.
         /// </summary>
         void SymbolViewChanged(object obj)
         {
@@ -613,8 +616,8 @@ namespace Anns
 
         /// <summary>
         /// Fetches announcements for _token, with '&amp;' in the ticker replaced by '^'. An empty
-        /// or "!" response skips parsing and keeps the previous _annData1. UpdateAnnouncements
-        /// still rebuilds the list, and Inittbl_SortColumn then forces the date order.
+        /// or "!" response leaves _annData1 empty. UpdateAnnouncements then rebuilds the list, and
+        /// Inittbl_SortColumn forces the date order, both on the UI thread that paints them.
         /// </summary>
         private void Getannsdata()
         {
@@ -624,10 +627,17 @@ namespace Anns
             if (datas.Trim() != "" && datas.Trim() != "!")
             {
                 _tic = Symbols.Symbols.Ticker(_token);
-                ProcessAnnData(datas);
             }
-            UpdateAnnouncements();
-            Inittbl_SortColumn();
+            ProcessAnnData(datas);
+            if (InvokeRequired)
+            {
+                Invoke((MethodInvoker)(() => { UpdateAnnouncements(); Inittbl_SortColumn(); }));
+            }
+            else
+            {
+                UpdateAnnouncements();
+                Inittbl_SortColumn();
+            }
         }
 
         /// <summary>
@@ -906,9 +916,10 @@ namespace Anns
         }
 
         /// <summary>
-        /// Maps a table row to an _annid position in reverse; with _count 10, row 0 reads
-        /// _annid[9]. The row's MID text maps to 1 or 2 (anything else to 0), GetToken resolves the
-        /// symbol, and the token is published to LoginManager and the table.
+        /// Maps a table row to an _annid position as painting does: the row itself in symbol modes,
+        /// else in reverse; with _count 10, row 0 reads _annid[9]. The row's MID text maps to 1 or
+        /// 2 (anything else to 0), GetToken resolves the symbol, and the token is published to
+        /// LoginManager and the table.
         /// </summary>
         private void tbl_RowSelectionChanged(int rowIndex)
         {
@@ -920,8 +931,8 @@ namespace Anns
             if (_annsData1.Count <= rowIndex || _annsData1.Count < _r)
                 return;
             int mid = 0;
-            int tm = _count - row - 1;
-            RowIndex = tm;
+            int tm = ISSYMBOLBASED ? row : _count - row - 1;
+            RowIndex = row;
             if (RowIndex < 0)
                 LoginManager.LastTokenSelected = 0;
 
@@ -986,8 +997,9 @@ namespace Anns
 
         /// <summary>
         /// Compares two keys by the table's sort column: text for exchange, ticker and headline,
-        /// parsed date-time for time. A non-negative _so compares y to x; an unlisted column id
-        /// such as the price leaves both strings empty, so they compare equal.
+        /// parsed date-time for time, where a date that does not parse counts as the earliest. A
+        /// non-negative _so compares y to x; an unlisted column id such as the price leaves both
+        /// strings empty, so they compare equal.
         /// </summary>
         private int Anncompare(int x, int y)
         {
@@ -1011,8 +1023,9 @@ namespace Anns
                 case "SYMBOL_TIME":
                     string datex1 = _annsData1[x].ADate + " " + _annsData1[x].ATime;
                     string datex2 = _annsData1[y].ADate + " " + _annsData1[y].ATime;
-                    DateTime datedt1x = DateTime.ParseExact(datex1, "yyyyMMdd HH:mm", null);
-                    DateTime datedt2x = DateTime.ParseExact(datex2, "yyyyMMdd HH:mm", null);
+                    DateTime datedt1x, datedt2x;
+                    DateTime.TryParseExact(datex1, "yyyyMMdd HH:mm", null, System.Globalization.DateTimeStyles.None, out datedt1x);
+                    DateTime.TryParseExact(datex2, "yyyyMMdd HH:mm", null, System.Globalization.DateTimeStyles.None, out datedt2x);
                     return _so >= 0 ? Int32.Parse(datedt2x.CompareTo(datedt1x).ToString())
                         : Int32.Parse(datedt1x.CompareTo(datedt2x).ToString());
             }
@@ -1037,7 +1050,7 @@ namespace Anns
                 return;
             }
             int row = rowIndex;
-            if (row < 0)
+            if (row < 0 || row >= _annid.Count)
             {
                 return;
             }
@@ -1126,7 +1139,7 @@ namespace Anns
             }
             if (_issym)
             {
-                if (e.Row > _count) return;
+                if (e.Row >= _count) return;
                 _r = e.Row;
             }
             switch (e.ID)
@@ -1356,12 +1369,12 @@ namespace Anns
             }
 
             // Tokens are subscribed only for on-demand sessions. The previous list is released
-            // when it was non-empty and its size differs, and ToList makes a copy so the next
-            // AnnTokens.Clear does not empty _oldTokens.
+            // when it was non-empty, and ToList makes a copy so the next AnnTokens.Clear does not
+            // empty _oldTokens.
             if (AnnTokens.Count > 0 && LoginManager.IsOnDemandSubscribe)
             {
                 Data.DataParseSnap.AddOnDemandFnOTokens(AnnTokens);
-                if (_oldTokens != null && _oldTokens.Count > 0 && _oldTokens.Count != AnnTokens.Count)
+                if (_oldTokens != null && _oldTokens.Count > 0)
                 {
                     WL.BList.RemoveTradeFnOToken(_oldTokens);
                 }
@@ -1425,7 +1438,7 @@ namespace Anns
             if (_tbl != null)
                 _tbl.RemoveTableList(_tbl);
 
-            BList.RemoveTradeFnOToken(AnnTokens);
+            BList.RemoveTradeFnOToken(_oldTokens);
             BList.RemoveTradeFnOToken(_idxTokens);
             EventManager.Remove("SymbolViewChanged", SymbolViewChanged);
             EventManager.Remove("DetWspaceSymbolViewChanged", SymbolViewChanged);
