@@ -112,9 +112,56 @@ public class DmaTests
             Ui.Find<Button>(screen, "btnApply").PerformClick();
             Ui.Answer(messages);
             Apply(screen, "20", "20", true);
+            Ui.Answer(messages);
+            Apply(screen, "five", "20", true);
+            Ui.Answer(messages);
+            Apply(screen, "5", "99999999999", true);
         });
         Assert.Contains("Period value should not be empty", messages[0]);
         Assert.Contains("Long Period value should be greater than Short Period", messages[1]);
+        Assert.Contains("Period value should be a number", messages[2]);
+        Assert.Contains("Period value should be a number", messages[3]);
+    }
+
+    [Fact]
+    public void TwoWindowsEachShowTheirOwnCrossovers()
+    {
+        SignIn("demo", "demo@123");
+        OnScreen(first =>
+        {
+            Ui.Find<ComboBox>(first, "cbwl").SelectedItem = "NIFTY 500";
+            Apply(first, "5", "20", true);
+            StartTests.MenuItem(Application.OpenForms.OfType<Prog.MainForm>().Last(), "DMA CrossOver").PerformClick();
+            var second = Application.OpenForms.OfType<WSForm>().SelectMany(f => f.Controls.OfType<DMACrossOver>()).Last();
+            Ui.Find<ComboBox>(second, "cbxch").SelectedIndex = 1;
+            Apply(second, "5", "20", true);
+            Assert.NotEmpty(Column(second, 1));
+            Assert.Equal(NiftyBuy.Select(Symbols.Symbols.Ticker), Column(first, 1));
+            Assert.Equal("1424.15", Column(first, 4)[0]);
+            second.FindForm().Close();
+        });
+    }
+
+    [Fact]
+    public void AFailedDownloadIsMadeAgainOnTheNextApply()
+    {
+        SignIn("demo", "demo@123");
+        OnScreen(screen =>
+        {
+            Ui.Find<ComboBox>(screen, "cbwl").SelectedItem = "NIFTY 500";
+            var server = LoginManager.DataServerIP;
+            LoginManager.DataServerIP = "localhost:1";
+            try
+            {
+                Apply(screen, "5", "20", true);
+            }
+            finally
+            {
+                LoginManager.DataServerIP = server;
+            }
+            Apply(screen, "5", "20", true);
+            Assert.Equal(NiftyBuy.Select(Symbols.Symbols.Ticker), Column(screen, 1));
+        });
     }
 
     [Fact]

@@ -73,10 +73,9 @@ namespace Controls {
         private ToolStripStatusLabel _tslblProgress;
         private int _count;
         /// <summary>
-        /// Static, so every open instance of this window shares it; row i of the table displays
-        /// token _crossTok[i].
+        /// Row i of this window's table displays token _crossTok[i].
         /// </summary>
-        private static List<int> _crossTok = new List<int>();
+        private List<int> _crossTok = new List<int>();
         private List<int> _ftoken = new List<int>();
         /// <summary>
         /// Keyed by token, not by row, so reordering _crossTok during a sort leaves these lookups
@@ -85,7 +84,7 @@ namespace Controls {
         private Dictionary<int, DMACross> _dmaCrossVal = new Dictionary<int, DMACross>();
         /// <summary>
         /// True forces the next Apply to download rather than re-filter; it is set on exchange or
-        /// contract-table change and cleared when a download completes.
+        /// contract-table change and cleared when a download brings data.
         /// </summary>
         private bool _dwldstart = true;
         private string _fieldId = "";
@@ -163,6 +162,11 @@ namespace Controls {
         }
         private void Imageload()
         {
+            if (_tslblProgress != null)
+            {
+                _tslblProgress.Dispose();
+                _tslblProgress.Font.Dispose();
+            }
             var tsbutton = Images.Images.Get("DOWNLOADING");
             _tslblProgress = new ToolStripStatusLabel("Downloading...", tsbutton)
             {
@@ -362,8 +366,12 @@ namespace Controls {
 
             // Example: short 5 and long 20 pass; 20 and 20, or 20 and 5, show the message and keep
             // the previous results.
-            var p1 = Convert.ToInt32(txtprd1.Text);
-            var p2 = Convert.ToInt32(txtprd2.Text);
+            int p1, p2;
+            if (!int.TryParse(txtprd1.Text, out p1) || !int.TryParse(txtprd2.Text, out p2))
+            {
+                ConfirmBox.Show("Period value should be a number");
+                return;
+            }
             if (p1 >= p2)
             {
                 ConfirmBox.Show("Long Period value should be greater than Short Period");
@@ -407,7 +415,7 @@ namespace Controls {
             Gettablename();
             // The request runs off the UI thread; the continuation runs even if it fails, then
             // Invokes back because it filters data and touches controls.
-            Task.Factory.StartNew(() => { DMAReq.LoadSymInfo(_mid, _tblname, txtprd1.Text, txtprd2.Text, buy); })
+            Task.Factory.StartNew(() => { DMAReq.LoadSymInfo(_mid, _tblname, _period1, _period2, buy); })
                 .ContinueWith((t) =>
                 {
                     Invoke(new MethodInvoker(() =>
@@ -419,7 +427,7 @@ namespace Controls {
                         string pdate = GetDate(_pdate);
                         LblDate.Text = "SP Date: " + ldate + " | LP Date: " + pdate;
                         img.Visible = false;
-                        _dwldstart = false;
+                        _dwldstart = _ldate == "";
                     }));
                 });
         }
