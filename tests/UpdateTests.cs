@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Pipes;
 using System.Linq;
+using System.Net;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 
@@ -20,8 +23,12 @@ public class UpdateTests : IDisposable
             common, compulsory, commonSwitch, order));
     }
 
+    private string _host;
+
     public void Dispose()
     {
+        if (_host != null) Login.Login.AutoupdateIP = _host;
+        if (Directory.Exists(Updates)) Directory.Delete(Updates, true);
         File.Delete(Path.Combine(Run, "versions.txt"));
         if (Directory.Exists(Path.Combine(Run, "updates"))) Directory.Delete(Path.Combine(Run, "updates"), true);
     }
@@ -86,5 +93,95 @@ public class UpdateTests : IDisposable
         Assert.False(Directory.Exists(Updates));
         Assert.StartsWith("Version 0101", File.ReadAllText(Path.Combine(Application.StartupPath, "ReleaseNotes.txt")));
         File.Delete(Path.Combine(Application.StartupPath, "ReleaseNotes.txt"));
+    }
+
+    [Fact]
+    public void LoginDllInAFolderIsSkippedAndTheNextFileFetched()
+    {
+        var downloader = Serve("0101\t-\tsub\\login.dll\t-\n0101\t-\tReleaseNotes.txt\t-\n", null);
+        var run = Task.Run(() => downloader.DownloadFiles("100", "101", false));
+        Assert.True(run.Wait(TimeSpan.FromSeconds(20)), "the download did not end");
+        Assert.True(run.Result);
+        Assert.True(File.Exists(Path.Combine(Updates, "ReleaseNotes.txt")));
+    }
+
+    [Fact]
+    public void AFileSentWithoutItsLengthFailsTheDownload()
+    {
+        var messages = new List<string>();
+        Ui.Run(() =>
+        {
+            Ui.Answer(messages);
+            Assert.False(Serve("0101\t-\tReleaseNotes.txt\t-\n", "ReleaseNotes.txt").DownloadFiles("100", "101", false));
+        });
+        Assert.Contains("There was problem while downloading the updates", messages.Single());
+    }
+
+    /// <summary>
+    /// A downloader of the updates that a host of the test's own lists in this Amendment.txt.
+    /// </summary>
+    private Login.Downloader Serve(string amendment, string unsized)
+    {
+        Directory.CreateDirectory(TestHost.Folder);
+        File.WriteAllText(Path.Combine(TestHost.Folder, "Amendment.txt"), amendment);
+        File.WriteAllText(Path.Combine(TestHost.Folder, "ReleaseNotes.txt"), "Version 0101");
+        TestHost.Unsized = unsized;
+        WebRequest.RegisterPrefix("https://updates.test/", new TestHost());
+        _host = Login.Login.AutoupdateIP;
+        Login.Login.AutoupdateIP = "updates.test";
+        var downloader = new Login.Downloader(false);
+        downloader.OnProgressChanged += (s, e) => { };
+        return downloader;
+    }
+
+    /// <summary>
+    /// Serves the files of its folder; the unsized one is sent without its length, and ends where it
+    /// had got to when the request is aborted.
+    /// </summary>
+    private class TestHost : IWebRequestCreate
+    {
+        public static readonly string Folder = Path.Combine(Path.GetTempPath(), "updates.test");
+        public static string Unsized;
+
+        public WebRequest Create(Uri uri)
+        {
+            var file = Path.Combine(Folder, Path.GetFileName(uri.LocalPath));
+            return Path.GetFileName(file) == Unsized ? new UnsizedRequest(file) : WebRequest.Create(new Uri(file));
+        }
+    }
+
+    private class UnsizedRequest : WebRequest
+    {
+        private readonly AnonymousPipeServerStream _received = new AnonymousPipeServerStream(PipeDirection.In);
+        private readonly Stream _sent;
+
+        public UnsizedRequest(string file)
+        {
+            _sent = new AnonymousPipeClientStream(PipeDirection.Out, _received.ClientSafePipeHandle);
+            var bytes = File.ReadAllBytes(file);
+            _sent.Write(bytes, 0, bytes.Length);
+        }
+
+        public override ICredentials Credentials { get; set; }
+        public override void Abort() { _sent.Dispose(); }
+
+        public override IAsyncResult BeginGetResponse(AsyncCallback callback, object state)
+        {
+            var response = new TaskCompletionSource<WebResponse>(state);
+            response.SetResult(new UnsizedResponse(_received));
+            if (callback != null) callback(response.Task);
+            return response.Task;
+        }
+
+        public override WebResponse EndGetResponse(IAsyncResult result) { return ((Task<WebResponse>)result).Result; }
+    }
+
+    private class UnsizedResponse : WebResponse
+    {
+        private readonly Stream _stream;
+        public UnsizedResponse(Stream stream) { _stream = stream; }
+        public override long ContentLength { get { return -1; } set { } }
+        public override Stream GetResponseStream() { return _stream; }
+        public override void Close() { _stream.Dispose(); }
     }
 }

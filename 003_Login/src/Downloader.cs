@@ -40,9 +40,9 @@ namespace Login
         void wc_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
 
-            if (e.Error != null)
+            if (e.Error != null || e.Cancelled)
             {
-                ConfirmBox.Show("There was problem while downloading the updates...\r\n"+e.Error.ToString());
+                ConfirmBox.Show("There was problem while downloading the updates...\r\n"+e.Error);
                 // Delete updates folder since it coulndt be downloaded completly
                 try
                 {
@@ -61,10 +61,12 @@ namespace Login
                 cur++;
                 if (cur < lFiles.Count)
                 {                  
-                    if (IsOrder == false)
-                        GetFilesFromServer(cur, IsOrder);
-                    else
-                        GetFilesFromServer(cur, IsOrder);
+                    if (!GetFilesFromServer(cur, IsOrder))
+                        lock (locker)
+                        {
+                            IsDownloadComplete = false;
+                            proceed = true;
+                        }
                 }
                 else
                     proceed = true;
@@ -87,13 +89,12 @@ namespace Login
                 if (Directory.Exists(filesPathClient) && IsOrderUpdate == false)
                     Directory.Delete(filesPathClient, true);
                 Directory.CreateDirectory(filesPathClient);
-                CWC wc = new CWC();
-                if (IsOrderUpdate == false)
-                    wc.DownloadFile(new Uri(filesPathServer + "//" + "Amendment.txt"), filesPathClient + "\\" + "Amendment.txt");
-                else
-                    wc.DownloadFile(new Uri(OrderfilesPathServer + "//" + "Amendment.txt"), filesPathClient + "\\" + "Amendment.txt");
+                using (CWC wc = new CWC())
+                    if (IsOrderUpdate == false)
+                        wc.DownloadFile(new Uri(filesPathServer + "//" + "Amendment.txt"), filesPathClient + "\\" + "Amendment.txt");
+                    else
+                        wc.DownloadFile(new Uri(OrderfilesPathServer + "//" + "Amendment.txt"), filesPathClient + "\\" + "Amendment.txt");
                
-                wc.Dispose();
                 if (File.Exists(filesPathClient + "\\" + "Amendment.txt"))
                 {
                     lFiles = GetFileNames(currVers, filesPathClient + "\\" + "Amendment.txt");
@@ -129,7 +130,13 @@ namespace Login
                 if (IsorderUpdate == false)
                 {
                     if (fName.ToLower().Equals("login.dll"))
+                    {
+                        // Skipped here, so the chain goes on with the next file or ends.
+                        if (c + 1 < lFiles.Count)
+                            return GetFilesFromServer(c + 1, IsorderUpdate);
+                        proceed = true;
                         return true;
+                    }
                     wc.DownloadFileAsync(new Uri(filesPathServer + "//" + fName), filesPathClient + "\\" + lFiles[c], new string[] { lFiles[c], c.ToString(), lFiles.Count.ToString() });
                 }
                 else
