@@ -73,12 +73,12 @@ namespace SDlg
             {
                 // Reset on every import so the warning reflects only this file.
                 incorrectdata = 0;
-                OpenFileDialog openCSVFileDialog = new OpenFileDialog()
+                using (OpenFileDialog openCSVFileDialog = new OpenFileDialog()
                 {
                     Filter = "CSV File|*.csv",
                     Multiselect = false,
                     InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal)
-                };
+                })
                 if (openCSVFileDialog.ShowDialog() == DialogResult.OK)
                 {
                     string fileName = openCSVFileDialog.FileName;

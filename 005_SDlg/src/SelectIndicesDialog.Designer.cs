@@ -81,7 +81,7 @@ namespace SDlg
         public static string Show()
         {
            
-            var o = new SelectIndicesDialog();
+            using (var o = new SelectIndicesDialog())
             if (o.ShowDialog() == DialogResult.OK)
             {
                 return o.chklstIndices.SelectedItem?.ToString() ?? "";
@@ -92,7 +92,7 @@ namespace SDlg
 
         public static string ShowCustomIndex()
         {
-            var o = new SelectIndicesDialog(true);
+            using (var o = new SelectIndicesDialog(true))
             if (o.ShowDialog() == DialogResult.OK)
             {
                 return o.chklstIndices.SelectedItem?.ToString() ?? "";
