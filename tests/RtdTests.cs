@@ -53,6 +53,24 @@ public class RtdTests
         Assert.Equal("NA", Ask("blbrplow|11001_0"));
         Assert.Equal("NA", Ask("optiontype|11001_0"));
         Assert.Equal("9453160", Ask("5days_avg_vol|11001_0"));
+        // NIFTY 50 closed 21470.51 on 17-12-2026 and 21604.53 five days before.
+        Assert.Equal("-0.62", Ask("day_five_ret|NIFTY 50_1"));
+    }
+
+    [Fact]
+    public void TheAddInsRequestIsAnsweredThroughThePipe()
+    {
+        DmaTests.SignIn("demo", "demo@123");
+        var service = new RTDDataService();
+        service.Start();
+        try
+        {
+            Ui.Wait(() => RTDServer.RTDServer.Request("exchange", "500010_0") == "BSE");
+        }
+        finally
+        {
+            service.Stop();
+        }
     }
 
     [Fact]

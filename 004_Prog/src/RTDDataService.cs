@@ -74,18 +74,25 @@ namespace Prog
                 
                 try
                 {
-                    // Allow everyone to create the pipe
-                    PipeSecurity pipeSecurity = CreatePipeSecurity();
+                    // Only the current user may open the pipe or add instances to it: on Windows by
+                    // its ACL, under Mono (which takes no ACL) by the current-user-only option
+                    // 0x20000000, which .NET Framework does not know.
+                    bool windows = Environment.OSVersion.Platform == PlatformID.Win32NT;
+                    PipeSecurity pipeSecurity = windows ? CreatePipeSecurity() : null;
                     
                     pipeServer = new NamedPipeServerStream(
                         "IXDEVIK_DataPipe",
                         PipeDirection.InOut,
                         MAX_CONNECTIONS,
                         PipeTransmissionMode.Byte,
-                        PipeOptions.Asynchronous,
+                        PipeOptions.Asynchronous | (windows ? PipeOptions.None : (PipeOptions)0x20000000),
                         1024,
                         1024,
                         pipeSecurity);
+
+                    // A pipe that another user made first keeps its owner: this instance would be theirs.
+                    if (windows && !pipeServer.GetAccessControl().GetOwner(typeof(SecurityIdentifier)).Equals(pipeSecurity.GetOwner(typeof(SecurityIdentifier))))
+                        throw new UnauthorizedAccessException("IXDEVIK_DataPipe belongs to another user");
 
                     // Wait for connection with timeout
                     IAsyncResult result = pipeServer.BeginWaitForConnection(null, null);
@@ -161,19 +168,9 @@ namespace Prog
         private PipeSecurity CreatePipeSecurity()
         {
             PipeSecurity pipeSecurity = new PipeSecurity();
+            pipeSecurity.SetOwner(WindowsIdentity.GetCurrent().User);
             
-            // Allow everyone
-            PipeAccessRule everyoneRule = new PipeAccessRule(
-                new SecurityIdentifier(WellKnownSidType.WorldSid, null),
-                PipeAccessRights.ReadData | PipeAccessRights.WriteData | 
-                PipeAccessRights.ReadAttributes | PipeAccessRights.WriteAttributes | 
-                PipeAccessRights.ReadExtendedAttributes | PipeAccessRights.WriteExtendedAttributes | 
-                PipeAccessRights.CreateNewInstance | PipeAccessRights.ReadPermissions,
-                System.Security.AccessControl.AccessControlType.Allow);
-            
-            pipeSecurity.AddAccessRule(everyoneRule);
-            
-            // Allow current user full control
+            // Allow current user full control, and no one else
             PipeAccessRule currentUserRule = new PipeAccessRule(
                 WindowsIdentity.GetCurrent().User,
                 PipeAccessRights.FullControl,
@@ -277,7 +274,7 @@ namespace Prog
                 case "symbol_popen":
                 case "5days_avg_vol":
                 case "peravgvol":
-                    value = Controls.ExcelProcess.GetStaticValues(topic, token);
+                    value = Controls.ExcelProcess.GetStaticValues(topic, isIndex ? IndexTokenList.GetIdxToken(itemParts[0].ToUpper()) : token);
                     break;
 
                 // Default - get from Data layer
