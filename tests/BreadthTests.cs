@@ -55,4 +55,24 @@ public class BreadthTests
             main.Close();
         });
     }
+
+    [Fact]
+    public void BreadthSavedOffEveryScreenOpensAtTheDefaultPlaceAndKeepsOtherSettings()
+    {
+        DmaTests.SignIn("demo", "demo@123");
+        var settings = (System.Configuration.ApplicationSettingsBase)typeof(FrmMktBreadth).Assembly.GetType("Prog.Properties.Settings").GetProperty("Default").GetValue(null);
+        settings["MktBreadthWinLocation"] = new Point(-5000, -5000);
+        settings["SymRSWinSize"] = new Size(460, 290);
+        Ui.Run(() =>
+        {
+            var main = new MainForm();
+            main.Show();
+            StartTests.MenuItem(main, "Market Breadth").PerformClick();
+            var form = Application.OpenForms.OfType<FrmMktBreadth>().Single();
+            Assert.Equal(new Point(100, 100), form.Location);
+            Assert.Equal(new Size(460, 290), settings["SymRSWinSize"]);
+            form.Close();
+            main.Close();
+        });
+    }
 }

@@ -183,4 +183,24 @@ public class OptionAlertTests
         Assert.Contains("INFY.EQ-NSE LTP is", messages[1]);
         Assert.Equal(2, messages.Count);
     }
+
+    [Fact]
+    public void IndicatorAlertsSavedOffEveryScreenOpenAtTheDefaultPlaceAndKeepOtherSettings()
+    {
+        SignIn("demo", "demo@123");
+        var settings = (System.Configuration.ApplicationSettingsBase)typeof(FrmIndicatorAlertManager).Assembly.GetType("Prog.Properties.Settings").GetProperty("Default").GetValue(null);
+        settings["IndicatorAlertManagerWinLocation"] = new System.Drawing.Point(-5000, -5000);
+        settings["SymRSWinSize"] = new System.Drawing.Size(460, 290);
+        Ui.Run(() =>
+        {
+            var main = new MainForm();
+            main.Show();
+            StartTests.MenuItem(main, "Indicator Alerts").PerformClick();
+            var form = Window<FrmIndicatorAlertManager>();
+            Assert.Equal(new System.Drawing.Point(100, 100), form.Location);
+            Assert.Equal(new System.Drawing.Size(460, 290), settings["SymRSWinSize"]);
+            form.Close();
+            main.Close();
+        });
+    }
 }

@@ -143,6 +143,22 @@ public class PivotTests
     }
 
     [Fact]
+    public void SymbolRsSavedOffEveryScreenOpensAtTheDefaultPlaceAndKeepsOtherSettings()
+    {
+        DmaTests.SignIn("demo", "demo@123");
+        var settings = (System.Configuration.ApplicationSettingsBase)typeof(FrmSymRS).Assembly.GetType("Prog.Properties.Settings").GetProperty("Default").GetValue(null);
+        settings["SymRSWinLocation"] = new System.Drawing.Point(-5000, -5000);
+        settings["MktBreadthWinSize"] = new System.Drawing.Size(460, 290);
+        Ui.Run(() =>
+        {
+            WorkSpace.Manager.Create("FrmSymRS", 11001, WindowsBound.Get("FrmSymRS"));
+            Assert.Equal(new System.Drawing.Point(100, 100), SymRS().Single().Location);
+            Assert.Equal(new System.Drawing.Size(460, 290), settings["MktBreadthWinSize"]);
+            SymRS().Single().Close();
+        });
+    }
+
+    [Fact]
     public void SymbolRsWindowsAreLimitedByTheUsersFigure()
     {
         var messages = new List<string>();

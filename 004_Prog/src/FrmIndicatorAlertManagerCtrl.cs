@@ -51,9 +51,8 @@ namespace Prog
 
             // check that the window is on a visble screen. If not, reset to default
             uint nbrScreens = (uint)Screen.AllScreens.Length;
-            // If no screen's bounds contain the saved top-left point, Reset returns every property
-            // of Settings.Default to its default, not only this window's. The bounds already
-            // applied in this load stay as they are.
+            // If no screen's bounds contain the saved top-left point, the window and its saved
+            // location go back to the default location; the other settings stay.
             for (int i = 0; i < nbrScreens; i++)
             {
                 if (Screen.AllScreens[i].Bounds.Contains(Prog.Properties.Settings.Default.IndicatorAlertManagerWinLocation))
@@ -62,7 +61,7 @@ namespace Prog
                     if (i == nbrScreens - 1)
                 {
                     // if we tried all screens then reset to default
-                    Prog.Properties.Settings.Default.Reset();
+                    Location = (System.Drawing.Point)Prog.Properties.Settings.Default.Reset("IndicatorAlertManagerWinLocation");
                 }
             }
         }

@@ -104,8 +104,8 @@ namespace Prog
 
             }
             // If no screen's bounds contain the saved location, the loop reaches the last screen
-            // and calls Reset. This restores every application setting, not only the window ones,
-            // to its default. The location already applied above is left as it is.
+            // and puts the window and its saved location back to the default location; the other
+            // settings stay.
             Screen[] screens = Screen.AllScreens;
             foreach (var item in screens)
             {
@@ -115,7 +115,7 @@ namespace Prog
                 }
                 else if (item == screens[screens.Length - 1])
                 {
-                    Prog.Properties.Settings.Default.Reset();
+                    Location = (Point)Prog.Properties.Settings.Default.Reset("MktBreadthWinLocation");
                 }
             }
         }

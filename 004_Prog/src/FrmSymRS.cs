@@ -87,7 +87,7 @@ namespace Prog
                     break;
                 if (i == screens.Length - 1)
                 {
-                    Properties.Settings.Default.Reset();
+                    Location = (Point)Properties.Settings.Default.Reset("SymRSWinLocation");
                 }
             }
         }

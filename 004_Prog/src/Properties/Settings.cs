@@ -16,6 +16,14 @@ namespace Prog.Properties
             get { return defaultInstance; }
         }
 
+        /// <summary>
+        /// Puts one setting back to its default value, leaving the others, and returns it.
+        /// </summary>
+        public object Reset(string name)
+        {
+            return this[name] = new SettingsPropertyValue(Properties[name]).PropertyValue;
+        }
+
         [UserScopedSetting, DefaultSettingValue("100, 100")]
         public Point SymRSWinLocation
         {
