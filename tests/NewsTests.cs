@@ -67,4 +67,16 @@ public class NewsTests
         Assert.Equal("", DowJonesNewsReq.DetailedNews("N2026121899"));
         Assert.False(System.IO.File.Exists(LoginManager.AllUsersPath + "N2026121899"));
     }
+
+    [Fact]
+    public void ASymbolsNewsReadWhileThePollerFilesRecordsIsReadWhole()
+    {
+        File("0\ta\tb\tc\td\te\t779\tf");
+        var poller = new System.Threading.Thread(() => { for (int i = 1; i <= 5000; i++) File(i + "\ta\tb\tc\td\te\t779\tf"); });
+        poller.Start();
+        while (poller.IsAlive)
+            Assert.All(DowJonesNewsReq.DowJonesScripCode(779), r => Assert.EndsWith("\t779\tf", r));
+        poller.Join();
+        Assert.Equal(5001, DowJonesNewsReq.DowJonesScripCode(779).Count);
+    }
 }

@@ -8,6 +8,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 
 using Core;
@@ -38,6 +39,10 @@ namespace DJNews
         /// </summary>
         public static Dictionary<int, List<string>> BSEScripCode = new Dictionary<int, List<string>>();
         public static List<string> AllNews = new List<string>();
+        /// <summary>
+        /// Held while the polling thread adds to AllNews or BSEScripCode and while they are read.
+        /// </summary>
+        static readonly object newsLock = new object();
         #endregion
         #region Core class implementation
         /// <summary>
@@ -103,7 +108,7 @@ namespace DJNews
                                     {
                                         string[] newsarry = bl[i].Split('\t');
                                         BSECodeNEWS(bl[i]);
-                                        AllNews.Add(bl[i]);
+                                        lock (newsLock) AllNews.Add(bl[i]);
                                         // True only for the last record: with three records, i is
                                         // 2 and 2 > 1. Its first field must parse as an integer,
                                         // otherwise the exception is logged.
@@ -197,13 +202,13 @@ namespace DJNews
         #endregion
         #region New Initialization variables
         /// <summary>
-        /// Returns the live list the polling thread appends to, not a copy.
+        /// Returns a copy of the list the polling thread appends to.
         /// </summary>
         public static List<string> DowJonesAllNews
         {
             get
             {
-                return AllNews;
+                lock (newsLock) return new List<string>(AllNews);
             }
 
         }
@@ -211,22 +216,25 @@ namespace DJNews
         {
             get
             {
-                return BSEScripCode;
+                lock (newsLock) return BSEScripCode.ToDictionary(p => p.Key, p => new List<string>(p.Value));
             }
         }
         /// <summary>
-        /// Returns null, not an empty list, when no record carries code t.
+        /// Returns a copy of the records carrying code t, or null, not an empty list, when none
+        /// does.
         /// </summary>
         public static List<string> DowJonesScripCode(int t)
         {
+            lock (newsLock)
             if (BSEScripCode.ContainsKey(t))
             {
-                return BSEScripCode[t];
+                return new List<string>(BSEScripCode[t]);
             }
             return null;
         }
         public static bool IsDowJonesScripCode(int t)
         {
+            lock (newsLock)
             if (BSEScripCode.ContainsKey(t))
             {
                 return true;
@@ -237,7 +245,7 @@ namespace DJNews
         {
             get
             {
-                return BSEScripCode.Count;
+                lock (newsLock) return BSEScripCode.Count;
             }
         }
         /// <summary>
@@ -266,6 +274,7 @@ namespace DJNews
             List<string> BSENewsl = new List<string>();
             // Appending to the stored list updates the dictionary entry in place; for example, a
             // record whose seventh field is 123 joins the list already held under key 123.
+            lock (newsLock)
             if (BSEScripCode.ContainsKey(nsecode))
             {
                 BSENewsl = BSEScripCode[nsecode];

@@ -131,10 +131,13 @@ namespace DJNews
             txtDetailedNews.Text = "";
             txtDetailedNews.Visible = false;
             imgLoading.Visible = true;
-            // When there is nothing to show, the method returns with the loading image still
-            // visible and the text box hidden.
+            // When there is nothing to show, the method returns with the pane cleared: the loading
+            // image and the text box hidden.
             if (rowIndex < 0 || News == null || News.Count <= 0)
+            {
+                imgLoading.Visible = false;
                 return;
+            }
           // Invoke runs DetailedProcess synchronously, so the loading image is hidden only after
           // the detail has been set.
           object res=  this.Invoke(new DisplayDetailNews(DetailedProcess), new object[] { rowIndex });
