@@ -4,8 +4,8 @@
  * location, size and maximised or minimised state from application settings, and the FormClosing
  * handler wired in InitializeComponent writes them back and saves. When maximised or minimised,
  * RestoreBounds is stored instead of the current bounds, so the next session restores the
- * normal-state rectangle. If the saved location is on no attached screen, the settings are reset
- * to their defaults.
+ * normal-state rectangle. If the saved location is on no attached screen, the window and its saved
+ * location go back to the default location.
  */
 using System;
 using System.ComponentModel;
