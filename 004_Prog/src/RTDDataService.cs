@@ -94,10 +94,12 @@ namespace Prog
                     if (windows && !pipeServer.GetAccessControl().GetOwner(typeof(SecurityIdentifier)).Equals(pipeSecurity.GetOwner(typeof(SecurityIdentifier))))
                         throw new UnauthorizedAccessException("IXDEVIK_DataPipe belongs to another user");
 
-                    // Wait for connection with timeout
+                    // Wait for connection, looking every 500 ms whether the service stops: an instance
+                    // given up while waiting can take the next client with it (Mono)
                     IAsyncResult result = pipeServer.BeginWaitForConnection(null, null);
                     
-                    if (!result.AsyncWaitHandle.WaitOne(500) || !_running)
+                    while (!result.AsyncWaitHandle.WaitOne(500) && _running) { }
+                    if (!_running)
                     {
                         pipeServer.Dispose();
                         pipeServer = null;
@@ -128,7 +130,8 @@ namespace Prog
                                 writer.Flush();
                             }
                             
-                            pipeServer.WaitForPipeDrain();
+                            if (windows) // Mono has no pipe drain
+                                pipeServer.WaitForPipeDrain();
                         }
                     }
 
