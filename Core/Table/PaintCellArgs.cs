@@ -23,6 +23,7 @@ namespace Core.Table
         /// Left empty, the grid's back colour is used.
         /// </summary>
         public Color FillColor;
+        /// <summary>
         /// Draws the text in the regular weight.
         /// </summary>
         public bool TextRegular;
