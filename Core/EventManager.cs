@@ -65,8 +65,7 @@ namespace Core
                 }
                 else
                 {
-                    var handler = e.Handler;
-                    e.Context.Post(o => handler(o), arg);
+                    e.Context.Post(o => e.Handler(o), arg);
                 }
             }
         }
