@@ -167,8 +167,7 @@ namespace Controls {
                 _tslblProgress.Dispose();
                 _tslblProgress.Font.Dispose();
             }
-            var tsbutton = Images.Images.Get("DOWNLOADING");
-            _tslblProgress = new ToolStripStatusLabel("Downloading...", tsbutton)
+            _tslblProgress = new ToolStripStatusLabel("Downloading...", Images.Images.Get("DOWNLOADING"))
             {
                 ImageScaling = ToolStripItemImageScaling.SizeToFit,
                 Font = new Font("Arial", 8f, FontStyle.Bold),
