@@ -422,9 +422,7 @@ namespace Controls {
                         GetFilterData();
                         _ldate = DMAReq.getdate;
                         _pdate = DMAReq.getpdate;
-                        string ldate = GetDate(_ldate);
-                        string pdate = GetDate(_pdate);
-                        LblDate.Text = "SP Date: " + ldate + " | LP Date: " + pdate;
+                        LblDate.Text = "SP Date: " + GetDate(_ldate) + " | LP Date: " + GetDate(_pdate);
                         img.Visible = false;
                         _dwldstart = _ldate == "";
                     }));
