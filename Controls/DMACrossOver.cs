@@ -351,7 +351,7 @@ namespace Controls {
         private void txtbox_KeyPress(object sender, KeyPressEventArgs e)
         {
             // Character 8 is backspace and always allowed; any other non-numeric key is swallowed.
-            if (e.KeyChar != 8)
+            if (e.KeyChar != (char)Keys.Back)
                 e.Handled = !char.IsNumber(e.KeyChar);
         }
         private void GetGo()
