@@ -9,7 +9,6 @@
  */
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -376,8 +375,8 @@ namespace Controls {
                 ConfirmBox.Show("Long Period value should be greater than Short Period");
                 return;
             }
-            _period1 = txtprd1.Text.ToString(CultureInfo.InvariantCulture);
-            _period2 = txtprd2.Text.ToString(CultureInfo.InvariantCulture);
+            _period1 = txtprd1.Text;
+            _period2 = txtprd2.Text;
             _isBuy = rdobuy.Checked;
             // Example: after a completed buy run with 5 and 20, Apply again with the same values
             // only re-filters, which picks up a new list choice; changing to 10 and 20, switching
