@@ -89,7 +89,7 @@ namespace Controls {
         private string _fieldId = "";
         private int _sortOrder;
         /// <summary>
-        /// The column IDs double as the keys switched on in tbl_PaintCell and SortDerivative, so
+        /// The column IDs double as the keys switched on in tbl_PaintCell and CompareTokens, so
         /// renaming one means changing those switches too.
         /// </summary>
         readonly TableColumn[] _col = new[]
@@ -540,7 +540,7 @@ namespace Controls {
             if (_fieldId == null || _fieldId == "Exchange")
                 return;
             _sortOrder = _tbl.SortOrderColumn;
-            _st.InsertionSort(_crossTok, SortDerivative);
+            _st.InsertionSort(_crossTok, CompareTokens);
         }
 
         /// <summary>
@@ -548,7 +548,7 @@ namespace Controls {
         /// _sortOrder 1 gives 7.CompareTo(5) = 1, so x sorts after y. The moving-average columns
         /// use TryParse, so unparsable text compares as 0.
         /// </summary>
-        private int SortDerivative(int x, int y) {
+        private int CompareTokens(int x, int y) {
             if (string.IsNullOrEmpty(_fieldId))
                 return 0;
             double vx = 0, vy = 0;
