@@ -10,7 +10,7 @@ namespace Controls
         public static double GetIV(int token)
         {
             int ul;
-            int.TryParse(Symbols.Symbols.UnderLyingToken(token).ToString(), out ul);
+            int.TryParse(Symbols.Symbols.UnderLyingToken(token), out ul);
             return Prog.OptionVolatility.GetOptionVolatity(token, Prog.Helper.GetUnderlyingTokenPrice(ul).ToString(CultureInfo.InvariantCulture));
         }
     }
