@@ -13,7 +13,7 @@ namespace Controls
 {
     public class EodReports : ReportTable
     {
-        public const int Top = 5;
+        public const int TopCount = 5;
         private readonly ToolStripComboBox _exchange = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Name = "cmbExchange" };
 
         public EodReports() : base("EOD Reports", null, "Report<", "Symbol<", "Close", "Prev Close", "%Chg")
@@ -33,15 +33,15 @@ namespace Controls
 
         /// <summary>
         /// The reply's lines are token|close|previous close. Gainers (a rise) come first, the largest
-        /// first, then losers (a fall), the largest fall first; Top of each.
+        /// first, then losers (a fall), the largest fall first; TopCount of each.
         /// </summary>
         protected override List<string[]> Rows(string reply)
         {
             var inv = CultureInfo.InvariantCulture;
             var moves = base.Rows(reply).Select(f => new { Token = int.Parse(f[0]), Close = decimal.Parse(f[1], inv), Prev = decimal.Parse(f[2], inv) })
                 .Where(m => m.Prev != 0).Select(m => new { m.Token, m.Close, m.Prev, Pc = (m.Close - m.Prev) * 100 / m.Prev }).ToList();
-            return moves.Where(m => m.Pc > 0).OrderByDescending(m => m.Pc).Take(Top).Select(m => new { Kind = "Gainer", m })
-                .Concat(moves.Where(m => m.Pc < 0).OrderBy(m => m.Pc).Take(Top).Select(m => new { Kind = "Loser", m }))
+            return moves.Where(m => m.Pc > 0).OrderByDescending(m => m.Pc).Take(TopCount).Select(m => new { Kind = "Gainer", m })
+                .Concat(moves.Where(m => m.Pc < 0).OrderBy(m => m.Pc).Take(TopCount).Select(m => new { Kind = "Loser", m }))
                 .Select(x => new[] { x.Kind, Symbols.Symbols.Ticker(x.m.Token), x.m.Close.ToString("0.00", inv), x.m.Prev.ToString("0.00", inv), x.m.Pc.ToString("0.00", inv) })
                 .ToList();
         }

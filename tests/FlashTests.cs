@@ -33,7 +33,7 @@ public class FlashTests
         return lines.Where(l => !l.StartsWith("#") && !l.StartsWith("DATE")).Select(l => l.Split('\t'))
             .Where(f => Symbols.Symbols.CashTokens(mid).Contains(int.Parse(f[0])))
             .Select(f => { var c = f[1].Split(',').Select(v => decimal.Parse(v, CultureInfo.InvariantCulture)).ToArray(); return new { T = Symbols.Symbols.Ticker(int.Parse(f[0])), P = (c[c.Length - 1] - c[c.Length - 2]) / c[c.Length - 2] }; })
-            .Where(m => gainers ? m.P > 0 : m.P < 0).OrderBy(m => gainers ? -m.P : m.P).Take(EodReports.Top).Select(m => m.T).ToArray();
+            .Where(m => gainers ? m.P > 0 : m.P < 0).OrderBy(m => gainers ? -m.P : m.P).Take(EodReports.TopCount).Select(m => m.T).ToArray();
     }
 
     [Fact]
