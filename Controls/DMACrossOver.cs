@@ -9,7 +9,6 @@
  */
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -90,7 +89,7 @@ namespace Controls {
         private string _fieldId = "";
         private int _sortOrder;
         /// <summary>
-        /// The column IDs double as the keys switched on in tbl_PaintCell and SortDerivative, so
+        /// The column IDs double as the keys switched on in tbl_PaintCell and CompareTokens, so
         /// renaming one means changing those switches too.
         /// </summary>
         readonly TableColumn[] _col = new[]
@@ -167,8 +166,7 @@ namespace Controls {
                 _tslblProgress.Dispose();
                 _tslblProgress.Font.Dispose();
             }
-            var tsbutton = Images.Images.Get("DOWNLOADING");
-            _tslblProgress = new ToolStripStatusLabel("Downloading...", tsbutton)
+            _tslblProgress = new ToolStripStatusLabel("Downloading...", Images.Images.Get("DOWNLOADING"))
             {
                 ImageScaling = ToolStripItemImageScaling.SizeToFit,
                 Font = new Font("Arial", 8f, FontStyle.Bold),
@@ -352,7 +350,7 @@ namespace Controls {
         private void txtbox_KeyPress(object sender, KeyPressEventArgs e)
         {
             // Character 8 is backspace and always allowed; any other non-numeric key is swallowed.
-            if (e.KeyChar != 8)
+            if (e.KeyChar != (char)Keys.Back)
                 e.Handled = !char.IsNumber(e.KeyChar);
         }
         private void GetGo()
@@ -377,8 +375,8 @@ namespace Controls {
                 ConfirmBox.Show("Long Period value should be greater than Short Period");
                 return;
             }
-            _period1 = txtprd1.Text.ToString(CultureInfo.InvariantCulture);
-            _period2 = txtprd2.Text.ToString(CultureInfo.InvariantCulture);
+            _period1 = txtprd1.Text;
+            _period2 = txtprd2.Text;
             _isBuy = rdobuy.Checked;
             // Example: after a completed buy run with 5 and 20, Apply again with the same values
             // only re-filters, which picks up a new list choice; changing to 10 and 20, switching
@@ -423,9 +421,7 @@ namespace Controls {
                         GetFilterData();
                         _ldate = DMAReq.getdate;
                         _pdate = DMAReq.getpdate;
-                        string ldate = GetDate(_ldate);
-                        string pdate = GetDate(_pdate);
-                        LblDate.Text = "SP Date: " + ldate + " | LP Date: " + pdate;
+                        LblDate.Text = "SP Date: " + GetDate(_ldate) + " | LP Date: " + GetDate(_pdate);
                         img.Visible = false;
                         _dwldstart = _ldate == "";
                     }));
@@ -544,7 +540,7 @@ namespace Controls {
             if (_fieldId == null || _fieldId == "Exchange")
                 return;
             _sortOrder = _tbl.SortOrderColumn;
-            _st.InsertionSort(_crossTok, SortDerivative);
+            _st.InsertionSort(_crossTok, CompareTokens);
         }
 
         /// <summary>
@@ -552,7 +548,7 @@ namespace Controls {
         /// _sortOrder 1 gives 7.CompareTo(5) = 1, so x sorts after y. The moving-average columns
         /// use TryParse, so unparsable text compares as 0.
         /// </summary>
-        private int SortDerivative(int x, int y) {
+        private int CompareTokens(int x, int y) {
             if (string.IsNullOrEmpty(_fieldId))
                 return 0;
             double vx = 0, vy = 0;
