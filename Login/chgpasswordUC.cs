@@ -28,7 +28,7 @@ namespace Login
         #region events
         private void btnOKclick_Click(object sender, EventArgs e)
         {
-            bool flag = true;
+            bool closeForm = true;
             string oldpw = txtoldpw.Text.Trim();
             string newpw = txtNewpw.Text.Trim();
             string newconfpw = txtNewConfirmpw.Text.Trim();
@@ -107,7 +107,7 @@ namespace Login
                 {
                     String message = "Password does not match policy requirements \r\nPlease contact your administrator";
                     Core.ConfirmBox.Show(message);
-                    flag = false;
+                    closeForm = false;
                     textclear();
                 }
                 else if (val == "PR")
@@ -116,7 +116,7 @@ namespace Login
                     DialogResult rs = Core.ConfirmBox.Show(message, Core.ConfirmBox.Buttons.OKCancel);
                     if (DialogResult.OK == rs)
                     {
-                        flag = false;
+                        closeForm = false;
                         textclear();
                     }
                 }
@@ -126,12 +126,12 @@ namespace Login
                     DialogResult rs = Core.ConfirmBox.Show(message);
                     if (DialogResult.OK == rs)
                     {
-                        flag = false;
+                        closeForm = false;
                         textclear();
                     }
                 }
             }
-            if (flag && fcp != null)
+            if (closeForm && fcp != null)
             {
                 fcp.Close();
             }
