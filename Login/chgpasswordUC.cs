@@ -83,7 +83,7 @@ namespace Login
             }
             string val = "";
             string auth = parseAuthline(lResp[0].Trim(), out val);
-            string lv = lResp[1].Trim();
+            string historyCount = lResp[1].Trim();
             if (auth.ToUpper().StartsWith("ST") && auth.ToUpper() == "ST")
             {
                 if (val == "PS")
@@ -112,7 +112,7 @@ namespace Login
                 }
                 else if (val == "PR")
                 {
-                    String message = "New password cannot be same as last " + lv + " passwords\r\nPlease generate password again";
+                    String message = "New password cannot be same as last " + historyCount + " passwords\r\nPlease generate password again";
                     DialogResult rs = Core.ConfirmBox.Show(message, Core.ConfirmBox.Buttons.OKCancel);
                     if (DialogResult.OK == rs)
                     {
