@@ -97,7 +97,7 @@ namespace Login
                     else
                     {
                         String message = "Your password has changed suceessfully\r\nUse the new password in your next login ";
-                        DialogResult rs = Core.ConfirmBox.Show(message);
+                        Core.ConfirmBox.Show(message);
                         Core.LoginManager.TempNewPassword = newconfpw;
                         Core.LoginManager.Password = newconfpw;
                         Core.LoginManager.SaveAllUserInfo();
