@@ -263,8 +263,8 @@ namespace Login
             }
             else
             {
-                int ve = 0;
-                while (ve < 5)
+                int tries = 0;
+                while (tries < 5)
                 {
                     url = LoginManager.HttpProtocal + LoginManager.AuthenticationIP + "/AUIMNonTradeTcp/AUVersionFlag.aspx?cmd=ver";
                     try
@@ -274,7 +274,7 @@ namespace Login
                     }
                     catch (Exception ex1)
                     {
-                        ve++;
+                        tries++;
                         AppLogs.Logs.Write(ex1);
                     }
                 }
