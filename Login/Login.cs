@@ -477,8 +477,7 @@ namespace Login
 
         private bool VerifyAutoUpdate(int cver, int nver, bool commonUpdate)
         {
-            var AppStartuppath = Application.StartupPath;
-            var autoupdateFolder = AppStartuppath + "\\Updates";
+            var autoupdateFolder = Application.StartupPath + "\\Updates";
             if (!Directory.Exists(autoupdateFolder))
             {
                 return false;
@@ -550,8 +549,7 @@ namespace Login
                 var s = "New version update did not succeeded. You are running the old version.";
                 ConfirmBox.Show(s, ConfirmBox.Buttons.OK, ConfirmBox.Icons.Warning);
             }
-            var AppStartuppath = Application.StartupPath;
-            var tempfile = Path.Combine(AppStartuppath, "Updates");
+            var tempfile = Path.Combine(Application.StartupPath, "Updates");
             try
             {
                 if (Directory.Exists(tempfile))
