@@ -549,12 +549,12 @@ namespace Login
                 var s = "New version update did not succeeded. You are running the old version.";
                 ConfirmBox.Show(s, ConfirmBox.Buttons.OK, ConfirmBox.Icons.Warning);
             }
-            var tempfile = Path.Combine(Application.StartupPath, "Updates");
+            var updatesFolder = Path.Combine(Application.StartupPath, "Updates");
             try
             {
-                if (Directory.Exists(tempfile))
+                if (Directory.Exists(updatesFolder))
                 {
-                    Directory.Delete(tempfile, true);
+                    Directory.Delete(updatesFolder, true);
                 }
             }
             // ReSharper disable once EmptyGeneralCatchClause
