@@ -159,15 +159,15 @@ namespace Login
                 string str = "";
                 while ((str = s.ReadLine()) != null)
                 {
-                    string[] ids = str.Split('\t');
-                    if (ids.Length == 4)
+                    string[] fields = str.Split('\t');
+                    if (fields.Length == 4)
                     {
-                        if (Convert.ToInt32(ids[0]) > currVersion)
+                        if (Convert.ToInt32(fields[0]) > currVersion)
                         {
-                            if ((ids[2].ToLower() != "login.dll") || IsOrder == true)
+                            if ((fields[2].ToLower() != "login.dll") || IsOrder == true)
                             {
-                                if (!flist.Contains(ids[2]) && IsInsideClientFolder(ids[2]))
-                                    flist.Add(ids[2]);
+                                if (!flist.Contains(fields[2]) && IsInsideClientFolder(fields[2]))
+                                    flist.Add(fields[2]);
                             }
                         }
                     }
