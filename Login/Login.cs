@@ -263,8 +263,8 @@ namespace Login
             }
             else
             {
-                int ve = 0;
-                while (ve < 5)
+                int tries = 0;
+                while (tries < 5)
                 {
                     url = LoginManager.HttpProtocal + LoginManager.AuthenticationIP + "/AUIMNonTradeTcp/AUVersionFlag.aspx?cmd=ver";
                     try
@@ -274,7 +274,7 @@ namespace Login
                     }
                     catch (Exception ex1)
                     {
-                        ve++;
+                        tries++;
                         AppLogs.Logs.Write(ex1);
                     }
                 }
@@ -477,8 +477,7 @@ namespace Login
 
         private bool VerifyAutoUpdate(int cver, int nver, bool commonUpdate)
         {
-            var AppStartuppath = Application.StartupPath;
-            var autoupdateFolder = AppStartuppath + "\\Updates";
+            var autoupdateFolder = Application.StartupPath + "\\Updates";
             if (!Directory.Exists(autoupdateFolder))
             {
                 return false;
@@ -550,13 +549,12 @@ namespace Login
                 var s = "New version update did not succeeded. You are running the old version.";
                 ConfirmBox.Show(s, ConfirmBox.Buttons.OK, ConfirmBox.Icons.Warning);
             }
-            var AppStartuppath = Application.StartupPath;
-            var tempfile = Path.Combine(AppStartuppath, "Updates");
+            var updatesFolder = Path.Combine(Application.StartupPath, "Updates");
             try
             {
-                if (Directory.Exists(tempfile))
+                if (Directory.Exists(updatesFolder))
                 {
-                    Directory.Delete(tempfile, true);
+                    Directory.Delete(updatesFolder, true);
                 }
             }
             // ReSharper disable once EmptyGeneralCatchClause

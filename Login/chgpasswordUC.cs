@@ -28,7 +28,7 @@ namespace Login
         #region events
         private void btnOKclick_Click(object sender, EventArgs e)
         {
-            bool flag = true;
+            bool closeForm = true;
             string oldpw = txtoldpw.Text.Trim();
             string newpw = txtNewpw.Text.Trim();
             string newconfpw = txtNewConfirmpw.Text.Trim();
@@ -83,7 +83,7 @@ namespace Login
             }
             string val = "";
             string auth = parseAuthline(lResp[0].Trim(), out val);
-            string lv = lResp[1].Trim();
+            string historyCount = lResp[1].Trim();
             if (auth.ToUpper().StartsWith("ST") && auth.ToUpper() == "ST")
             {
                 if (val == "PS")
@@ -97,7 +97,7 @@ namespace Login
                     else
                     {
                         String message = "Your password has changed suceessfully\r\nUse the new password in your next login ";
-                        DialogResult rs = Core.ConfirmBox.Show(message);
+                        Core.ConfirmBox.Show(message);
                         Core.LoginManager.TempNewPassword = newconfpw;
                         Core.LoginManager.Password = newconfpw;
                         Core.LoginManager.SaveAllUserInfo();
@@ -107,16 +107,16 @@ namespace Login
                 {
                     String message = "Password does not match policy requirements \r\nPlease contact your administrator";
                     Core.ConfirmBox.Show(message);
-                    flag = false;
+                    closeForm = false;
                     textclear();
                 }
                 else if (val == "PR")
                 {
-                    String message = "New password cannot be same as last " + lv + " passwords\r\nPlease generate password again";
+                    String message = "New password cannot be same as last " + historyCount + " passwords\r\nPlease generate password again";
                     DialogResult rs = Core.ConfirmBox.Show(message, Core.ConfirmBox.Buttons.OKCancel);
                     if (DialogResult.OK == rs)
                     {
-                        flag = false;
+                        closeForm = false;
                         textclear();
                     }
                 }
@@ -126,12 +126,12 @@ namespace Login
                     DialogResult rs = Core.ConfirmBox.Show(message);
                     if (DialogResult.OK == rs)
                     {
-                        flag = false;
+                        closeForm = false;
                         textclear();
                     }
                 }
             }
-            if (flag && fcp != null)
+            if (closeForm && fcp != null)
             {
                 fcp.Close();
             }
