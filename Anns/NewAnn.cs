@@ -542,7 +542,7 @@ namespace Anns
         /// the default browser. Market 2 needs a scrip code and does nothing without one; other
         /// markets escape only '&amp;' in the ticker.
         /// </summary>
-        private void SelectSymbol(object sender, EventArgs e)
+        private void tsbtnmore_Click(object sender, EventArgs e)
         {
             string ticker = Symbols.Symbols.Ticker(_token);
             string url;
@@ -1589,7 +1589,7 @@ namespace Anns
             this._tsbtnmore.Size = new System.Drawing.Size(48, 22);
             this._tsbtnmore.Text = "More...";
             this._tsbtnmore.TextImageRelation = System.Windows.Forms.TextImageRelation.TextAboveImage;
-            this._tsbtnmore.Click += new System.EventHandler(this.SelectSymbol);
+            this._tsbtnmore.Click += new System.EventHandler(this.tsbtnmore_Click);
             // 
             // toolStripButton1
             // 
