@@ -51,7 +51,7 @@ namespace Anns
         List<ann> _annData1;
         /// <summary>
         /// Sequence numbers in display order; each entry is a key into _annsData1 and is reordered
-        /// by Compareanns or Anncompare.
+        /// by Compareanns or CompareBySortColumn.
         /// </summary>
         private readonly List<int> _annid = new List<int>();
         /// <summary>
@@ -103,7 +103,7 @@ namespace Anns
         /// <summary>
         /// _r holds the _annid position last computed by PaintCell or tbl_DoubleClick;
         /// _so is the table's sort order, where a non-negative value sorts descending in
-        /// Anncompare.
+        /// CompareBySortColumn.
         /// </summary>
         private int _tok, _r, _so;
         /// <summary>
@@ -147,7 +147,7 @@ namespace Anns
         private int _sortOrder;
 
         /// <summary>
-        /// Column IDs here are matched as strings in tbl_PaintCell and Anncompare. The headline
+        /// Column IDs here are matched as strings in tbl_PaintCell and CompareBySortColumn. The headline
         /// column at index 4 is the clickable one, as tbl_CellClick and the mouse-cursor handlers
         /// test for index 4.
         /// </summary>
@@ -910,7 +910,7 @@ namespace Anns
             _sc = _tbl.SortColumnId;
             if (_sc == null) return;
             _so = _tbl.SortOrderColumn;
-            st.InsertionSort(_annid, Anncompare);
+            st.InsertionSort(_annid, CompareBySortColumn);
             _tbl.Grid.ClearSelection();
             LoginManager.LastTokenSelected = 0;
         }
@@ -1001,7 +1001,7 @@ namespace Anns
         /// non-negative _so compares y to x; an unlisted column id such as the price leaves both
         /// strings empty, so they compare equal.
         /// </summary>
-        private int Anncompare(int x, int y)
+        private int CompareBySortColumn(int x, int y)
         {
             string id1 = "";
             string id2 = "";
