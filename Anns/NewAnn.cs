@@ -885,10 +885,10 @@ namespace Anns
                 }
                 DateTime datedt1 = DateTime.ParseExact(datex, "yyyyMMdd HH:mm", null);
                 DateTime datedt2 = DateTime.ParseExact(datey, "yyyyMMdd HH:mm", null);
-                int result = int.Parse(datedt1.CompareTo(datedt2).ToString());
+                int result = datedt1.CompareTo(datedt2);
                 if (_sortOrder == 1)
                 {
-                    result = int.Parse(datedt2.CompareTo(datedt1).ToString());
+                    result = datedt2.CompareTo(datedt1);
                 }
                 return result;
             }
@@ -1026,8 +1026,8 @@ namespace Anns
                     DateTime datedt1x, datedt2x;
                     DateTime.TryParseExact(datex1, "yyyyMMdd HH:mm", null, System.Globalization.DateTimeStyles.None, out datedt1x);
                     DateTime.TryParseExact(datex2, "yyyyMMdd HH:mm", null, System.Globalization.DateTimeStyles.None, out datedt2x);
-                    return _so >= 0 ? Int32.Parse(datedt2x.CompareTo(datedt1x).ToString())
-                        : Int32.Parse(datedt1x.CompareTo(datedt2x).ToString());
+                    return _so >= 0 ? datedt2x.CompareTo(datedt1x)
+                        : datedt1x.CompareTo(datedt2x);
             }
             return _so >= 0 ? id2.CompareTo(id1) : id1.CompareTo(id2);
         }
