@@ -1191,7 +1191,6 @@ namespace Anns
                     // a space and ATime.
                     if (str.Length > 7)
                     {
-                        str.Substring(0, 4);
                         string mm = str.Substring(4, 2);
                         str = str.Substring(6) + "-" + mm;
                     }
