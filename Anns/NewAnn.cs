@@ -931,12 +931,12 @@ namespace Anns
             if (_annsData1.Count <= rowIndex || _annsData1.Count < _r)
                 return;
             int mid = 0;
-            int tm = ISSYMBOLBASED ? row : _count - row - 1;
+            int r = ISSYMBOLBASED ? row : _count - row - 1;
             RowIndex = row;
             if (RowIndex < 0)
                 LoginManager.LastTokenSelected = 0;
 
-            switch (_annsData1[_annid[tm]].MID)
+            switch (_annsData1[_annid[r]].MID)
             {
                 case "NSE":
                     mid = 1;
@@ -949,7 +949,7 @@ namespace Anns
             if (_tbl.Grid.Rows.Count > rowIndex)
                 _tbl.Grid.Rows[rowIndex].Selected = true;
 
-            int token = GetToken(_annsData1[_annid[tm]].Ticker, mid);
+            int token = GetToken(_annsData1[_annid[r]].Ticker, mid);
             if (rowIndex >= 0)
                 _tbl.ClearSelection(_tbl);
             LoginManager.LastTokenSelected = token;
