@@ -48,7 +48,7 @@ namespace Anns
         /// Rows parsed from the latest server response. It is null until ProcessAnnData first runs,
         /// which UpdateAnnouncements checks before using it.
         /// </summary>
-        List<ann> _annData1;
+        List<ann> _downloadedAnns;
         /// <summary>
         /// Sequence numbers in display order; each entry is a key into _annsData1 and is reordered
         /// by Compareanns or CompareBySortColumn.
@@ -296,7 +296,7 @@ namespace Anns
 
         /// <summary>
         /// Symbol view that downloads from the server. isymvw sets _issym, which makes
-        /// UpdateAnnouncements read _annData1 instead of the shared store.
+        /// UpdateAnnouncements read _downloadedAnns instead of the shared store.
         /// </summary>
         public NewAnn(int t, bool isymvw)
         {
@@ -616,7 +616,7 @@ namespace Anns
 
         /// <summary>
         /// Fetches announcements for _token, with '&amp;' in the ticker replaced by '^'. An empty
-        /// or "!" response leaves _annData1 empty. UpdateAnnouncements then rebuilds the list, and
+        /// or "!" response leaves _downloadedAnns empty. UpdateAnnouncements then rebuilds the list, and
         /// Inittbl_SortColumn forces the date order, both on the UI thread that paints them.
         /// </summary>
         private void Getannsdata()
@@ -654,7 +654,7 @@ namespace Anns
             {
                 // The list is replaced before the "!" check, so a "!" or blank response leaves an
                 // empty list, not null; on an exception, the rows parsed before it remain.
-                _annData1 = new List<ann>();
+                _downloadedAnns = new List<ann>();
                 string annData = datas.Trim();
                 if (annData == "!" || annData == "")
                     return;
@@ -667,7 +667,7 @@ namespace Anns
                         string mkname = UC.GetMarketName(_mi);
                         if (ISSYMBOLBASED)
                         {
-                            _annData1.Add(new ann(mkname, anndata[0], anndata[1], anndata[2], _tic,
+                            _downloadedAnns.Add(new ann(mkname, anndata[0], anndata[1], anndata[2], _tic,
                                 anndata[3], anndata[4], anndata[5], anndata[6], anndata[7], anndata[8]));
                         }
                         else
@@ -675,7 +675,7 @@ namespace Anns
                             // In non-symbol mode a line is kept only when field 4 is one of the
                             // filtered tickers.
                             if (_tickerList.Contains(anndata[4]))
-                                _annData1.Add(new ann(mkname, anndata[0], anndata[1], anndata[2], _tic, 
+                                _downloadedAnns.Add(new ann(mkname, anndata[0], anndata[1], anndata[2], _tic, 
                                     anndata[3], anndata[4], anndata[5], anndata[6], anndata[7], anndata[8]));
                         }
                     }
@@ -1248,7 +1248,7 @@ namespace Anns
         }
 
         /// <summary>
-        /// Rebuilds _annid and _annsData1 from the shared store, or from _annData1 when _issym is
+        /// Rebuilds _annid and _annsData1 from the shared store, or from _downloadedAnns when _issym is
         /// set. With the filter off every row is kept. With it on, a row is kept when its ticker is
         /// listed and its MID equals the selected exchange text, or when the exchange text is
         /// "Watch List" and the ticker is listed.
@@ -1263,48 +1263,48 @@ namespace Anns
                 _count = Announcements.AnnCount;
             }
             else
-                if (_issym && _annData1 != null)
+                if (_issym && _downloadedAnns != null)
                 {
-                    _count = _annData1.Count;
+                    _count = _downloadedAnns.Count;
                 }
             for (int i = 0; i < _count; i++)
             {
                 int seq;
                 if (_issym)
                 {
-                    if ((!_isfilter || _tickerList.Count != 0 && _tickerList != null) && _annData1 != null)
+                    if ((!_isfilter || _tickerList.Count != 0 && _tickerList != null) && _downloadedAnns != null)
                     {
-                        if (_annData1[i] != null)
+                        if (_downloadedAnns[i] != null)
                         {
-                            if (_tickerList.Contains(_annData1[i].Ticker) && _isfilter && _annData1[i].MID == _cboxcg.SelectedItem.ToString())
+                            if (_tickerList.Contains(_downloadedAnns[i].Ticker) && _isfilter && _downloadedAnns[i].MID == _cboxcg.SelectedItem.ToString())
                             {
-                                Int32.TryParse(_annData1[i].SeqNo, out seq);
-                                var mkid = UC.GetMarketID(_annData1[i].MID);
-                                int token = GetToken(_annData1[i].Ticker, mkid);
+                                Int32.TryParse(_downloadedAnns[i].SeqNo, out seq);
+                                var mkid = UC.GetMarketID(_downloadedAnns[i].MID);
+                                int token = GetToken(_downloadedAnns[i].Ticker, mkid);
                                 // Each included announcement has its resolved token stored on it,
                                 // and AnnTokens collects each token once for subscription.
-                                _annData1[i].token = token;
+                                _downloadedAnns[i].token = token;
                                 if (!AnnTokens.Contains(token))
                                 {
                                     AnnTokens.Add(token);
                                 }
                                 _annid.Add(seq);
-                                _annsData1.Add(seq, _annData1[i]);
+                                _annsData1.Add(seq, _downloadedAnns[i]);
                             }
                             else
                             {
                                 if (!_isfilter)
                                 {
-                                    Int32.TryParse(_annData1[i].SeqNo, out seq);
-                                    var mkid = UC.GetMarketID(_annData1[i].MID);
-                                    int token = GetToken(_annData1[i].Ticker, mkid);
-                                    _annData1[i].token = token;
+                                    Int32.TryParse(_downloadedAnns[i].SeqNo, out seq);
+                                    var mkid = UC.GetMarketID(_downloadedAnns[i].MID);
+                                    int token = GetToken(_downloadedAnns[i].Ticker, mkid);
+                                    _downloadedAnns[i].token = token;
                                     if (!AnnTokens.Contains(token))
                                     {
                                         AnnTokens.Add(token);
                                     }
                                     _annid.Add(seq);
-                                    _annsData1.Add(seq, _annData1[i]);
+                                    _annsData1.Add(seq, _downloadedAnns[i]);
                                 }
                             }
                         }
