@@ -1165,8 +1165,8 @@ namespace Anns
                     text = Data.Symbol.Value(_tok, "SYMBOL_TPRICE");
                     // The tick flag picks the arrow and colour: "+" draws a green up arrow, "-" a
                     // red down arrow, and anything else plain text in the theme colour.
-                    string sym = Data.Symbol.Value(_tok, "SYMBOL_TICK");
-                    switch (sym)
+                    string tick = Data.Symbol.Value(_tok, "SYMBOL_TICK");
+                    switch (tick)
                     {
                         case "+":
                             text = "▲ " + text;
