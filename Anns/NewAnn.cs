@@ -655,10 +655,10 @@ namespace Anns
                 // The list is replaced before the "!" check, so a "!" or blank response leaves an
                 // empty list, not null; on an exception, the rows parsed before it remain.
                 _downloadedAnns = new List<ann>();
-                string annData = datas.Trim();
-                if (annData == "!" || annData == "")
+                string reply = datas.Trim();
+                if (reply == "!" || reply == "")
                     return;
-                string[] splitdata = annData.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+                string[] splitdata = reply.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (string o in splitdata)
                 {
                     string[] anndata = o.Split('\t');
