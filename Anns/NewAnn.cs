@@ -1055,25 +1055,25 @@ namespace Anns
                 return;
             }
             var link = "";
-            int temp = 0;
+            int position = 0;
             if (!_issym)
             {
                 if (ISSYMBOLBASED)
                 {
                     link = _annsData1[_annid[row]].RSSLink;
-                    temp = row;
+                    position = row;
                 }
                 else
                 {
                     int r = _count - row - 1;
                     link = _annsData1[_annid[r]].RSSLink;
-                    temp = r;
+                    position = r;
                 }
             }
             if (_issym)
             {
                 link = _annsData1[_annid[row]].RSSLink;
-                temp = row;
+                position = row;
             }
             try
             {
@@ -1092,9 +1092,9 @@ namespace Anns
                 }
                 // The sequence number is recorded once in the static list; the repaint then draws
                 // the headline in the clicked style in every instance.
-                if (!Clickedlist.Contains(_annid[temp]))
+                if (!Clickedlist.Contains(_annid[position]))
                 {
-                    Clickedlist.Add(_annid[temp]);
+                    Clickedlist.Add(_annid[position]);
                     _tbl.InvalidateTable();
                 }
             }
