@@ -48,10 +48,10 @@ namespace Anns
         /// Rows parsed from the latest server response. It is null until ProcessAnnData first runs,
         /// which UpdateAnnouncements checks before using it.
         /// </summary>
-        List<ann> _annData1;
+        List<ann> _downloadedAnns;
         /// <summary>
         /// Sequence numbers in display order; each entry is a key into _annsData1 and is reordered
-        /// by Compareanns or Anncompare.
+        /// by Compareanns or CompareBySortColumn.
         /// </summary>
         private readonly List<int> _annid = new List<int>();
         /// <summary>
@@ -103,7 +103,7 @@ namespace Anns
         /// <summary>
         /// _r holds the _annid position last computed by PaintCell or tbl_DoubleClick;
         /// _so is the table's sort order, where a non-negative value sorts descending in
-        /// Anncompare.
+        /// CompareBySortColumn.
         /// </summary>
         private int _tok, _r, _so;
         /// <summary>
@@ -147,7 +147,7 @@ namespace Anns
         private int _sortOrder;
 
         /// <summary>
-        /// Column IDs here are matched as strings in tbl_PaintCell and Anncompare. The headline
+        /// Column IDs here are matched as strings in tbl_PaintCell and CompareBySortColumn. The headline
         /// column at index 4 is the clickable one, as tbl_CellClick and the mouse-cursor handlers
         /// test for index 4.
         /// </summary>
@@ -296,7 +296,7 @@ namespace Anns
 
         /// <summary>
         /// Symbol view that downloads from the server. isymvw sets _issym, which makes
-        /// UpdateAnnouncements read _annData1 instead of the shared store.
+        /// UpdateAnnouncements read _downloadedAnns instead of the shared store.
         /// </summary>
         public NewAnn(int t, bool isymvw)
         {
@@ -542,7 +542,7 @@ namespace Anns
         /// the default browser. Market 2 needs a scrip code and does nothing without one; other
         /// markets escape only '&amp;' in the ticker.
         /// </summary>
-        private void SelectSymbol(object sender, EventArgs e)
+        private void tsbtnmore_Click(object sender, EventArgs e)
         {
             string ticker = Symbols.Symbols.Ticker(_token);
             string url;
@@ -616,7 +616,7 @@ namespace Anns
 
         /// <summary>
         /// Fetches announcements for _token, with '&amp;' in the ticker replaced by '^'. An empty
-        /// or "!" response leaves _annData1 empty. UpdateAnnouncements then rebuilds the list, and
+        /// or "!" response leaves _downloadedAnns empty. UpdateAnnouncements then rebuilds the list, and
         /// Inittbl_SortColumn forces the date order, both on the UI thread that paints them.
         /// </summary>
         private void Getannsdata()
@@ -654,11 +654,11 @@ namespace Anns
             {
                 // The list is replaced before the "!" check, so a "!" or blank response leaves an
                 // empty list, not null; on an exception, the rows parsed before it remain.
-                _annData1 = new List<ann>();
-                string annData = datas.Trim();
-                if (annData == "!" || annData == "")
+                _downloadedAnns = new List<ann>();
+                string reply = datas.Trim();
+                if (reply == "!" || reply == "")
                     return;
-                string[] splitdata = annData.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+                string[] splitdata = reply.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (string o in splitdata)
                 {
                     string[] anndata = o.Split('\t');
@@ -667,7 +667,7 @@ namespace Anns
                         string mkname = UC.GetMarketName(_mi);
                         if (ISSYMBOLBASED)
                         {
-                            _annData1.Add(new ann(mkname, anndata[0], anndata[1], anndata[2], _tic,
+                            _downloadedAnns.Add(new ann(mkname, anndata[0], anndata[1], anndata[2], _tic,
                                 anndata[3], anndata[4], anndata[5], anndata[6], anndata[7], anndata[8]));
                         }
                         else
@@ -675,7 +675,7 @@ namespace Anns
                             // In non-symbol mode a line is kept only when field 4 is one of the
                             // filtered tickers.
                             if (_tickerList.Contains(anndata[4]))
-                                _annData1.Add(new ann(mkname, anndata[0], anndata[1], anndata[2], _tic, 
+                                _downloadedAnns.Add(new ann(mkname, anndata[0], anndata[1], anndata[2], _tic, 
                                     anndata[3], anndata[4], anndata[5], anndata[6], anndata[7], anndata[8]));
                         }
                     }
@@ -885,10 +885,10 @@ namespace Anns
                 }
                 DateTime datedt1 = DateTime.ParseExact(datex, "yyyyMMdd HH:mm", null);
                 DateTime datedt2 = DateTime.ParseExact(datey, "yyyyMMdd HH:mm", null);
-                int result = int.Parse(datedt1.CompareTo(datedt2).ToString());
+                int result = datedt1.CompareTo(datedt2);
                 if (_sortOrder == 1)
                 {
-                    result = int.Parse(datedt2.CompareTo(datedt1).ToString());
+                    result = datedt2.CompareTo(datedt1);
                 }
                 return result;
             }
@@ -910,7 +910,7 @@ namespace Anns
             _sc = _tbl.SortColumnId;
             if (_sc == null) return;
             _so = _tbl.SortOrderColumn;
-            st.InsertionSort(_annid, Anncompare);
+            st.InsertionSort(_annid, CompareBySortColumn);
             _tbl.Grid.ClearSelection();
             LoginManager.LastTokenSelected = 0;
         }
@@ -931,12 +931,12 @@ namespace Anns
             if (_annsData1.Count <= rowIndex || _annsData1.Count < _r)
                 return;
             int mid = 0;
-            int tm = ISSYMBOLBASED ? row : _count - row - 1;
+            int r = ISSYMBOLBASED ? row : _count - row - 1;
             RowIndex = row;
             if (RowIndex < 0)
                 LoginManager.LastTokenSelected = 0;
 
-            switch (_annsData1[_annid[tm]].MID)
+            switch (_annsData1[_annid[r]].MID)
             {
                 case "NSE":
                     mid = 1;
@@ -949,7 +949,7 @@ namespace Anns
             if (_tbl.Grid.Rows.Count > rowIndex)
                 _tbl.Grid.Rows[rowIndex].Selected = true;
 
-            int token = GetToken(_annsData1[_annid[tm]].Ticker, mid);
+            int token = GetToken(_annsData1[_annid[r]].Ticker, mid);
             if (rowIndex >= 0)
                 _tbl.ClearSelection(_tbl);
             LoginManager.LastTokenSelected = token;
@@ -1001,7 +1001,7 @@ namespace Anns
         /// non-negative _so compares y to x; an unlisted column id such as the price leaves both
         /// strings empty, so they compare equal.
         /// </summary>
-        private int Anncompare(int x, int y)
+        private int CompareBySortColumn(int x, int y)
         {
             string id1 = "";
             string id2 = "";
@@ -1026,8 +1026,8 @@ namespace Anns
                     DateTime datedt1x, datedt2x;
                     DateTime.TryParseExact(datex1, "yyyyMMdd HH:mm", null, System.Globalization.DateTimeStyles.None, out datedt1x);
                     DateTime.TryParseExact(datex2, "yyyyMMdd HH:mm", null, System.Globalization.DateTimeStyles.None, out datedt2x);
-                    return _so >= 0 ? Int32.Parse(datedt2x.CompareTo(datedt1x).ToString())
-                        : Int32.Parse(datedt1x.CompareTo(datedt2x).ToString());
+                    return _so >= 0 ? datedt2x.CompareTo(datedt1x)
+                        : datedt1x.CompareTo(datedt2x);
             }
             return _so >= 0 ? id2.CompareTo(id1) : id1.CompareTo(id2);
         }
@@ -1055,25 +1055,25 @@ namespace Anns
                 return;
             }
             var link = "";
-            int temp = 0;
+            int position = 0;
             if (!_issym)
             {
                 if (ISSYMBOLBASED)
                 {
                     link = _annsData1[_annid[row]].RSSLink;
-                    temp = row;
+                    position = row;
                 }
                 else
                 {
                     int r = _count - row - 1;
                     link = _annsData1[_annid[r]].RSSLink;
-                    temp = r;
+                    position = r;
                 }
             }
             if (_issym)
             {
                 link = _annsData1[_annid[row]].RSSLink;
-                temp = row;
+                position = row;
             }
             try
             {
@@ -1092,9 +1092,9 @@ namespace Anns
                 }
                 // The sequence number is recorded once in the static list; the repaint then draws
                 // the headline in the clicked style in every instance.
-                if (!Clickedlist.Contains(_annid[temp]))
+                if (!Clickedlist.Contains(_annid[position]))
                 {
-                    Clickedlist.Add(_annid[temp]);
+                    Clickedlist.Add(_annid[position]);
                     _tbl.InvalidateTable();
                 }
             }
@@ -1165,8 +1165,8 @@ namespace Anns
                     text = Data.Symbol.Value(_tok, "SYMBOL_TPRICE");
                     // The tick flag picks the arrow and colour: "+" draws a green up arrow, "-" a
                     // red down arrow, and anything else plain text in the theme colour.
-                    string sym = Data.Symbol.Value(_tok, "SYMBOL_TICK");
-                    switch (sym)
+                    string tick = Data.Symbol.Value(_tok, "SYMBOL_TICK");
+                    switch (tick)
                     {
                         case "+":
                             text = "▲ " + text;
@@ -1191,7 +1191,6 @@ namespace Anns
                     // a space and ATime.
                     if (str.Length > 7)
                     {
-                        str.Substring(0, 4);
                         string mm = str.Substring(4, 2);
                         str = str.Substring(6) + "-" + mm;
                     }
@@ -1249,7 +1248,7 @@ namespace Anns
         }
 
         /// <summary>
-        /// Rebuilds _annid and _annsData1 from the shared store, or from _annData1 when _issym is
+        /// Rebuilds _annid and _annsData1 from the shared store, or from _downloadedAnns when _issym is
         /// set. With the filter off every row is kept. With it on, a row is kept when its ticker is
         /// listed and its MID equals the selected exchange text, or when the exchange text is
         /// "Watch List" and the ticker is listed.
@@ -1264,48 +1263,48 @@ namespace Anns
                 _count = Announcements.AnnCount;
             }
             else
-                if (_issym && _annData1 != null)
+                if (_issym && _downloadedAnns != null)
                 {
-                    _count = _annData1.Count;
+                    _count = _downloadedAnns.Count;
                 }
             for (int i = 0; i < _count; i++)
             {
                 int seq;
                 if (_issym)
                 {
-                    if ((!_isfilter || _tickerList.Count != 0 && _tickerList != null) && _annData1 != null)
+                    if ((!_isfilter || _tickerList.Count != 0 && _tickerList != null) && _downloadedAnns != null)
                     {
-                        if (_annData1[i] != null)
+                        if (_downloadedAnns[i] != null)
                         {
-                            if (_tickerList.Contains(_annData1[i].Ticker) && _isfilter && _annData1[i].MID == _cboxcg.SelectedItem.ToString())
+                            if (_tickerList.Contains(_downloadedAnns[i].Ticker) && _isfilter && _downloadedAnns[i].MID == _cboxcg.SelectedItem.ToString())
                             {
-                                Int32.TryParse(_annData1[i].SeqNo, out seq);
-                                var mkid = UC.GetMarketID(_annData1[i].MID);
-                                int token = GetToken(_annData1[i].Ticker, mkid);
+                                Int32.TryParse(_downloadedAnns[i].SeqNo, out seq);
+                                var mkid = UC.GetMarketID(_downloadedAnns[i].MID);
+                                int token = GetToken(_downloadedAnns[i].Ticker, mkid);
                                 // Each included announcement has its resolved token stored on it,
                                 // and AnnTokens collects each token once for subscription.
-                                _annData1[i].token = token;
+                                _downloadedAnns[i].token = token;
                                 if (!AnnTokens.Contains(token))
                                 {
                                     AnnTokens.Add(token);
                                 }
                                 _annid.Add(seq);
-                                _annsData1.Add(seq, _annData1[i]);
+                                _annsData1.Add(seq, _downloadedAnns[i]);
                             }
                             else
                             {
                                 if (!_isfilter)
                                 {
-                                    Int32.TryParse(_annData1[i].SeqNo, out seq);
-                                    var mkid = UC.GetMarketID(_annData1[i].MID);
-                                    int token = GetToken(_annData1[i].Ticker, mkid);
-                                    _annData1[i].token = token;
+                                    Int32.TryParse(_downloadedAnns[i].SeqNo, out seq);
+                                    var mkid = UC.GetMarketID(_downloadedAnns[i].MID);
+                                    int token = GetToken(_downloadedAnns[i].Ticker, mkid);
+                                    _downloadedAnns[i].token = token;
                                     if (!AnnTokens.Contains(token))
                                     {
                                         AnnTokens.Add(token);
                                     }
                                     _annid.Add(seq);
-                                    _annsData1.Add(seq, _annData1[i]);
+                                    _annsData1.Add(seq, _downloadedAnns[i]);
                                 }
                             }
                         }
@@ -1589,7 +1588,7 @@ namespace Anns
             this._tsbtnmore.Size = new System.Drawing.Size(48, 22);
             this._tsbtnmore.Text = "More...";
             this._tsbtnmore.TextImageRelation = System.Windows.Forms.TextImageRelation.TextAboveImage;
-            this._tsbtnmore.Click += new System.EventHandler(this.SelectSymbol);
+            this._tsbtnmore.Click += new System.EventHandler(this.tsbtnmore_Click);
             // 
             // toolStripButton1
             // 
