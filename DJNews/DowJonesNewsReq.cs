@@ -263,11 +263,11 @@ namespace DJNews
             {
                 return;
             }
-            int nsecode;
-            bool bl = Int32.TryParse(ltd[6], out nsecode);
-            // A failed parse also leaves nsecode at zero, so non-numeric codes are dropped along
+            int scripCode;
+            bool bl = Int32.TryParse(ltd[6], out scripCode);
+            // A failed parse also leaves scripCode at zero, so non-numeric codes are dropped along
             // with zero itself.
-            if (nsecode == 0)
+            if (scripCode == 0)
             {
                 return;
             }
@@ -275,15 +275,15 @@ namespace DJNews
             // Appending to the stored list updates the dictionary entry in place; for example, a
             // record whose seventh field is 123 joins the list already held under key 123.
             lock (newsLock)
-            if (BSEScripCode.ContainsKey(nsecode))
+            if (BSEScripCode.ContainsKey(scripCode))
             {
-                BSENewsl = BSEScripCode[nsecode];
+                BSENewsl = BSEScripCode[scripCode];
                 BSENewsl.Add(ndetails);
             }
             else
             {
                 BSENewsl.Add(ndetails);
-                BSEScripCode.Add(nsecode, BSENewsl);
+                BSEScripCode.Add(scripCode, BSENewsl);
             }
         }
         #endregion
