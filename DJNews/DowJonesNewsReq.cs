@@ -106,7 +106,6 @@ namespace DJNews
                                     string[] bl = NewsInfo.Trim().Split(new string[] { AssistantToken.UpdateConnection(4048) }, StringSplitOptions.None);
                                     for (int i = 0; i < bl.Length; i++)
                                     {
-                                        string[] newsarry = bl[i].Split('\t');
                                         BSECodeNEWS(bl[i]);
                                         lock (newsLock) AllNews.Add(bl[i]);
                                         // True only for the last record: with three records, i is
@@ -160,7 +159,7 @@ namespace DJNews
                     }
                     if (!Directory.Exists(path))
                     {
-                        DirectoryInfo newDir = Directory.CreateDirectory(path);
+                        Directory.CreateDirectory(path);
                     }
                     byte[] dta = Compression.Compress(CorpsInfo);
                     using (FileStream fs = new FileStream(cname, FileMode.OpenOrCreate, FileAccess.Write))
@@ -264,7 +263,7 @@ namespace DJNews
                 return;
             }
             int scripCode;
-            bool bl = Int32.TryParse(ltd[6], out scripCode);
+            Int32.TryParse(ltd[6], out scripCode);
             // A failed parse also leaves scripCode at zero, so non-numeric codes are dropped along
             // with zero itself.
             if (scripCode == 0)

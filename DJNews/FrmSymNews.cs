@@ -72,7 +72,7 @@ namespace DJNews
             if (Args != null)
             {
                 // A failed parse leaves tok at zero, which OnLoad treats as no symbol.
-                bool success = Int32.TryParse(Args.ToString(), out tok);
+                Int32.TryParse(Args.ToString(), out tok);
             }
             base.SetText();
         }

@@ -100,7 +100,7 @@ namespace DJNews
         {
             // A payload that does not parse leaves token at zero, and Process then returns at
             // once.
-            bool res=Int32.TryParse(obj.ToString(),out token);
+            Int32.TryParse(obj.ToString(),out token);
             // Events may be raised off the UI thread; Process updates controls and the parent's
             // caption, so it is marshalled to the UI thread first.
             if (InvokeRequired)
@@ -140,7 +140,7 @@ namespace DJNews
             }
           // Invoke runs DetailedProcess synchronously, so the loading image is hidden only after
           // the detail has been set.
-          object res=  this.Invoke(new DisplayDetailNews(DetailedProcess), new object[] { rowIndex });
+          this.Invoke(new DisplayDetailNews(DetailedProcess), new object[] { rowIndex });
           imgLoading.Visible = false;         
         }
         delegate void DisplayDetailNews(int row);
@@ -245,7 +245,7 @@ namespace DJNews
                 Int32 SCode;
                 // The scrip code is looked up from the market ID and ticker; if it does not parse,
                 // SCode is zero and that zero is passed on.
-                bool suc = Int32.TryParse(Symbols.Symbols.BSEScripCode(Symbols.Symbols.MarketID(token), ticker), out SCode);
+                Int32.TryParse(Symbols.Symbols.BSEScripCode(Symbols.Symbols.MarketID(token), ticker), out SCode);
                 News = DowJonesNewsReq.DowJonesScripCode(SCode) ?? new List<string>();
                 NewsData = new List<NewsInfo>();
                 var records = new List<string>();
@@ -270,9 +270,9 @@ namespace DJNews
                                 if (nwsData[4].Length == 8)
                                 {
                                     int year, month, date;
-                                    bool sucs = Int32.TryParse(nwsData[4].Substring(0, 4), out year);
-                                    bool sucm = Int32.TryParse(nwsData[4].Substring(4, 2), out month);
-                                    bool sucd = Int32.TryParse(nwsData[4].Substring(6, 2), out date);
+                                    Int32.TryParse(nwsData[4].Substring(0, 4), out year);
+                                    Int32.TryParse(nwsData[4].Substring(4, 2), out month);
+                                    Int32.TryParse(nwsData[4].Substring(6, 2), out date);
                                     dt = new DateTime(year, month, date);
 
                                 }
