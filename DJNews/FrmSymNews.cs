@@ -34,7 +34,7 @@ namespace DJNews
             {
                 // Virtual-key code 27 is Escape; the window closes on key release, and the message
                 // is still passed to the base.
-                if (m.WParam.ToInt32() == 27 /*escape*/)
+                if (m.WParam.ToInt32() == (int)Keys.Escape)
                 {
                     this.Close();
                 }
