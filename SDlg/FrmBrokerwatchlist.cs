@@ -46,16 +46,16 @@ namespace SDlg
             symbolsSelection = symbolsSelectionDialog;
             _watchList = wl;
             BrwlItems = new List<int>();
-            CToolStrip jade = new CToolStrip();
+            CToolStrip toolStrip = new CToolStrip();
             var lblimport = new ToolStripButton(Images.Images.Get("IMPORT"));
             lblimport.BackColor = SystemColors.Control;
             lblimport.ToolTipText = "Import from CSV";
-            jade.BackColor = System.Drawing.Color.Transparent;
-            jade.Margin = new System.Windows.Forms.Padding(0);
-            jade.GripStyle = ToolStripGripStyle.Hidden;
+            toolStrip.BackColor = System.Drawing.Color.Transparent;
+            toolStrip.Margin = new System.Windows.Forms.Padding(0);
+            toolStrip.GripStyle = ToolStripGripStyle.Hidden;
             lblimport.Click += new System.EventHandler(this.onclick);
-            jade.Items.Add(lblimport);
-            pnlimport.Controls.Add(jade);
+            toolStrip.Items.Add(lblimport);
+            pnlimport.Controls.Add(toolStrip);
             // Replaces the designer caption with the localized title.
             this.Text = Strings.Strings.Get("BROKERWATCHLIST");
 
