@@ -84,8 +84,8 @@ namespace SDlg
                     string fileName = openCSVFileDialog.FileName;
                     // Compared in lowercase, so ".CSV" also passes; a typed name with another
                     // extension is rejected here.
-                    string file = Path.GetExtension(fileName).ToLower();
-                    if (file != ".csv")
+                    string extension = Path.GetExtension(fileName).ToLower();
+                    if (extension != ".csv")
                     {
                         ConfirmBox.Show("Please upload only csv file");
                         return;
