@@ -189,11 +189,10 @@ namespace SDlg
                     // Both calls receive the full token list before it is added to the watchlist.
                     DataParseSnap.AddOnDemandFnOTokens(BrwlItems);
                     DataParseSnap.BestAddTokens(BrwlItems);
-                    string wlFile = _watchList;
                     // With an empty watchlist name the tokens are still passed to both
                     // DataParseSnap calls but not added anywhere.
-                    if (wlFile != "")
-                        WList.AddWLItems(wlFile, BrwlItems, 0);
+                    if (_watchList != "")
+                        WList.AddWLItems(_watchList, BrwlItems, 0);
 
                     if (incorrectdata > 0)
                         ConfirmBox.Show("Some symbol(s) are not added due to incorrect information.");
@@ -229,8 +228,7 @@ namespace SDlg
         private int getSegmentRangeToken(string ticker)
         {
             // Maps an all-digit BSE symbol to a token through GetTokenByOrgToken.
-            var token = Symbols.Symbols.GetTokenByOrgToken(ticker);
-            return token;
+            return Symbols.Symbols.GetTokenByOrgToken(ticker);
         }
 
         private void linkLabel2_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)

@@ -63,8 +63,7 @@ namespace SDlg
         private void LoadCustomIndexList()
         {
             chklstIndices.Items.Clear();
-            var slist = SIMap.CustomIndex;
-            string[] aString = slist.ToArray();
+            string[] aString = SIMap.CustomIndex.ToArray();
             if (aString == null || aString.Length < 1)
             {
                 return;
