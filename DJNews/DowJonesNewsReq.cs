@@ -106,7 +106,6 @@ namespace DJNews
                                     string[] bl = NewsInfo.Trim().Split(new string[] { AssistantToken.UpdateConnection(4048) }, StringSplitOptions.None);
                                     for (int i = 0; i < bl.Length; i++)
                                     {
-                                        string[] newsarry = bl[i].Split('\t');
                                         BSECodeNEWS(bl[i]);
                                         lock (newsLock) AllNews.Add(bl[i]);
                                         // True only for the last record: with three records, i is
@@ -160,7 +159,7 @@ namespace DJNews
                     }
                     if (!Directory.Exists(path))
                     {
-                        DirectoryInfo newDir = Directory.CreateDirectory(path);
+                        Directory.CreateDirectory(path);
                     }
                     byte[] dta = Compression.Compress(CorpsInfo);
                     using (FileStream fs = new FileStream(cname, FileMode.OpenOrCreate, FileAccess.Write))
@@ -263,11 +262,11 @@ namespace DJNews
             {
                 return;
             }
-            int nsecode;
-            bool bl = Int32.TryParse(ltd[6], out nsecode);
-            // A failed parse also leaves nsecode at zero, so non-numeric codes are dropped along
+            int scripCode;
+            Int32.TryParse(ltd[6], out scripCode);
+            // A failed parse also leaves scripCode at zero, so non-numeric codes are dropped along
             // with zero itself.
-            if (nsecode == 0)
+            if (scripCode == 0)
             {
                 return;
             }
@@ -275,15 +274,15 @@ namespace DJNews
             // Appending to the stored list updates the dictionary entry in place; for example, a
             // record whose seventh field is 123 joins the list already held under key 123.
             lock (newsLock)
-            if (BSEScripCode.ContainsKey(nsecode))
+            if (BSEScripCode.ContainsKey(scripCode))
             {
-                BSENewsl = BSEScripCode[nsecode];
+                BSENewsl = BSEScripCode[scripCode];
                 BSENewsl.Add(ndetails);
             }
             else
             {
                 BSENewsl.Add(ndetails);
-                BSEScripCode.Add(nsecode, BSENewsl);
+                BSEScripCode.Add(scripCode, BSENewsl);
             }
         }
         #endregion

@@ -46,16 +46,16 @@ namespace SDlg
             symbolsSelection = symbolsSelectionDialog;
             _watchList = wl;
             BrwlItems = new List<int>();
-            CToolStrip jade = new CToolStrip();
+            CToolStrip toolStrip = new CToolStrip();
             var lblimport = new ToolStripButton(Images.Images.Get("IMPORT"));
             lblimport.BackColor = SystemColors.Control;
             lblimport.ToolTipText = "Import from CSV";
-            jade.BackColor = System.Drawing.Color.Transparent;
-            jade.Margin = new System.Windows.Forms.Padding(0);
-            jade.GripStyle = ToolStripGripStyle.Hidden;
+            toolStrip.BackColor = System.Drawing.Color.Transparent;
+            toolStrip.Margin = new System.Windows.Forms.Padding(0);
+            toolStrip.GripStyle = ToolStripGripStyle.Hidden;
             lblimport.Click += new System.EventHandler(this.onclick);
-            jade.Items.Add(lblimport);
-            pnlimport.Controls.Add(jade);
+            toolStrip.Items.Add(lblimport);
+            pnlimport.Controls.Add(toolStrip);
             // Replaces the designer caption with the localized title.
             this.Text = Strings.Strings.Get("BROKERWATCHLIST");
 
@@ -84,8 +84,8 @@ namespace SDlg
                     string fileName = openCSVFileDialog.FileName;
                     // Compared in lowercase, so ".CSV" also passes; a typed name with another
                     // extension is rejected here.
-                    string file = Path.GetExtension(fileName).ToLower();
-                    if (file != ".csv")
+                    string extension = Path.GetExtension(fileName).ToLower();
+                    if (extension != ".csv")
                     {
                         ConfirmBox.Show("Please upload only csv file");
                         return;
@@ -189,11 +189,10 @@ namespace SDlg
                     // Both calls receive the full token list before it is added to the watchlist.
                     DataParseSnap.AddOnDemandFnOTokens(BrwlItems);
                     DataParseSnap.BestAddTokens(BrwlItems);
-                    string wlFile = _watchList;
                     // With an empty watchlist name the tokens are still passed to both
                     // DataParseSnap calls but not added anywhere.
-                    if (wlFile != "")
-                        WList.AddWLItems(wlFile, BrwlItems, 0);
+                    if (_watchList != "")
+                        WList.AddWLItems(_watchList, BrwlItems, 0);
 
                     if (incorrectdata > 0)
                         ConfirmBox.Show("Some symbol(s) are not added due to incorrect information.");
@@ -229,8 +228,7 @@ namespace SDlg
         private int getSegmentRangeToken(string ticker)
         {
             // Maps an all-digit BSE symbol to a token through GetTokenByOrgToken.
-            var token = Symbols.Symbols.GetTokenByOrgToken(ticker);
-            return token;
+            return Symbols.Symbols.GetTokenByOrgToken(ticker);
         }
 
         private void linkLabel2_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
