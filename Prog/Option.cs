@@ -60,7 +60,7 @@ namespace Prog {
         /// Entries are only added, so it accumulates across symbols and expiries; TableRefresh uses
         /// it to test whether a token's expiry is known.
         /// </summary>
-        private readonly Dictionary<string, Dictionary<string, Type>> _optionData = new Dictionary<string, Dictionary<string, Type>>();
+        private readonly Dictionary<string, Dictionary<string, StrikeTokens>> _optionData = new Dictionary<string, Dictionary<string, StrikeTokens>>();
         
         /// <summary>
         /// Set only by the two-flag constructor; when true the row view's caption is set as soon as
@@ -880,7 +880,7 @@ namespace Prog {
                             // type starting with C counts as call and anything else as put. The
                             // first token of an unseen expiry only creates that expiry's map.
                             if (_optionData.ContainsKey(dtKey)) {
-                                Dictionary<string, Type> val = _optionData[dtKey];
+                                Dictionary<string, StrikeTokens> val = _optionData[dtKey];
                                 if (val.ContainsKey(skey)) {
                                     if (typ.StartsWith("C")) {
                                         val[skey].CallTok = optioInt;
@@ -890,7 +890,7 @@ namespace Prog {
                                     }
                                 }
                                 else {
-                                    Type tns = new Type();
+                                    StrikeTokens tns = new StrikeTokens();
                                     if (typ.StartsWith("C")) {
                                         tns.CallTok = optioInt;
                                     }
@@ -901,7 +901,7 @@ namespace Prog {
                                 }
                             }
                             else {
-                                var newHt = new Dictionary<string, Type>();
+                                var newHt = new Dictionary<string, StrikeTokens>();
                                 _optionData.Add(dtKey, newHt);
                             }
                         }
@@ -910,7 +910,7 @@ namespace Prog {
                             if (dtKey == "" || dtKey.Length < 8)
                                 continue;
                             if (_optionData.ContainsKey(dtKey)) {
-                                Dictionary<string, Type> val = _optionData[dtKey];
+                                Dictionary<string, StrikeTokens> val = _optionData[dtKey];
                                 if (val.ContainsKey(skey)) {
                                     if (typ.StartsWith("C")) {
                                         val[skey].CallTok = optioInt;
@@ -920,7 +920,7 @@ namespace Prog {
                                     }
                                 }
                                 else {
-                                    Type tns = new Type();
+                                    StrikeTokens tns = new StrikeTokens();
                                     if (typ.StartsWith("C")) {
                                         tns.CallTok = optioInt;
                                     }
@@ -931,7 +931,7 @@ namespace Prog {
                                 }
                             }
                             else {
-                                Dictionary<string, Type> newHt = new Dictionary<string, Type>();
+                                Dictionary<string, StrikeTokens> newHt = new Dictionary<string, StrikeTokens>();
                                 _optionData.Add(dtKey, newHt);
                             }
                         }
@@ -2064,7 +2064,7 @@ namespace Prog {
         /// <summary>
         /// Call and put tokens at one strike inside _optionData.
         /// </summary>
-        private class Type {
+        private class StrikeTokens {
             public int CallTok, PutTok;
         }
 
