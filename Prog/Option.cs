@@ -35,7 +35,7 @@ using Timer = System.Timers.Timer;
 namespace Prog {
     /// <summary>
     /// Hosts both views in pnlMktInfo: _isPanel true shows the grid _tbl, false shows the
-    /// FrmAllMarket instance _obj, and OnImageClick flips between them. Each instance listens to
+    /// FrmAllMarket instance _rowView, and OnImageClick flips between them. Each instance listens to
     /// broadcast events and owns its own feed subscriptions, which it releases when its handle is
     /// destroyed.
     /// </summary>
@@ -131,7 +131,7 @@ namespace Prog {
         /// Row view control. It is null while the grid is shown and is disposed and cleared when
         /// switching back.
         /// </summary>
-        private FrmAllMarket _obj;
+        private FrmAllMarket _rowView;
         /// <summary>
         /// Mode value handed to FrmAllMarket; SymChangeProcess sets it to 1.
         /// </summary>
@@ -443,7 +443,7 @@ namespace Prog {
                 if (cboExpdt.SelectedItem == null) return;
                 if (!_isPanel)
                 {
-                    if (_obj != null && LoginManager.LastTokenSelected > 1001)
+                    if (_rowView != null && LoginManager.LastTokenSelected > 1001)
                     {
                         SelectedStrikeprice = Symbols.Symbols.StrikePrice(LoginManager.LastTokenSelected);
                     }
@@ -513,9 +513,9 @@ namespace Prog {
                 _tbl.Grid.Rows.Clear();
                 _tbl.InvalidateTable();
             }
-            if (_obj != null) {
-                _obj.RowVectorTokens.Clear();
-                _obj.ClearTable();
+            if (_rowView != null) {
+                _rowView.RowVectorTokens.Clear();
+                _rowView.ClearTable();
             }
             LoadProcess(false);
             _isload = false;
@@ -691,8 +691,8 @@ namespace Prog {
             }
             _title = " Options for  - " + _name;
             Text = _title;
-            if (_obj != null) {
-                _obj.SetCaption(_title, "FO");
+            if (_rowView != null) {
+                _rowView.SetCaption(_title, "FO");
             }
             if (Parent != null) {
                 Parent.Text = _title;
@@ -802,8 +802,8 @@ namespace Prog {
                 List<int> optTokenList = _expiryDateDict[cboExpdt.SelectedItem.ToString()];
                 _tokens.Clear();
                 if (optTokenList == null || optTokenList.Count <= 0) {
-                    if (_obj != null && !isFirst) {
-                        _obj.AddWLItems(_tokens);
+                    if (_rowView != null && !isFirst) {
+                        _rowView.AddWLItems(_tokens);
                     }
                     return;
                 }
@@ -1065,13 +1065,13 @@ namespace Prog {
             // column labels blanked. The moneyness, type and watchlist controls are enabled only
             // in the row view, and TableRefresh runs either way.
             _isPanel = !_isPanel;
-            if (_isPanel && _obj != null) {
-                _obj.Dispose();
-                _obj = null;
+            if (_isPanel && _rowView != null) {
+                _rowView.Dispose();
+                _rowView = null;
                 UnderLyingTokenOptions(true);
             }
             pnlMktInfo.Controls.Clear();
-            if (!_isPanel && _obj == null) {
+            if (!_isPanel && _rowView == null) {
                 CreateInstance();
             }
             // Only row vector
@@ -1079,9 +1079,9 @@ namespace Prog {
                 RemoveToken();
                 _visibletokens.Clear();
                 lblCall.Text = lblPut.Text = "";
-                if (_obj != null) {
-                    _obj.Dock = DockStyle.Fill;
-                    pnlMktInfo.Controls.Add(_obj);
+                if (_rowView != null) {
+                    _rowView.Dock = DockStyle.Fill;
+                    pnlMktInfo.Controls.Add(_rowView);
                 }
             }
             else {
@@ -1124,12 +1124,12 @@ namespace Prog {
             // Sets the interest rate first, then creates the row view empty with mode _opt and OP;
             // rows arrive later through AddWLItems. In a workspace its caption is set at once.
             SetInterestRate();
-            _obj = new FrmAllMarket(new List<int>(), _opt, "OP")
+            _rowView = new FrmAllMarket(new List<int>(), _opt, "OP")
             {
                 Dock = DockStyle.Fill
             };
             if (_isWorkspace) {
-                _obj.SetCaption(_title, "FO");
+                _rowView.SetCaption(_title, "FO");
             }
         }
 
@@ -1265,8 +1265,8 @@ namespace Prog {
         /// </summary>
         private void RefreshData() {
             if (_tbl == null || _finalStrikePrice == null) return;
-            if (!_isPanel && _obj != null && _currenTokensList.Count > 0 && _obj.RowVectorTokens.Count <= 0) {
-                _obj.AddWLItems(_currenTokensList);
+            if (!_isPanel && _rowView != null && _currenTokensList.Count > 0 && _rowView.RowVectorTokens.Count <= 0) {
+                _rowView.AddWLItems(_currenTokensList);
             }
             if (_tbl != null) {
                 _tbl.RowCount = _finalStrikePrice.Count;
@@ -1646,7 +1646,7 @@ namespace Prog {
             RemoveToken();
             BList.RemoveViewToken(_subscribedTokens).ConfigureAwait(false);
             BList.RemoveTradeFnOToken(_subscribedTokens).ConfigureAwait(false);
-            if (_obj != null) _obj.ImpliedVolatility.Clear();
+            if (_rowView != null) _rowView.ImpliedVolatility.Clear();
         }
 
         /// <summary>
@@ -1724,8 +1724,8 @@ namespace Prog {
                 return;
 
             _currenTokensList.AddRange(_wi);
-            if (_obj != null) {
-                _obj.AddWLItems(_currenTokensList);
+            if (_rowView != null) {
+                _rowView.AddWLItems(_currenTokensList);
             }
         }
 
@@ -1745,8 +1745,8 @@ namespace Prog {
                 double.TryParse(Data.Symbol.Value(t, "SYMBOL_TPRICE"), out var ltp);
                 if (ltp > 0) _currenTokensList.Add(t);
             }
-            if (_obj != null) {
-                _obj.AddWLItems(_currenTokensList);
+            if (_rowView != null) {
+                _rowView.AddWLItems(_currenTokensList);
             }
         }
 
@@ -1759,7 +1759,7 @@ namespace Prog {
             if (!rboInMoney.Checked) return;
             _currenTokensList.Clear();
             if (_wi == null || _wi.Count == 0) {
-                if (_obj != null) _obj.AddWLItems(_currenTokensList);
+                if (_rowView != null) _rowView.AddWLItems(_currenTokensList);
                 return;
             }
             double tokprice = GetTokenPrice(_ulTok);
@@ -1781,7 +1781,7 @@ namespace Prog {
                     }
                 }
             }
-            if (_obj != null) _obj.AddWLItems(_currenTokensList);
+            if (_rowView != null) _rowView.AddWLItems(_currenTokensList);
         }
 
         /// <summary>
@@ -1792,7 +1792,7 @@ namespace Prog {
             if (!rboOutMoney.Checked) return;
             _currenTokensList.Clear();
             if (_wi == null || _wi.Count == 0) {
-                if (_obj != null) _obj.AddWLItems(_currenTokensList);
+                if (_rowView != null) _rowView.AddWLItems(_currenTokensList);
                 return;
             }
             double tokprice = GetTokenPrice(_ulTok);
@@ -1814,7 +1814,7 @@ namespace Prog {
                     }
                 }
             }
-            if (_obj != null) _obj.AddWLItems(_currenTokensList);
+            if (_rowView != null) _rowView.AddWLItems(_currenTokensList);
         }
 
         /// <summary>
@@ -1825,7 +1825,7 @@ namespace Prog {
             if (!rboAtMoney.Checked) return;
             _currenTokensList.Clear();
             if (_wi == null || _wi.Count == 0) {
-                if (_obj != null) _obj.AddWLItems(_currenTokensList);
+                if (_rowView != null) _rowView.AddWLItems(_currenTokensList);
                 return;
             }
             double tokprice = GetTokenPrice(_ulTok);
@@ -1838,7 +1838,7 @@ namespace Prog {
                     _currenTokensList.Add(t);
                 }
             }
-            if (_obj != null) _obj.AddWLItems(_currenTokensList);
+            if (_rowView != null) _rowView.AddWLItems(_currenTokensList);
         }
 
         /// <summary>
@@ -1868,8 +1868,8 @@ namespace Prog {
         /// </summary>
         private void CallAllEvent() {
             CheckOption();
-            if (!chkCall.Checked && !chkPut.Checked && _obj != null) {
-                _obj.AddWLItems(_currenTokensList);
+            if (!chkCall.Checked && !chkPut.Checked && _rowView != null) {
+                _rowView.AddWLItems(_currenTokensList);
             }
             if (rboActive.Checked) {
                 rboActive_CheckedChanged(null, null);
