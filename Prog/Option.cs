@@ -180,7 +180,7 @@ namespace Prog {
         /// <summary>
         /// _tokens filtered by the Call and Put check boxes; the moneyness filters read from it.
         /// </summary>
-        private readonly List<int> _wi = new List<int>();
+        private readonly List<int> _typeFilteredTokens = new List<int>();
         /// <summary>
         /// Id of the sort column, read by the integer Compare together with _sc.
         /// </summary>
@@ -1144,7 +1144,7 @@ namespace Prog {
             _finalStrikePrice.Clear();
             _finalIv.Clear();
             _currenTokensList.Clear();
-            _wi.Clear();
+            _typeFilteredTokens.Clear();
             UnderLyingTokenOptions(false);
             float maxOiChgVal = 0, maxOiVal = 0;
             int maxVol = 0;
@@ -1720,10 +1720,10 @@ namespace Prog {
             if (_isPanel) {
                 TableRefresh();
             }
-            if (_wi == null || _wi.Count == 0)
+            if (_typeFilteredTokens == null || _typeFilteredTokens.Count == 0)
                 return;
 
-            _currenTokensList.AddRange(_wi);
+            _currenTokensList.AddRange(_typeFilteredTokens);
             if (_rowView != null) {
                 _rowView.AddWLItems(_currenTokensList);
             }
@@ -1739,8 +1739,8 @@ namespace Prog {
             if (_isPanel) {
                 TableRefresh();
             }
-            if (_wi == null || _wi.Count == 0) return;
-            foreach (int t in _wi) {
+            if (_typeFilteredTokens == null || _typeFilteredTokens.Count == 0) return;
+            foreach (int t in _typeFilteredTokens) {
                 if (!AllowedOptionType(t)) continue;
                 double.TryParse(Data.Symbol.Value(t, "SYMBOL_TPRICE"), out var ltp);
                 if (ltp > 0) _currenTokensList.Add(t);
@@ -1758,12 +1758,12 @@ namespace Prog {
         private void rboInMoney_CheckedChanged(object sender, EventArgs e) {
             if (!rboInMoney.Checked) return;
             _currenTokensList.Clear();
-            if (_wi == null || _wi.Count == 0) {
+            if (_typeFilteredTokens == null || _typeFilteredTokens.Count == 0) {
                 if (_rowView != null) _rowView.AddWLItems(_currenTokensList);
                 return;
             }
             double tokprice = GetTokenPrice(_ulTok);
-            foreach (int t in _wi) {
+            foreach (int t in _typeFilteredTokens) {
                 if (!AllowedOptionType(t)) continue;
                 double.TryParse(Data.Symbol.Value(t, "SYMBOL_TPRICE"), out var ltp);
                 if (ltp <= 0)
@@ -1791,12 +1791,12 @@ namespace Prog {
         private void rboOutMoney_CheckedChanged(object sender, EventArgs e) {
             if (!rboOutMoney.Checked) return;
             _currenTokensList.Clear();
-            if (_wi == null || _wi.Count == 0) {
+            if (_typeFilteredTokens == null || _typeFilteredTokens.Count == 0) {
                 if (_rowView != null) _rowView.AddWLItems(_currenTokensList);
                 return;
             }
             double tokprice = GetTokenPrice(_ulTok);
-            foreach (int t in _wi) {
+            foreach (int t in _typeFilteredTokens) {
                 if (!AllowedOptionType(t)) continue;
                 double.TryParse(Data.Symbol.Value(t, "SYMBOL_TPRICE"), out double ltp);
                 if (ltp <= 0)
@@ -1824,12 +1824,12 @@ namespace Prog {
         private void rboAtMoney_CheckedChanged(object sender, EventArgs e) {
             if (!rboAtMoney.Checked) return;
             _currenTokensList.Clear();
-            if (_wi == null || _wi.Count == 0) {
+            if (_typeFilteredTokens == null || _typeFilteredTokens.Count == 0) {
                 if (_rowView != null) _rowView.AddWLItems(_currenTokensList);
                 return;
             }
             double tokprice = GetTokenPrice(_ulTok);
-            foreach (int t in _wi) {
+            foreach (int t in _typeFilteredTokens) {
                 if (!AllowedOptionType(t)) continue;
                 double.TryParse(Data.Symbol.Value(t, "SYMBOL_TPRICE"), out var ltp);
                 if (ltp <= 0) continue;
@@ -1863,7 +1863,7 @@ namespace Prog {
         }
 
         /// <summary>
-        /// Rebuilds _wi from the check boxes, then reruns whichever moneyness filter is checked.
+        /// Rebuilds _typeFilteredTokens from the check boxes, then reruns whichever moneyness filter is checked.
         /// With both boxes clear, the row view receives the emptied list.
         /// </summary>
         private void CallAllEvent() {
@@ -1894,27 +1894,27 @@ namespace Prog {
 
         //Bothe Side Check
         private void CheckOption() {
-            // Copies _tokens into _wi, filtered by the check boxes; with both boxes clear it also
-            // empties _currenTokensList. With no tokens it returns before clearing, leaving _wi as
+            // Copies _tokens into _typeFilteredTokens, filtered by the check boxes; with both boxes clear it also
+            // empties _currenTokensList. With no tokens it returns before clearing, leaving _typeFilteredTokens as
             // it was.
             if (_tokens == null || _tokens.Count == 0) return;
-            _wi.Clear();
+            _typeFilteredTokens.Clear();
             if (chkCall.Checked && chkPut.Checked) {
                 foreach (int t in _tokens)
-                    _wi.Add(t);
+                    _typeFilteredTokens.Add(t);
             }
             else if (chkCall.Checked) {
                 var toks = _tokens.Select(t => new {t, type = Symbols.Symbols.OPType(t)}).Where(a=> a.type.StartsWith("C")).Select(a => a.t);
                 foreach (int t in toks)
-                    _wi.Add(t);
+                    _typeFilteredTokens.Add(t);
             }
             else if (chkPut.Checked) {
                 var toks = _tokens.Select(t => new {t, type = Symbols.Symbols.OPType(t)}).Where(a=> a.type.StartsWith("P")).Select(a => a.t);
                 foreach (int t in toks)
-                    _wi.Add(t);
+                    _typeFilteredTokens.Add(t);
             }
             else {
-                _wi.Clear();
+                _typeFilteredTokens.Clear();
                 _currenTokensList.Clear();
             }
         }
