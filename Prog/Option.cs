@@ -863,8 +863,8 @@ namespace Prog {
                         // The underlying is added once, and only when its total volume parses to
                         // non-zero.
                         if (_isAssertToken && (!_tokens.Contains(_ulTok) && _isAssertToken)) {
-                            long.TryParse(Data.Symbol.Value(_ulTok, "SYMBOL_TOTVOL"), out var frt);
-                            if (frt != 0)
+                            long.TryParse(Data.Symbol.Value(_ulTok, "SYMBOL_TOTVOL"), out var ulVolume);
+                            if (ulVolume != 0)
                                 _tokens.Add(_ulTok);
                         }
                         var dtKey = Symbols.Symbols.ExpDate(optioInt);
@@ -938,12 +938,12 @@ namespace Prog {
                     }
                 }
                 //Delete the old tokens website data
-                List<int> toodsTokList = new List<int>();
+                List<int> addList = new List<int>();
                 List<int> rmList = new List<int>();
                 foreach (int tok in _tokens) {
                     if (!_subscribedTokens.Contains(tok)) {
                         _subscribedTokens.Add(tok);
-                        toodsTokList.Add(tok);
+                        addList.Add(tok);
                     }
                 }
                 for (int i = 0; i < _subscribedTokens.Count; i++) {
@@ -963,9 +963,9 @@ namespace Prog {
                     BList.RemoveTradeFnOToken(rmList).ConfigureAwait(false);
                 }
                 //Add the new tokens for website data
-                if (toodsTokList.Count > 0) {
-                    DataParseSnap.AddOnDemandFnOTokens(toodsTokList).ConfigureAwait(false);
-                    DataParseSnap.BestAddTokens(toodsTokList).ConfigureAwait(false);
+                if (addList.Count > 0) {
+                    DataParseSnap.AddOnDemandFnOTokens(addList).ConfigureAwait(false);
+                    DataParseSnap.BestAddTokens(addList).ConfigureAwait(false);
                 }
             }
             catch (Exception ex) {
@@ -1288,10 +1288,10 @@ namespace Prog {
             string v = "";
             // The underlying token comes from the call when there is one, else from the put; a
             // zero token skips the price lookup and leaves the price at 0.
-            int flag = int.Parse(oldResult.Ctok != 0 ? Symbols.Symbols.UnderLyingToken(oldResult.Ctok) : Symbols.Symbols.UnderLyingToken(oldResult.Ptok));
+            int ulTok = int.Parse(oldResult.Ctok != 0 ? Symbols.Symbols.UnderLyingToken(oldResult.Ctok) : Symbols.Symbols.UnderLyingToken(oldResult.Ptok));
             double tokprice = 0;
-            if (flag != 0) {
-                tokprice = GetTokenPrice(flag);
+            if (ulTok != 0) {
+                tokprice = GetTokenPrice(ulTok);
             }
             switch (e.ID) {
                 case "Symbol_IV":
