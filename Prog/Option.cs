@@ -404,13 +404,13 @@ namespace Prog {
                 CToolStrip tstool2 = new CToolStrip();
                 var tb2 = new ToolStripButton(Images.Images.Get("CHARTING"))
                 { ToolTipText = "OI Change Chart" };
-                tb2.Click += OnImageClick1;
+                tb2.Click += OnOiChangeChartClick;
                 tb2.Margin = new Padding(0, 0, 0, 1);
                 tstool2.Items.Add(tb2);
 
                 var tb21 = new ToolStripButton(Images.Images.Get("CHARTBAR"))
                 { ToolTipText = "OI Chart" };
-                tb21.Click += OnImageClick2;
+                tb21.Click += OnOiChartClick;
                 tb21.Margin = new Padding(0, 0, 0, 1);
                 tstool2.Items.Add(tb21);
 
@@ -1103,7 +1103,7 @@ namespace Prog {
         /// name, that expiry's tokens and the expiry string; nothing opens without a selected
         /// expiry.
         /// </summary>
-        private void OnImageClick1(object sender, EventArgs e) {
+        private void OnOiChangeChartClick(object sender, EventArgs e) {
             if (cboExpdt.SelectedItem == null) return;
 
             WorkSpace.Manager.Create("FrmOptionChart", new object[] { _ulTok, 1, _name, _expiryDateDict[cboExpdt.SelectedItem.ToString()], cboExpdt.SelectedItem.ToString() }, WindowsBound.Get("FrmOptionChart"));
@@ -1111,7 +1111,7 @@ namespace Prog {
         /// <summary>
         /// Same arguments as the change chart, for the OI chart window.
         /// </summary>
-        private void OnImageClick2(object sender, EventArgs e) {
+        private void OnOiChartClick(object sender, EventArgs e) {
             if (cboExpdt.SelectedItem == null) return;
 
             WorkSpace.Manager.Create("FrmOIChart", new object[] { _ulTok, 1, _name, _expiryDateDict[cboExpdt.SelectedItem.ToString()], cboExpdt.SelectedItem.ToString() }, WindowsBound.Get("FrmOIChart"));
