@@ -1039,7 +1039,7 @@ namespace Prog {
         private int Compare(float x, float y) {
             // Ascending when _sc is zero or more, descending otherwise. Example: x 100 and y 200
             // give -1 ascending and 1 descending.
-            return int.Parse(_sc >= 0 ? x.CompareTo(y).ToString() : y.CompareTo(x).ToString());
+            return _sc >= 0 ? x.CompareTo(y) : y.CompareTo(x);
         }
 
         private int Compare(int x, int y) {
@@ -1051,7 +1051,7 @@ namespace Prog {
                 xdate = _finalData[x].ExDate;
             if (_finalData.ContainsKey(y))
                 ydate = _finalData[y].ExDate;
-            return int.Parse(_sc >= 0 ? xdate.CompareTo(ydate).ToString() : ydate.CompareTo(xdate).ToString());
+            return _sc >= 0 ? xdate.CompareTo(ydate) : ydate.CompareTo(xdate);
         }
 
         #endregion
