@@ -812,7 +812,7 @@ namespace Prog {
                 //Select Option From Selected number of strike
                 _strikePrice = new List<float>();
                 if (cmbnoofstrikes.SelectedItem.ToString().ToUpper() != "ALL") {
-                    foreach (string price in optTokenList.Select(i => new {i, stripri = Symbols.Symbols.StrikePrice(i)}).Select(a =>  new {a, opType = Symbols.Symbols.OPType(a.i)}).Select(a => a.a.stripri)) {
+                    foreach (string price in optTokenList.Select(i => Symbols.Symbols.StrikePrice(i))) {
                         float.TryParse(price, out var pri);
                         if (!_strikePrice.Contains(pri))
                             _strikePrice.Add(pri);
@@ -1904,12 +1904,12 @@ namespace Prog {
                     _typeFilteredTokens.Add(t);
             }
             else if (chkCall.Checked) {
-                var toks = _tokens.Select(t => new {t, type = Symbols.Symbols.OPType(t)}).Where(a=> a.type.StartsWith("C")).Select(a => a.t);
+                var toks = _tokens.Where(t => Symbols.Symbols.OPType(t).StartsWith("C"));
                 foreach (int t in toks)
                     _typeFilteredTokens.Add(t);
             }
             else if (chkPut.Checked) {
-                var toks = _tokens.Select(t => new {t, type = Symbols.Symbols.OPType(t)}).Where(a=> a.type.StartsWith("P")).Select(a => a.t);
+                var toks = _tokens.Where(t => Symbols.Symbols.OPType(t).StartsWith("P"));
                 foreach (int t in toks)
                     _typeFilteredTokens.Add(t);
             }
