@@ -42,7 +42,7 @@ namespace Prog
 		/// double-click and painting resolve the index through it, and it stays 0 until a row is
 		/// selected.
 		/// </summary>
-		private int _selectedRow;
+		private int _selectedToken;
 		private Core.Table.Table _tbl;
 		private TableManager _tm;
 
@@ -568,13 +568,13 @@ namespace Prog
 		/// </summary>
 		private void tbl_RowSelectionChanged(int rowIndex)
 		{
-			_selectedRow = _rowVector.Token(rowIndex);
-			_cMenuInd.selectedToken = _selectedRow;
-			_cMenuInd.idxname = Data.Index.Value(Data.Index.IndexPosition(_selectedRow), "INDEX_NAME");
+			_selectedToken = _rowVector.Token(rowIndex);
+			_cMenuInd.selectedToken = _selectedToken;
+			_cMenuInd.idxname = Data.Index.Value(Data.Index.IndexPosition(_selectedToken), "INDEX_NAME");
 			SecCmenu.IdxName = _cMenuInd.idxname;
 			LoginManager.LastTokenSelected = 0;
 			if (_fireIndexChange)
-				EventManager.Invoke("IndicesChanged", Data.Index.Value(Data.Index.IndexPosition(_selectedRow), "INDEX_NAME").ToUpper());
+				EventManager.Invoke("IndicesChanged", Data.Index.Value(Data.Index.IndexPosition(_selectedToken), "INDEX_NAME").ToUpper());
 
 		}
 
@@ -588,7 +588,7 @@ namespace Prog
 			for (int row = 0; row < _rowVector.Count; row++)
 			{
 				if (_rowVector.Token(row) != token) continue;
-				if (_selectedRow == token && _tbl.Grid.CurrentCell?.RowIndex == row) return;
+				if (_selectedToken == token && _tbl.Grid.CurrentCell?.RowIndex == row) return;
 				_tbl.Grid.CurrentCell = _tbl.Grid.Rows[row].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
 				tbl_RowSelectionChanged(row);
 				return;
@@ -632,7 +632,7 @@ namespace Prog
 		private void tbl_PaintCell(PaintCellArgs e)
 		{
 			int token = _rowVector.Token(e.Row);
-			e.Selected = _selectedRow == token;
+			e.Selected = _selectedToken == token;
 
 			string data = Data.Index.Value(Data.Index.IndexPosition(token), e.ID);
 			string indexName = Data.Index.Name(token).ToUpper().Trim();
@@ -766,7 +766,7 @@ namespace Prog
 				// Skipped when the filter left no rows.
 				if (_tbl.RowCount > 0)
 				{
-					string selSymbol = Data.Index.Value(Data.Index.IndexPosition(_selectedRow), "INDEX_NAME");
+					string selSymbol = Data.Index.Value(Data.Index.IndexPosition(_selectedToken), "INDEX_NAME");
 					EventManager.Invoke("MAINCHART", new ChartSelection(selSymbol.ToUpper()));
 				}
 			}
@@ -797,7 +797,7 @@ namespace Prog
 		{
 			if (rowIndex < 0)
 				return;
-			string sym = Data.Index.Value(Data.Index.IndexPosition(_selectedRow), "INDEX_NAME");
+			string sym = Data.Index.Value(Data.Index.IndexPosition(_selectedToken), "INDEX_NAME");
 			if (sym == "") return;
 			_cMenuSym.DoubleClickEventIndex(sym);
 		}
