@@ -99,10 +99,10 @@ namespace Prog
 			Init();
 		}
 
-		public FrmSectors(bool fireIndexChange, bool col1)
+		public FrmSectors(bool fireIndexChange, bool colfill)
 		{
 			_fireIndexChange = fireIndexChange;
-			_colfill = col1;
+			_colfill = colfill;
 			CaptionText = Strings.Strings.Get("SECTORS");
 			Init();
 		}
@@ -277,22 +277,22 @@ namespace Prog
 				exName = UC.GetBrokerMktCount() > 0 ? UC.GetMarketName(UC.GetBrokerMktID(0)) : "";
 			}
 
-			string[] indexLty = SIMap.IndicesExchange(exName);
+			string[] indexEntries = SIMap.IndicesExchange(exName);
 			_indexXch = new Dictionary<string, int>();
-			if (indexLty == null)
+			if (indexEntries == null)
 				return;
 
 
-			foreach (string s in indexLty)
+			foreach (string s in indexEntries)
 			{
 				var chunk = s.Split(',');
 
 				if (chunk.Length < 2 || _indexXch.ContainsKey(chunk[1].Trim().ToUpper())) continue;
 
-				int X; int.TryParse(chunk[0].Trim(), out X);
-				if (X <= 0) continue;
+				int marketId; int.TryParse(chunk[0].Trim(), out marketId);
+				if (marketId <= 0) continue;
 
-				_indexXch.Add(chunk[1].Trim().ToUpper(), X);
+				_indexXch.Add(chunk[1].Trim().ToUpper(), marketId);
 
 			}
 		}
@@ -736,11 +736,11 @@ namespace Prog
 			string id = _tbl.SortColumnId;
 			if (id == null || id == "Exchange")
 				return;
-			int symbolType = _tbl.SortOrderColumn;
+			int sortOrder = _tbl.SortOrderColumn;
 			if (id == "INDEX_NAME")
-				_rowVector.ASort(id, symbolType);
+				_rowVector.ASort(id, sortOrder);
 			else
-				_rowVector.NSort(id, symbolType);
+				_rowVector.NSort(id, sortOrder);
 		}
 
 		/// <summary>
