@@ -365,7 +365,7 @@ namespace Prog
 			_tcXch.SelectedIndex = 0;
 			// The handler is attached after item 0 is selected, so that first selection triggers
 			// no reload.
-			_tcXch.SelectedIndexChanged += tc_SelectedIndexChanged;
+			_tcXch.SelectedIndexChanged += tcXch_SelectedIndexChanged;
 			toolList.Add(_tcXch);
 
 			return toolList.ToArray();
@@ -491,7 +491,7 @@ namespace Prog
 		/// Awaiting the category load repopulates the category combo, which filters once against
 		/// the old map; the map is then rebuilt and the filter runs again.
 		/// </summary>
-		private async void tc_SelectedIndexChanged(object sender, EventArgs e)
+		private async void tcXch_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			int si = _tcXch.SelectedIndex;
 			if (si < 0)
