@@ -506,7 +506,6 @@ namespace Prog
 			// Load indices for the selected exchange
 			if (si >= 0 && si < UC.GetBrokerMktCount())
 			{
-				int exchangeToken = UC.GetBrokerMktID(si);
 				LoadIndexExchangeInfo();
 			}
 
@@ -648,15 +647,14 @@ namespace Prog
 				data = "";
 				try
 				{
-					string mapKey = Data.Index.Name(token).ToUpper().Trim();
-					if (_indexXch.ContainsKey(mapKey))
-						data = UC.GetMarketName(_indexXch[mapKey]);
+					if (_indexXch.ContainsKey(indexName))
+						data = UC.GetMarketName(_indexXch[indexName]);
 
 					// When the mapped market has no name, the switch picks NSE for NIFTY SERVICE
 					// and BSE otherwise.
 					if (string.IsNullOrEmpty(data))
 					{
-						switch (mapKey)
+						switch (indexName)
 						{
 							case "NIFTY SERVICE":
 								data = "NSE";
