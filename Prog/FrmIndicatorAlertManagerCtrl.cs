@@ -108,10 +108,10 @@ namespace Prog
 
         protected override bool ProcessKeyPreview(ref Message m)
         {
-            // 27 is the Escape virtual-key code. The window closes on key release in any focused
+            // The window closes on Escape's release in any focused
             // child, and the message is still passed on to base.
             if (m.Msg == FrmIndicatorAlertManager.WM_KEYUP)
-                if (m.WParam.ToInt32() == 27)
+                if (m.WParam.ToInt32() == (int)Keys.Escape)
                     this.Close();
 
             return base.ProcessKeyPreview(ref m);

@@ -161,7 +161,7 @@ namespace Prog
         {
             if (m.Msg == WM_KEYUP)
             {
-                if(m.WParam.ToInt32() == 27)
+                if(m.WParam.ToInt32() == (int)Keys.Escape)
                     Close();
             }
             return base.ProcessKeyPreview(ref m);
