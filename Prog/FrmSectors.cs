@@ -42,7 +42,7 @@ namespace Prog
 		/// double-click and painting resolve the index through it, and it stays 0 until a row is
 		/// selected.
 		/// </summary>
-		private int _selectedRow;
+		private int _selectedToken;
 		private Core.Table.Table _tbl;
 		private TableManager _tm;
 
@@ -99,10 +99,10 @@ namespace Prog
 			Init();
 		}
 
-		public FrmSectors(bool fireIndexChange, bool col1)
+		public FrmSectors(bool fireIndexChange, bool colfill)
 		{
 			_fireIndexChange = fireIndexChange;
-			_colfill = col1;
+			_colfill = colfill;
 			CaptionText = Strings.Strings.Get("SECTORS");
 			Init();
 		}
@@ -277,22 +277,22 @@ namespace Prog
 				exName = UC.GetBrokerMktCount() > 0 ? UC.GetMarketName(UC.GetBrokerMktID(0)) : "";
 			}
 
-			string[] indexLty = SIMap.IndicesExchange(exName);
+			string[] indexEntries = SIMap.IndicesExchange(exName);
 			_indexXch = new Dictionary<string, int>();
-			if (indexLty == null)
+			if (indexEntries == null)
 				return;
 
 
-			foreach (string s in indexLty)
+			foreach (string s in indexEntries)
 			{
 				var chunk = s.Split(',');
 
 				if (chunk.Length < 2 || _indexXch.ContainsKey(chunk[1].Trim().ToUpper())) continue;
 
-				int X; int.TryParse(chunk[0].Trim(), out X);
-				if (X <= 0) continue;
+				int marketId; int.TryParse(chunk[0].Trim(), out marketId);
+				if (marketId <= 0) continue;
 
-				_indexXch.Add(chunk[1].Trim().ToUpper(), X);
+				_indexXch.Add(chunk[1].Trim().ToUpper(), marketId);
 
 			}
 		}
@@ -365,7 +365,7 @@ namespace Prog
 			_tcXch.SelectedIndex = 0;
 			// The handler is attached after item 0 is selected, so that first selection triggers
 			// no reload.
-			_tcXch.SelectedIndexChanged += tc_SelectedIndexChanged;
+			_tcXch.SelectedIndexChanged += tcXch_SelectedIndexChanged;
 			toolList.Add(_tcXch);
 
 			return toolList.ToArray();
@@ -491,7 +491,7 @@ namespace Prog
 		/// Awaiting the category load repopulates the category combo, which filters once against
 		/// the old map; the map is then rebuilt and the filter runs again.
 		/// </summary>
-		private async void tc_SelectedIndexChanged(object sender, EventArgs e)
+		private async void tcXch_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			int si = _tcXch.SelectedIndex;
 			if (si < 0)
@@ -506,7 +506,6 @@ namespace Prog
 			// Load indices for the selected exchange
 			if (si >= 0 && si < UC.GetBrokerMktCount())
 			{
-				int exchangeToken = UC.GetBrokerMktID(si);
 				LoadIndexExchangeInfo();
 			}
 
@@ -568,13 +567,13 @@ namespace Prog
 		/// </summary>
 		private void tbl_RowSelectionChanged(int rowIndex)
 		{
-			_selectedRow = _rowVector.Token(rowIndex);
-			_cMenuInd.selectedToken = _selectedRow;
-			_cMenuInd.idxname = Data.Index.Value(Data.Index.IndexPosition(_selectedRow), "INDEX_NAME");
+			_selectedToken = _rowVector.Token(rowIndex);
+			_cMenuInd.selectedToken = _selectedToken;
+			_cMenuInd.idxname = Data.Index.Value(Data.Index.IndexPosition(_selectedToken), "INDEX_NAME");
 			SecCmenu.IdxName = _cMenuInd.idxname;
 			LoginManager.LastTokenSelected = 0;
 			if (_fireIndexChange)
-				EventManager.Invoke("IndicesChanged", Data.Index.Value(Data.Index.IndexPosition(_selectedRow), "INDEX_NAME").ToUpper());
+				EventManager.Invoke("IndicesChanged", Data.Index.Value(Data.Index.IndexPosition(_selectedToken), "INDEX_NAME").ToUpper());
 
 		}
 
@@ -588,7 +587,7 @@ namespace Prog
 			for (int row = 0; row < _rowVector.Count; row++)
 			{
 				if (_rowVector.Token(row) != token) continue;
-				if (_selectedRow == token && _tbl.Grid.CurrentCell?.RowIndex == row) return;
+				if (_selectedToken == token && _tbl.Grid.CurrentCell?.RowIndex == row) return;
 				_tbl.Grid.CurrentCell = _tbl.Grid.Rows[row].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
 				tbl_RowSelectionChanged(row);
 				return;
@@ -632,7 +631,7 @@ namespace Prog
 		private void tbl_PaintCell(PaintCellArgs e)
 		{
 			int token = _rowVector.Token(e.Row);
-			e.Selected = _selectedRow == token;
+			e.Selected = _selectedToken == token;
 
 			string data = Data.Index.Value(Data.Index.IndexPosition(token), e.ID);
 			string indexName = Data.Index.Name(token).ToUpper().Trim();
@@ -648,15 +647,14 @@ namespace Prog
 				data = "";
 				try
 				{
-					string mapKey = Data.Index.Name(token).ToUpper().Trim();
-					if (_indexXch.ContainsKey(mapKey))
-						data = UC.GetMarketName(_indexXch[mapKey]);
+					if (_indexXch.ContainsKey(indexName))
+						data = UC.GetMarketName(_indexXch[indexName]);
 
 					// When the mapped market has no name, the switch picks NSE for NIFTY SERVICE
 					// and BSE otherwise.
 					if (string.IsNullOrEmpty(data))
 					{
-						switch (mapKey)
+						switch (indexName)
 						{
 							case "NIFTY SERVICE":
 								data = "NSE";
@@ -736,11 +734,11 @@ namespace Prog
 			string id = _tbl.SortColumnId;
 			if (id == null || id == "Exchange")
 				return;
-			int symbolType = _tbl.SortOrderColumn;
+			int sortOrder = _tbl.SortOrderColumn;
 			if (id == "INDEX_NAME")
-				_rowVector.ASort(id, symbolType);
+				_rowVector.ASort(id, sortOrder);
 			else
-				_rowVector.NSort(id, symbolType);
+				_rowVector.NSort(id, sortOrder);
 		}
 
 		/// <summary>
@@ -766,7 +764,7 @@ namespace Prog
 				// Skipped when the filter left no rows.
 				if (_tbl.RowCount > 0)
 				{
-					string selSymbol = Data.Index.Value(Data.Index.IndexPosition(_selectedRow), "INDEX_NAME");
+					string selSymbol = Data.Index.Value(Data.Index.IndexPosition(_selectedToken), "INDEX_NAME");
 					EventManager.Invoke("MAINCHART", new ChartSelection(selSymbol.ToUpper()));
 				}
 			}
@@ -797,7 +795,7 @@ namespace Prog
 		{
 			if (rowIndex < 0)
 				return;
-			string sym = Data.Index.Value(Data.Index.IndexPosition(_selectedRow), "INDEX_NAME");
+			string sym = Data.Index.Value(Data.Index.IndexPosition(_selectedToken), "INDEX_NAME");
 			if (sym == "") return;
 			_cMenuSym.DoubleClickEventIndex(sym);
 		}

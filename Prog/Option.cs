@@ -35,7 +35,7 @@ using Timer = System.Timers.Timer;
 namespace Prog {
     /// <summary>
     /// Hosts both views in pnlMktInfo: _isPanel true shows the grid _tbl, false shows the
-    /// FrmAllMarket instance _obj, and OnImageClick flips between them. Each instance listens to
+    /// FrmAllMarket instance _rowView, and OnImageClick flips between them. Each instance listens to
     /// broadcast events and owns its own feed subscriptions, which it releases when its handle is
     /// destroyed.
     /// </summary>
@@ -60,7 +60,7 @@ namespace Prog {
         /// Entries are only added, so it accumulates across symbols and expiries; TableRefresh uses
         /// it to test whether a token's expiry is known.
         /// </summary>
-        private readonly Dictionary<string, Dictionary<string, Type>> _optionData = new Dictionary<string, Dictionary<string, Type>>();
+        private readonly Dictionary<string, Dictionary<string, StrikeTokens>> _optionData = new Dictionary<string, Dictionary<string, StrikeTokens>>();
         
         /// <summary>
         /// Set only by the two-flag constructor; when true the row view's caption is set as soon as
@@ -131,7 +131,7 @@ namespace Prog {
         /// Row view control. It is null while the grid is shown and is disposed and cleared when
         /// switching back.
         /// </summary>
-        private FrmAllMarket _obj;
+        private FrmAllMarket _rowView;
         /// <summary>
         /// Mode value handed to FrmAllMarket; SymChangeProcess sets it to 1.
         /// </summary>
@@ -180,7 +180,7 @@ namespace Prog {
         /// <summary>
         /// _tokens filtered by the Call and Put check boxes; the moneyness filters read from it.
         /// </summary>
-        private readonly List<int> _wi = new List<int>();
+        private readonly List<int> _typeFilteredTokens = new List<int>();
         /// <summary>
         /// Id of the sort column, read by the integer Compare together with _sc.
         /// </summary>
@@ -404,13 +404,13 @@ namespace Prog {
                 CToolStrip tstool2 = new CToolStrip();
                 var tb2 = new ToolStripButton(Images.Images.Get("CHARTING"))
                 { ToolTipText = "OI Change Chart" };
-                tb2.Click += OnImageClick1;
+                tb2.Click += OnOiChangeChartClick;
                 tb2.Margin = new Padding(0, 0, 0, 1);
                 tstool2.Items.Add(tb2);
 
                 var tb21 = new ToolStripButton(Images.Images.Get("CHARTBAR"))
                 { ToolTipText = "OI Chart" };
-                tb21.Click += OnImageClick2;
+                tb21.Click += OnOiChartClick;
                 tb21.Margin = new Padding(0, 0, 0, 1);
                 tstool2.Items.Add(tb21);
 
@@ -443,7 +443,7 @@ namespace Prog {
                 if (cboExpdt.SelectedItem == null) return;
                 if (!_isPanel)
                 {
-                    if (_obj != null && LoginManager.LastTokenSelected > 1001)
+                    if (_rowView != null && LoginManager.LastTokenSelected > 1001)
                     {
                         SelectedStrikeprice = Symbols.Symbols.StrikePrice(LoginManager.LastTokenSelected);
                     }
@@ -513,9 +513,9 @@ namespace Prog {
                 _tbl.Grid.Rows.Clear();
                 _tbl.InvalidateTable();
             }
-            if (_obj != null) {
-                _obj.RowVectorTokens.Clear();
-                _obj.ClearTable();
+            if (_rowView != null) {
+                _rowView.RowVectorTokens.Clear();
+                _rowView.ClearTable();
             }
             LoadProcess(false);
             _isload = false;
@@ -691,8 +691,8 @@ namespace Prog {
             }
             _title = " Options for  - " + _name;
             Text = _title;
-            if (_obj != null) {
-                _obj.SetCaption(_title, "FO");
+            if (_rowView != null) {
+                _rowView.SetCaption(_title, "FO");
             }
             if (Parent != null) {
                 Parent.Text = _title;
@@ -802,8 +802,8 @@ namespace Prog {
                 List<int> optTokenList = _expiryDateDict[cboExpdt.SelectedItem.ToString()];
                 _tokens.Clear();
                 if (optTokenList == null || optTokenList.Count <= 0) {
-                    if (_obj != null && !isFirst) {
-                        _obj.AddWLItems(_tokens);
+                    if (_rowView != null && !isFirst) {
+                        _rowView.AddWLItems(_tokens);
                     }
                     return;
                 }
@@ -812,7 +812,7 @@ namespace Prog {
                 //Select Option From Selected number of strike
                 _strikePrice = new List<float>();
                 if (cmbnoofstrikes.SelectedItem.ToString().ToUpper() != "ALL") {
-                    foreach (string price in optTokenList.Select(i => new {i, stripri = Symbols.Symbols.StrikePrice(i)}).Select(a =>  new {a, opType = Symbols.Symbols.OPType(a.i)}).Select(a => a.a.stripri)) {
+                    foreach (string price in optTokenList.Select(i => Symbols.Symbols.StrikePrice(i))) {
                         float.TryParse(price, out var pri);
                         if (!_strikePrice.Contains(pri))
                             _strikePrice.Add(pri);
@@ -863,8 +863,8 @@ namespace Prog {
                         // The underlying is added once, and only when its total volume parses to
                         // non-zero.
                         if (_isAssertToken && (!_tokens.Contains(_ulTok) && _isAssertToken)) {
-                            long.TryParse(Data.Symbol.Value(_ulTok, "SYMBOL_TOTVOL"), out var frt);
-                            if (frt != 0)
+                            long.TryParse(Data.Symbol.Value(_ulTok, "SYMBOL_TOTVOL"), out var ulVolume);
+                            if (ulVolume != 0)
                                 _tokens.Add(_ulTok);
                         }
                         var dtKey = Symbols.Symbols.ExpDate(optioInt);
@@ -880,7 +880,7 @@ namespace Prog {
                             // type starting with C counts as call and anything else as put. The
                             // first token of an unseen expiry only creates that expiry's map.
                             if (_optionData.ContainsKey(dtKey)) {
-                                Dictionary<string, Type> val = _optionData[dtKey];
+                                Dictionary<string, StrikeTokens> val = _optionData[dtKey];
                                 if (val.ContainsKey(skey)) {
                                     if (typ.StartsWith("C")) {
                                         val[skey].CallTok = optioInt;
@@ -890,7 +890,7 @@ namespace Prog {
                                     }
                                 }
                                 else {
-                                    Type tns = new Type();
+                                    StrikeTokens tns = new StrikeTokens();
                                     if (typ.StartsWith("C")) {
                                         tns.CallTok = optioInt;
                                     }
@@ -901,7 +901,7 @@ namespace Prog {
                                 }
                             }
                             else {
-                                var newHt = new Dictionary<string, Type>();
+                                var newHt = new Dictionary<string, StrikeTokens>();
                                 _optionData.Add(dtKey, newHt);
                             }
                         }
@@ -910,7 +910,7 @@ namespace Prog {
                             if (dtKey == "" || dtKey.Length < 8)
                                 continue;
                             if (_optionData.ContainsKey(dtKey)) {
-                                Dictionary<string, Type> val = _optionData[dtKey];
+                                Dictionary<string, StrikeTokens> val = _optionData[dtKey];
                                 if (val.ContainsKey(skey)) {
                                     if (typ.StartsWith("C")) {
                                         val[skey].CallTok = optioInt;
@@ -920,7 +920,7 @@ namespace Prog {
                                     }
                                 }
                                 else {
-                                    Type tns = new Type();
+                                    StrikeTokens tns = new StrikeTokens();
                                     if (typ.StartsWith("C")) {
                                         tns.CallTok = optioInt;
                                     }
@@ -931,19 +931,19 @@ namespace Prog {
                                 }
                             }
                             else {
-                                Dictionary<string, Type> newHt = new Dictionary<string, Type>();
+                                Dictionary<string, StrikeTokens> newHt = new Dictionary<string, StrikeTokens>();
                                 _optionData.Add(dtKey, newHt);
                             }
                         }
                     }
                 }
                 //Delete the old tokens website data
-                List<int> toodsTokList = new List<int>();
+                List<int> addList = new List<int>();
                 List<int> rmList = new List<int>();
                 foreach (int tok in _tokens) {
                     if (!_subscribedTokens.Contains(tok)) {
                         _subscribedTokens.Add(tok);
-                        toodsTokList.Add(tok);
+                        addList.Add(tok);
                     }
                 }
                 for (int i = 0; i < _subscribedTokens.Count; i++) {
@@ -963,9 +963,9 @@ namespace Prog {
                     BList.RemoveTradeFnOToken(rmList).ConfigureAwait(false);
                 }
                 //Add the new tokens for website data
-                if (toodsTokList.Count > 0) {
-                    DataParseSnap.AddOnDemandFnOTokens(toodsTokList).ConfigureAwait(false);
-                    DataParseSnap.BestAddTokens(toodsTokList).ConfigureAwait(false);
+                if (addList.Count > 0) {
+                    DataParseSnap.AddOnDemandFnOTokens(addList).ConfigureAwait(false);
+                    DataParseSnap.BestAddTokens(addList).ConfigureAwait(false);
                 }
             }
             catch (Exception ex) {
@@ -1039,7 +1039,7 @@ namespace Prog {
         private int Compare(float x, float y) {
             // Ascending when _sc is zero or more, descending otherwise. Example: x 100 and y 200
             // give -1 ascending and 1 descending.
-            return int.Parse(_sc >= 0 ? x.CompareTo(y).ToString() : y.CompareTo(x).ToString());
+            return _sc >= 0 ? x.CompareTo(y) : y.CompareTo(x);
         }
 
         private int Compare(int x, int y) {
@@ -1051,7 +1051,7 @@ namespace Prog {
                 xdate = _finalData[x].ExDate;
             if (_finalData.ContainsKey(y))
                 ydate = _finalData[y].ExDate;
-            return int.Parse(_sc >= 0 ? xdate.CompareTo(ydate).ToString() : ydate.CompareTo(xdate).ToString());
+            return _sc >= 0 ? xdate.CompareTo(ydate) : ydate.CompareTo(xdate);
         }
 
         #endregion
@@ -1065,13 +1065,13 @@ namespace Prog {
             // column labels blanked. The moneyness, type and watchlist controls are enabled only
             // in the row view, and TableRefresh runs either way.
             _isPanel = !_isPanel;
-            if (_isPanel && _obj != null) {
-                _obj.Dispose();
-                _obj = null;
+            if (_isPanel && _rowView != null) {
+                _rowView.Dispose();
+                _rowView = null;
                 UnderLyingTokenOptions(true);
             }
             pnlMktInfo.Controls.Clear();
-            if (!_isPanel && _obj == null) {
+            if (!_isPanel && _rowView == null) {
                 CreateInstance();
             }
             // Only row vector
@@ -1079,9 +1079,9 @@ namespace Prog {
                 RemoveToken();
                 _visibletokens.Clear();
                 lblCall.Text = lblPut.Text = "";
-                if (_obj != null) {
-                    _obj.Dock = DockStyle.Fill;
-                    pnlMktInfo.Controls.Add(_obj);
+                if (_rowView != null) {
+                    _rowView.Dock = DockStyle.Fill;
+                    pnlMktInfo.Controls.Add(_rowView);
                 }
             }
             else {
@@ -1103,7 +1103,7 @@ namespace Prog {
         /// name, that expiry's tokens and the expiry string; nothing opens without a selected
         /// expiry.
         /// </summary>
-        private void OnImageClick1(object sender, EventArgs e) {
+        private void OnOiChangeChartClick(object sender, EventArgs e) {
             if (cboExpdt.SelectedItem == null) return;
 
             WorkSpace.Manager.Create("FrmOptionChart", new object[] { _ulTok, 1, _name, _expiryDateDict[cboExpdt.SelectedItem.ToString()], cboExpdt.SelectedItem.ToString() }, WindowsBound.Get("FrmOptionChart"));
@@ -1111,7 +1111,7 @@ namespace Prog {
         /// <summary>
         /// Same arguments as the change chart, for the OI chart window.
         /// </summary>
-        private void OnImageClick2(object sender, EventArgs e) {
+        private void OnOiChartClick(object sender, EventArgs e) {
             if (cboExpdt.SelectedItem == null) return;
 
             WorkSpace.Manager.Create("FrmOIChart", new object[] { _ulTok, 1, _name, _expiryDateDict[cboExpdt.SelectedItem.ToString()], cboExpdt.SelectedItem.ToString() }, WindowsBound.Get("FrmOIChart"));
@@ -1124,12 +1124,12 @@ namespace Prog {
             // Sets the interest rate first, then creates the row view empty with mode _opt and OP;
             // rows arrive later through AddWLItems. In a workspace its caption is set at once.
             SetInterestRate();
-            _obj = new FrmAllMarket(new List<int>(), _opt, "OP")
+            _rowView = new FrmAllMarket(new List<int>(), _opt, "OP")
             {
                 Dock = DockStyle.Fill
             };
             if (_isWorkspace) {
-                _obj.SetCaption(_title, "FO");
+                _rowView.SetCaption(_title, "FO");
             }
         }
 
@@ -1144,7 +1144,7 @@ namespace Prog {
             _finalStrikePrice.Clear();
             _finalIv.Clear();
             _currenTokensList.Clear();
-            _wi.Clear();
+            _typeFilteredTokens.Clear();
             UnderLyingTokenOptions(false);
             float maxOiChgVal = 0, maxOiVal = 0;
             int maxVol = 0;
@@ -1265,8 +1265,8 @@ namespace Prog {
         /// </summary>
         private void RefreshData() {
             if (_tbl == null || _finalStrikePrice == null) return;
-            if (!_isPanel && _obj != null && _currenTokensList.Count > 0 && _obj.RowVectorTokens.Count <= 0) {
-                _obj.AddWLItems(_currenTokensList);
+            if (!_isPanel && _rowView != null && _currenTokensList.Count > 0 && _rowView.RowVectorTokens.Count <= 0) {
+                _rowView.AddWLItems(_currenTokensList);
             }
             if (_tbl != null) {
                 _tbl.RowCount = _finalStrikePrice.Count;
@@ -1288,10 +1288,10 @@ namespace Prog {
             string v = "";
             // The underlying token comes from the call when there is one, else from the put; a
             // zero token skips the price lookup and leaves the price at 0.
-            int flag = int.Parse(oldResult.Ctok != 0 ? Symbols.Symbols.UnderLyingToken(oldResult.Ctok) : Symbols.Symbols.UnderLyingToken(oldResult.Ptok));
+            int ulTok = int.Parse(oldResult.Ctok != 0 ? Symbols.Symbols.UnderLyingToken(oldResult.Ctok) : Symbols.Symbols.UnderLyingToken(oldResult.Ptok));
             double tokprice = 0;
-            if (flag != 0) {
-                tokprice = GetTokenPrice(flag);
+            if (ulTok != 0) {
+                tokprice = GetTokenPrice(ulTok);
             }
             switch (e.ID) {
                 case "Symbol_IV":
@@ -1646,7 +1646,7 @@ namespace Prog {
             RemoveToken();
             BList.RemoveViewToken(_subscribedTokens).ConfigureAwait(false);
             BList.RemoveTradeFnOToken(_subscribedTokens).ConfigureAwait(false);
-            if (_obj != null) _obj.ImpliedVolatility.Clear();
+            if (_rowView != null) _rowView.ImpliedVolatility.Clear();
         }
 
         /// <summary>
@@ -1720,12 +1720,12 @@ namespace Prog {
             if (_isPanel) {
                 TableRefresh();
             }
-            if (_wi == null || _wi.Count == 0)
+            if (_typeFilteredTokens == null || _typeFilteredTokens.Count == 0)
                 return;
 
-            _currenTokensList.AddRange(_wi);
-            if (_obj != null) {
-                _obj.AddWLItems(_currenTokensList);
+            _currenTokensList.AddRange(_typeFilteredTokens);
+            if (_rowView != null) {
+                _rowView.AddWLItems(_currenTokensList);
             }
         }
 
@@ -1739,14 +1739,14 @@ namespace Prog {
             if (_isPanel) {
                 TableRefresh();
             }
-            if (_wi == null || _wi.Count == 0) return;
-            foreach (int t in _wi) {
+            if (_typeFilteredTokens == null || _typeFilteredTokens.Count == 0) return;
+            foreach (int t in _typeFilteredTokens) {
                 if (!AllowedOptionType(t)) continue;
                 double.TryParse(Data.Symbol.Value(t, "SYMBOL_TPRICE"), out var ltp);
                 if (ltp > 0) _currenTokensList.Add(t);
             }
-            if (_obj != null) {
-                _obj.AddWLItems(_currenTokensList);
+            if (_rowView != null) {
+                _rowView.AddWLItems(_currenTokensList);
             }
         }
 
@@ -1758,12 +1758,12 @@ namespace Prog {
         private void rboInMoney_CheckedChanged(object sender, EventArgs e) {
             if (!rboInMoney.Checked) return;
             _currenTokensList.Clear();
-            if (_wi == null || _wi.Count == 0) {
-                if (_obj != null) _obj.AddWLItems(_currenTokensList);
+            if (_typeFilteredTokens == null || _typeFilteredTokens.Count == 0) {
+                if (_rowView != null) _rowView.AddWLItems(_currenTokensList);
                 return;
             }
             double tokprice = GetTokenPrice(_ulTok);
-            foreach (int t in _wi) {
+            foreach (int t in _typeFilteredTokens) {
                 if (!AllowedOptionType(t)) continue;
                 double.TryParse(Data.Symbol.Value(t, "SYMBOL_TPRICE"), out var ltp);
                 if (ltp <= 0)
@@ -1781,7 +1781,7 @@ namespace Prog {
                     }
                 }
             }
-            if (_obj != null) _obj.AddWLItems(_currenTokensList);
+            if (_rowView != null) _rowView.AddWLItems(_currenTokensList);
         }
 
         /// <summary>
@@ -1791,12 +1791,12 @@ namespace Prog {
         private void rboOutMoney_CheckedChanged(object sender, EventArgs e) {
             if (!rboOutMoney.Checked) return;
             _currenTokensList.Clear();
-            if (_wi == null || _wi.Count == 0) {
-                if (_obj != null) _obj.AddWLItems(_currenTokensList);
+            if (_typeFilteredTokens == null || _typeFilteredTokens.Count == 0) {
+                if (_rowView != null) _rowView.AddWLItems(_currenTokensList);
                 return;
             }
             double tokprice = GetTokenPrice(_ulTok);
-            foreach (int t in _wi) {
+            foreach (int t in _typeFilteredTokens) {
                 if (!AllowedOptionType(t)) continue;
                 double.TryParse(Data.Symbol.Value(t, "SYMBOL_TPRICE"), out double ltp);
                 if (ltp <= 0)
@@ -1814,7 +1814,7 @@ namespace Prog {
                     }
                 }
             }
-            if (_obj != null) _obj.AddWLItems(_currenTokensList);
+            if (_rowView != null) _rowView.AddWLItems(_currenTokensList);
         }
 
         /// <summary>
@@ -1824,12 +1824,12 @@ namespace Prog {
         private void rboAtMoney_CheckedChanged(object sender, EventArgs e) {
             if (!rboAtMoney.Checked) return;
             _currenTokensList.Clear();
-            if (_wi == null || _wi.Count == 0) {
-                if (_obj != null) _obj.AddWLItems(_currenTokensList);
+            if (_typeFilteredTokens == null || _typeFilteredTokens.Count == 0) {
+                if (_rowView != null) _rowView.AddWLItems(_currenTokensList);
                 return;
             }
             double tokprice = GetTokenPrice(_ulTok);
-            foreach (int t in _wi) {
+            foreach (int t in _typeFilteredTokens) {
                 if (!AllowedOptionType(t)) continue;
                 double.TryParse(Data.Symbol.Value(t, "SYMBOL_TPRICE"), out var ltp);
                 if (ltp <= 0) continue;
@@ -1838,7 +1838,7 @@ namespace Prog {
                     _currenTokensList.Add(t);
                 }
             }
-            if (_obj != null) _obj.AddWLItems(_currenTokensList);
+            if (_rowView != null) _rowView.AddWLItems(_currenTokensList);
         }
 
         /// <summary>
@@ -1863,13 +1863,13 @@ namespace Prog {
         }
 
         /// <summary>
-        /// Rebuilds _wi from the check boxes, then reruns whichever moneyness filter is checked.
+        /// Rebuilds _typeFilteredTokens from the check boxes, then reruns whichever moneyness filter is checked.
         /// With both boxes clear, the row view receives the emptied list.
         /// </summary>
         private void CallAllEvent() {
             CheckOption();
-            if (!chkCall.Checked && !chkPut.Checked && _obj != null) {
-                _obj.AddWLItems(_currenTokensList);
+            if (!chkCall.Checked && !chkPut.Checked && _rowView != null) {
+                _rowView.AddWLItems(_currenTokensList);
             }
             if (rboActive.Checked) {
                 rboActive_CheckedChanged(null, null);
@@ -1894,27 +1894,27 @@ namespace Prog {
 
         //Bothe Side Check
         private void CheckOption() {
-            // Copies _tokens into _wi, filtered by the check boxes; with both boxes clear it also
-            // empties _currenTokensList. With no tokens it returns before clearing, leaving _wi as
+            // Copies _tokens into _typeFilteredTokens, filtered by the check boxes; with both boxes clear it also
+            // empties _currenTokensList. With no tokens it returns before clearing, leaving _typeFilteredTokens as
             // it was.
             if (_tokens == null || _tokens.Count == 0) return;
-            _wi.Clear();
+            _typeFilteredTokens.Clear();
             if (chkCall.Checked && chkPut.Checked) {
                 foreach (int t in _tokens)
-                    _wi.Add(t);
+                    _typeFilteredTokens.Add(t);
             }
             else if (chkCall.Checked) {
-                var toks = _tokens.Select(t => new {t, type = Symbols.Symbols.OPType(t)}).Where(a=> a.type.StartsWith("C")).Select(a => a.t);
+                var toks = _tokens.Where(t => Symbols.Symbols.OPType(t).StartsWith("C"));
                 foreach (int t in toks)
-                    _wi.Add(t);
+                    _typeFilteredTokens.Add(t);
             }
             else if (chkPut.Checked) {
-                var toks = _tokens.Select(t => new {t, type = Symbols.Symbols.OPType(t)}).Where(a=> a.type.StartsWith("P")).Select(a => a.t);
+                var toks = _tokens.Where(t => Symbols.Symbols.OPType(t).StartsWith("P"));
                 foreach (int t in toks)
-                    _wi.Add(t);
+                    _typeFilteredTokens.Add(t);
             }
             else {
-                _wi.Clear();
+                _typeFilteredTokens.Clear();
                 _currenTokensList.Clear();
             }
         }
@@ -2064,7 +2064,7 @@ namespace Prog {
         /// <summary>
         /// Call and put tokens at one strike inside _optionData.
         /// </summary>
-        private class Type {
+        private class StrikeTokens {
             public int CallTok, PutTok;
         }
 
