@@ -183,22 +183,22 @@ namespace Prog
         /// </summary>
         private double calculateTurnOver()
         {
-            string bosym = Symbols.Symbols.OPType(Token);
+            string opType = Symbols.Symbols.OPType(Token);
 
             double turnover;
 
-            if (bosym == "CA" || bosym == "CE" || bosym == "PA" || bosym == "PE")
+            if (opType == "CA" || opType == "CE" || opType == "PA" || opType == "PE")
             {
                 double avgprice;
                 double.TryParse(Data.Symbol.Value(Token, "SYMBOL_AVG"), out avgprice);
 
-                int strikeprice;
-                int.TryParse(Data.Symbol.Value(Token, "SYMBOL_TOTVOL"), out strikeprice);
-
                 int totalvol;
-                int.TryParse(Symbols.Symbols.StrikePrice(Token), out totalvol);
+                int.TryParse(Data.Symbol.Value(Token, "SYMBOL_TOTVOL"), out totalvol);
 
-                turnover = (avgprice + totalvol) * strikeprice / 1e7;  // Rs crore
+                int strikeprice;
+                int.TryParse(Symbols.Symbols.StrikePrice(Token), out strikeprice);
+
+                turnover = (avgprice + strikeprice) * totalvol / 1e7;  // Rs crore
 
             }
             else
