@@ -269,9 +269,6 @@ namespace Prog
         /// </summary>
         public void UpdateDisplay()
         {
-            int MktID = Symbols.Symbols.MarketID(Token);
-            string tickerName = Symbols.Symbols.Ticker(Token);
-
             // Fetch updated values
             float ltp = 0;
             float.TryParse(Data.Symbol.Value(Token, "SYMBOL_TPRICE"), out ltp);
@@ -323,7 +320,7 @@ namespace Prog
             lblqty.Text = Data.Symbol.Value(Token, "SYMBOL_VOLUME");
             lblLastTradeTime.Text = $"LTT: {date}";
             lblPclose.Text = prevclose.ToString(Symbols.Symbols.PriceFormatString(Token));
-            lblOpenValue.Text = $"{open.ToString(Symbols.Symbols.PriceFormatString(Token))}" ?? "";
+            lblOpenValue.Text = open.ToString(Symbols.Symbols.PriceFormatString(Token));
 
 
             // A change of exactly 0 counts as a rise: teal panel and "+" prefix. Example: change
@@ -356,8 +353,8 @@ namespace Prog
             }
             else
                 lblVolumeValue.ResetForeColor();
-            lblAvgPriceValue.Text = $"{avgprice.ToString(Symbols.Symbols.PriceFormatString(Token))}" ?? "";
-            lblTurnover.Text = $"{turnover.ToString(Symbols.Symbols.PriceFormatString(Token))}" ?? ""; 
+            lblAvgPriceValue.Text = avgprice.ToString(Symbols.Symbols.PriceFormatString(Token));
+            lblTurnover.Text = turnover.ToString(Symbols.Symbols.PriceFormatString(Token));
             string rangeAmt, rangePercent;
 
             // Example: high 748.15 and low 739.65 give a range of 8.50, and 8.50 / 739.65 × 100 ≈
@@ -448,7 +445,6 @@ namespace Prog
         /// </summary>
         private void UpdateStaticValues()
         {
-            int mktid = Symbols.Symbols.MarketID(Token);
             string ticker = Symbols.Symbols.Ticker(Token);
             string expDate = Symbols.Symbols.ExpDate(Token);
 
@@ -557,7 +553,7 @@ namespace Prog
                 }
                 finally
                 {
-                    ((IDisposable)client)?.Dispose();
+                    client?.Dispose();
                 }
             }
 
