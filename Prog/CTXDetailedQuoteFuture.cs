@@ -472,10 +472,10 @@ namespace Prog
         /// <summary>
         /// Pushes the values into the bar and calls Invalidate so it repaints with them.
         /// </summary>
-        private void UpdateDayRangeDisplay(float low, float high, float current, string changeAmount, float changePercent,string tick)
+        private void UpdateDayRangeDisplay(float low, float high, float current, string rangeText, float changePercent,string tick)
         {
             dayRangeBar1.MinValue = low;
-            dayRangeBar1.MidValue = changeAmount;
+            dayRangeBar1.MidValue = rangeText;
             dayRangeBar1.MaxValue = high;
             dayRangeBar1.LTP = current;
             dayRangeBar1.Token = Token;
