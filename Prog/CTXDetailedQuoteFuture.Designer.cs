@@ -88,8 +88,8 @@ namespace Prog
             this.lblTotalBidValue = new Core.CLabel();
             this.cPanel2 = new Core.CPanel();
             this.cLabel1 = new Core.CLabel();
-            this.lblBidsOrdersLabel = new Core.CLabel();
-            this.lblBidsOrdersValue = new Core.CLabel();
+            this.lblSpreadLabel = new Core.CLabel();
+            this.lblSpreadPercentValue = new Core.CLabel();
             this.pnlBidAskData = new Core.CPanel();
             this.cPanel3 = new Core.CPanel();
             this.lblBestAskLabel = new Core.CLabel();
@@ -745,8 +745,8 @@ namespace Prog
             this.cPanel2.BorderColor = System.Drawing.Color.Transparent;
             this.cPanel2.BorderWidth = 1;
             this.cPanel2.Controls.Add(this.cLabel1);
-            this.cPanel2.Controls.Add(this.lblBidsOrdersLabel);
-            this.cPanel2.Controls.Add(this.lblBidsOrdersValue);
+            this.cPanel2.Controls.Add(this.lblSpreadLabel);
+            this.cPanel2.Controls.Add(this.lblSpreadPercentValue);
             this.cPanel2.Location = new System.Drawing.Point(200, 15);
             this.cPanel2.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
             this.cPanel2.Name = "cPanel2";
@@ -764,28 +764,28 @@ namespace Prog
             this.cLabel1.Text = "0";
             this.cLabel1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
-            // lblBidsOrdersLabel
+            // lblSpreadLabel
             // 
-            this.lblBidsOrdersLabel.Font = new System.Drawing.Font("Segoe UI", 8F);
-            this.lblBidsOrdersLabel.ForeColor = System.Drawing.Color.DimGray;
-            this.lblBidsOrdersLabel.Location = new System.Drawing.Point(2, -3);
-            this.lblBidsOrdersLabel.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
-            this.lblBidsOrdersLabel.Name = "lblBidsOrdersLabel";
-            this.lblBidsOrdersLabel.Size = new System.Drawing.Size(65, 19);
-            this.lblBidsOrdersLabel.TabIndex = 1;
-            this.lblBidsOrdersLabel.Text = "Spread";
-            this.lblBidsOrdersLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.lblSpreadLabel.Font = new System.Drawing.Font("Segoe UI", 8F);
+            this.lblSpreadLabel.ForeColor = System.Drawing.Color.DimGray;
+            this.lblSpreadLabel.Location = new System.Drawing.Point(2, -3);
+            this.lblSpreadLabel.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
+            this.lblSpreadLabel.Name = "lblSpreadLabel";
+            this.lblSpreadLabel.Size = new System.Drawing.Size(65, 19);
+            this.lblSpreadLabel.TabIndex = 1;
+            this.lblSpreadLabel.Text = "Spread";
+            this.lblSpreadLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
-            // lblBidsOrdersValue
+            // lblSpreadPercentValue
             // 
-            this.lblBidsOrdersValue.Font = new System.Drawing.Font("Segoe UI", 9F);
-            this.lblBidsOrdersValue.Location = new System.Drawing.Point(2, 26);
-            this.lblBidsOrdersValue.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
-            this.lblBidsOrdersValue.Name = "lblBidsOrdersValue";
-            this.lblBidsOrdersValue.Size = new System.Drawing.Size(67, 20);
-            this.lblBidsOrdersValue.TabIndex = 4;
-            this.lblBidsOrdersValue.Text = "0";
-            this.lblBidsOrdersValue.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.lblSpreadPercentValue.Font = new System.Drawing.Font("Segoe UI", 9F);
+            this.lblSpreadPercentValue.Location = new System.Drawing.Point(2, 26);
+            this.lblSpreadPercentValue.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
+            this.lblSpreadPercentValue.Name = "lblSpreadPercentValue";
+            this.lblSpreadPercentValue.Size = new System.Drawing.Size(67, 20);
+            this.lblSpreadPercentValue.TabIndex = 4;
+            this.lblSpreadPercentValue.Text = "0";
+            this.lblSpreadPercentValue.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // pnlBidAskData
             // 
@@ -1246,7 +1246,7 @@ namespace Prog
         private CLabel lblRatioValue, lblRatioLabel;
         private CLabel lblBestAskLabel, lblBestAskValue, lblBaseBidLabel, lblBaseBidValue;
 
-        private CLabel lblVolume, lblVolumeValue, lblAvgPrice, lblBidsOrdersLabel, lblBidsOrdersValue, lblAvgPriceValue, lblCurrentPriceMarker, lblBidAskSnapshot, lblOpen, lblqty;
+        private CLabel lblVolume, lblVolumeValue, lblAvgPrice, lblSpreadLabel, lblSpreadPercentValue, lblAvgPriceValue, lblCurrentPriceMarker, lblBidAskSnapshot, lblOpen, lblqty;
         private CPanel pnlBidAskData, pnlOverviewIndicator, pnlTechnicalsIndicator, pnlDayRange, pnlHighlightsHeader;
         private CLabel lbllasttradingdatevalue, lblltd;
         private CLabel lblPerformance, lblmktlot;

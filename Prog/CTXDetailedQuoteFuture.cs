@@ -425,8 +425,8 @@ namespace Prog
                 spreadAmt = spreadPercent = "NA";
             }
 
-            // lblBidsOrdersValue shows the spread percentage and cLabel1 shows the spread amount.
-            lblBidsOrdersValue.Text = spreadPercent;
+            // lblSpreadPercentValue shows the spread percentage and cLabel1 shows the spread amount.
+            lblSpreadPercentValue.Text = spreadPercent;
             cLabel1.Text = spreadAmt;
             // The bid shows quantity first and the ask shows price first, so the two mirror each
             // other around the spread box.

@@ -75,7 +75,7 @@ public class QuoteTests
                 card.RefreshCard();
                 float bid = (float)v("SYMBOL_BID"), ask = (float)v("SYMBOL_ASK");
                 return bid > 0 && (ask - bid).ToString("0.00") == Label(card, "cLabel1")
-                    && ((ask - bid) / ask * 100f).ToString("N2") + "%" == Label(card, "lblBidsOrdersValue")
+                    && ((ask - bid) / ask * 100f).ToString("N2") + "%" == Label(card, "lblSpreadPercentValue")
                     && (v("SYMBOL_TOTBID") / v("SYMBOL_TOTASK")).ToString("0.00") == Label(card, "lblRatioValue");
             });
             form.Close();
