@@ -70,10 +70,10 @@ namespace Prog
             this.lblDayRange = new Core.CLabel();
             this.pnlOHLC = new Core.CPanel();
             this.lblTurnover = new Core.CLabel();
-            this.lblPrevClose = new Core.CLabel();
+            this.lblTurnoverLabel = new Core.CLabel();
             this.lblPclose = new Core.CLabel();
             this.lblOpenValue = new Core.CLabel();
-            this.lblHigh = new Core.CLabel();
+            this.lblPrevCloseLabel = new Core.CLabel();
             this.lblOpen = new Core.CLabel();
             this.pnlBidAsk = new Core.CPanel();
             this.panel1 = new Core.CPanel();
@@ -522,10 +522,10 @@ namespace Prog
             this.pnlOHLC.BorderColor = System.Drawing.Color.Transparent;
             this.pnlOHLC.BorderWidth = 1;
             this.pnlOHLC.Controls.Add(this.lblTurnover);
-            this.pnlOHLC.Controls.Add(this.lblPrevClose);
+            this.pnlOHLC.Controls.Add(this.lblTurnoverLabel);
             this.pnlOHLC.Controls.Add(this.lblPclose);
             this.pnlOHLC.Controls.Add(this.lblOpenValue);
-            this.pnlOHLC.Controls.Add(this.lblHigh);
+            this.pnlOHLC.Controls.Add(this.lblPrevCloseLabel);
             this.pnlOHLC.Controls.Add(this.lblOpen);
             this.pnlOHLC.Location = new System.Drawing.Point(17, 214);
             this.pnlOHLC.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
@@ -544,17 +544,17 @@ namespace Prog
             this.lblTurnover.Text = "0.00";
             this.lblTurnover.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
-            // lblPrevClose
+            // lblTurnoverLabel
             // 
-            this.lblPrevClose.Font = new System.Drawing.Font("Segoe UI", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lblPrevClose.ForeColor = System.Drawing.Color.DimGray;
-            this.lblPrevClose.Location = new System.Drawing.Point(359, 1);
-            this.lblPrevClose.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
-            this.lblPrevClose.Name = "lblPrevClose";
-            this.lblPrevClose.Size = new System.Drawing.Size(72, 13);
-            this.lblPrevClose.TabIndex = 3;
-            this.lblPrevClose.Text = "Turnover (Cr)";
-            this.lblPrevClose.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.lblTurnoverLabel.Font = new System.Drawing.Font("Segoe UI", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblTurnoverLabel.ForeColor = System.Drawing.Color.DimGray;
+            this.lblTurnoverLabel.Location = new System.Drawing.Point(359, 1);
+            this.lblTurnoverLabel.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
+            this.lblTurnoverLabel.Name = "lblTurnoverLabel";
+            this.lblTurnoverLabel.Size = new System.Drawing.Size(72, 13);
+            this.lblTurnoverLabel.TabIndex = 3;
+            this.lblTurnoverLabel.Text = "Turnover (Cr)";
+            this.lblTurnoverLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
             // lblPclose
             // 
@@ -578,17 +578,17 @@ namespace Prog
             this.lblOpenValue.Text = "0.00";
             this.lblOpenValue.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
-            // lblHigh
+            // lblPrevCloseLabel
             // 
-            this.lblHigh.Font = new System.Drawing.Font("Segoe UI", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lblHigh.ForeColor = System.Drawing.Color.DimGray;
-            this.lblHigh.Location = new System.Drawing.Point(188, 1);
-            this.lblHigh.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
-            this.lblHigh.Name = "lblHigh";
-            this.lblHigh.Size = new System.Drawing.Size(71, 13);
-            this.lblHigh.TabIndex = 1;
-            this.lblHigh.Text = "P . Close";
-            this.lblHigh.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.lblPrevCloseLabel.Font = new System.Drawing.Font("Segoe UI", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblPrevCloseLabel.ForeColor = System.Drawing.Color.DimGray;
+            this.lblPrevCloseLabel.Location = new System.Drawing.Point(188, 1);
+            this.lblPrevCloseLabel.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
+            this.lblPrevCloseLabel.Name = "lblPrevCloseLabel";
+            this.lblPrevCloseLabel.Size = new System.Drawing.Size(71, 13);
+            this.lblPrevCloseLabel.TabIndex = 1;
+            this.lblPrevCloseLabel.Text = "P . Close";
+            this.lblPrevCloseLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
             // lblOpen
             // 
@@ -1239,8 +1239,8 @@ namespace Prog
         /// <summary>
         /// cLabel1 holds the spread amount shown in the bid/ask block.
         /// </summary>
-        private CLabel lblHigh, cLabel1;
-        private CLabel lblTotalBidLabel, lblPrevClose, lblTotalAskLabel;
+        private CLabel lblPrevCloseLabel, cLabel1;
+        private CLabel lblTotalBidLabel, lblTurnoverLabel, lblTotalAskLabel;
         private CLabel lblTotalAskValue, lblTotalBidValue, lblOpenValue, lblPclose, lblDayRangeHigh, lblDayRangeLow, lblDayRangeValue, lblTurnover;
         private CPanel panel1, cPanel6, cPanel5, cPanel4, cPanel3, cPanel2, cPanel1;
         private CLabel lblRatioValue, lblRatioLabel;
