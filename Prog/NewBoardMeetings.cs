@@ -469,8 +469,6 @@ namespace Prog
 
             if (string.IsNullOrEmpty(key)) return false;
 
-            string capturedKey = key;
-
             if (_bmTodayData.ContainsKey(key))
                 _bmTodayData[key].Clear();
             if (_bmTomorrowData.ContainsKey(key))
@@ -516,11 +514,11 @@ namespace Prog
                             string mDate = sub[4].Trim();
 
                             if (mDate == currStr)
-                                _bmTodayData[key].Add(new BoardMeetingData(capturedKey, sub[0].Trim(), sub[1].Trim(), sub[2].Trim(), sub[3].Trim(), mDate, tvalue));
+                                _bmTodayData[key].Add(new BoardMeetingData(key, sub[0].Trim(), sub[1].Trim(), sub[2].Trim(), sub[3].Trim(), mDate, tvalue));
                             else if (mDate == nextStr)
-                                _bmTomorrowData[key].Add(new BoardMeetingData(capturedKey, sub[0].Trim(), sub[1].Trim(), sub[2].Trim(), sub[3].Trim(), mDate, tvalue));
+                                _bmTomorrowData[key].Add(new BoardMeetingData(key, sub[0].Trim(), sub[1].Trim(), sub[2].Trim(), sub[3].Trim(), mDate, tvalue));
                             else
-                                _bmForthComingData[key].Add(new BoardMeetingData(capturedKey, sub[0].Trim(), sub[1].Trim(), sub[2].Trim(), sub[3].Trim(), mDate, tvalue));
+                                _bmForthComingData[key].Add(new BoardMeetingData(key, sub[0].Trim(), sub[1].Trim(), sub[2].Trim(), sub[3].Trim(), mDate, tvalue));
                         }
                         // Only Forthcoming needs sorting, because every Today or Tomorrow row
                         // shares one date. Unparseable dates become DateTime.MinValue and sort
@@ -749,7 +747,7 @@ namespace Prog
         static DateTime GetTime(string val)
         {
             if (val.Length < 8) return DateTime.Now;
-            DateTime.TryParseExact(val.ToString(), "yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out DateTime dt);
+            DateTime.TryParseExact(val, "yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out DateTime dt);
             return dt;
         }
 
