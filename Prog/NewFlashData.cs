@@ -83,7 +83,7 @@ namespace Prog
             this.ToolBarContainer.Visible = true;
             this.CaptionText = "Flash Data";
             this.AddToolBarItems(MkToolBarRight());
-            Load += (s, e) => { FindForm().KeyPreview = true; FindForm().KeyDown += MainForm_KeyDown; };
+            Load += (s, e) => { FindForm().KeyPreview = true; FindForm().KeyDown += HostForm_KeyDown; };
             pnlRBIRates.Visible = false;
             btnRBIRate.Visible = false;
         }
@@ -98,7 +98,7 @@ namespace Prog
         /// <summary>
         /// Each Ctrl+N opens another FrmNewFlash window, the same as the POPUP button does.
         /// </summary>
-        private void MainForm_KeyDown(object sender, KeyEventArgs e)
+        private void HostForm_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.Control && e.KeyCode == Keys.N)
             {
@@ -251,7 +251,7 @@ namespace Prog
         /// </summary>
         private void ParseFIIRow(TextWithSuffixPanel valLbl, Control statusLbl, string name)
         {
-            NewFlashUIFiiDiiData data = SDManager.GetNewFlashUIFIIData((name));
+            NewFlashUIFiiDiiData data = SDManager.GetNewFlashUIFIIData(name);
             if (data == null)
                 return;
 
