@@ -51,7 +51,7 @@ namespace Prog
 
         private void OnUpdateSymbol(object token)
         {
-            if (token is int && _tokens.Contains((int)token)) Count();
+            if (token is int t && _tokens.Contains(t)) Count();
         }
 
         /// <summary>

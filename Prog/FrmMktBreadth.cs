@@ -40,9 +40,8 @@ namespace Prog
             this.Width = 380;
             this.Height = 210;
             Rectangle workingArea = Screen.GetWorkingArea(this);
-            Point point = new Point(workingArea.Right - this.Size.Width,
-                                    workingArea.Bottom - this.Size.Height - 50);
-            this.Location = point;
+            this.Location = new Point(workingArea.Right - this.Size.Width,
+                                      workingArea.Bottom - this.Size.Height - 50);
             
             this.Text = Strings.Strings.Get("MARKETBREADTH");
         }
