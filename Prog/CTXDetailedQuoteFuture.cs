@@ -183,22 +183,22 @@ namespace Prog
         /// </summary>
         private double calculateTurnOver()
         {
-            string bosym = Symbols.Symbols.OPType(Token);
+            string opType = Symbols.Symbols.OPType(Token);
 
             double turnover;
 
-            if (bosym == "CA" || bosym == "CE" || bosym == "PA" || bosym == "PE")
+            if (opType == "CA" || opType == "CE" || opType == "PA" || opType == "PE")
             {
                 double avgprice;
                 double.TryParse(Data.Symbol.Value(Token, "SYMBOL_AVG"), out avgprice);
 
-                int strikeprice;
-                int.TryParse(Data.Symbol.Value(Token, "SYMBOL_TOTVOL"), out strikeprice);
-
                 int totalvol;
-                int.TryParse(Symbols.Symbols.StrikePrice(Token), out totalvol);
+                int.TryParse(Data.Symbol.Value(Token, "SYMBOL_TOTVOL"), out totalvol);
 
-                turnover = (avgprice + totalvol) * strikeprice / 1e7;  // Rs crore
+                int strikeprice;
+                int.TryParse(Symbols.Symbols.StrikePrice(Token), out strikeprice);
+
+                turnover = (avgprice + strikeprice) * totalvol / 1e7;  // Rs crore
 
             }
             else
@@ -269,9 +269,6 @@ namespace Prog
         /// </summary>
         public void UpdateDisplay()
         {
-            int MktID = Symbols.Symbols.MarketID(Token);
-            string tickerName = Symbols.Symbols.Ticker(Token);
-
             // Fetch updated values
             float ltp = 0;
             float.TryParse(Data.Symbol.Value(Token, "SYMBOL_TPRICE"), out ltp);
@@ -323,7 +320,7 @@ namespace Prog
             lblqty.Text = Data.Symbol.Value(Token, "SYMBOL_VOLUME");
             lblLastTradeTime.Text = $"LTT: {date}";
             lblPclose.Text = prevclose.ToString(Symbols.Symbols.PriceFormatString(Token));
-            lblOpenValue.Text = $"{open.ToString(Symbols.Symbols.PriceFormatString(Token))}" ?? "";
+            lblOpenValue.Text = open.ToString(Symbols.Symbols.PriceFormatString(Token));
 
 
             // A change of exactly 0 counts as a rise: teal panel and "+" prefix. Example: change
@@ -356,8 +353,8 @@ namespace Prog
             }
             else
                 lblVolumeValue.ResetForeColor();
-            lblAvgPriceValue.Text = $"{avgprice.ToString(Symbols.Symbols.PriceFormatString(Token))}" ?? "";
-            lblTurnover.Text = $"{turnover.ToString(Symbols.Symbols.PriceFormatString(Token))}" ?? ""; 
+            lblAvgPriceValue.Text = avgprice.ToString(Symbols.Symbols.PriceFormatString(Token));
+            lblTurnover.Text = turnover.ToString(Symbols.Symbols.PriceFormatString(Token));
             string rangeAmt, rangePercent;
 
             // Example: high 748.15 and low 739.65 give a range of 8.50, and 8.50 / 739.65 × 100 ≈
@@ -428,8 +425,8 @@ namespace Prog
                 spreadAmt = spreadPercent = "NA";
             }
 
-            // lblBidsOrdersValue shows the spread percentage and cLabel1 shows the spread amount.
-            lblBidsOrdersValue.Text = spreadPercent;
+            // lblSpreadPercentValue shows the spread percentage and cLabel1 shows the spread amount.
+            lblSpreadPercentValue.Text = spreadPercent;
             cLabel1.Text = spreadAmt;
             // The bid shows quantity first and the ask shows price first, so the two mirror each
             // other around the spread box.
@@ -448,7 +445,6 @@ namespace Prog
         /// </summary>
         private void UpdateStaticValues()
         {
-            int mktid = Symbols.Symbols.MarketID(Token);
             string ticker = Symbols.Symbols.Ticker(Token);
             string expDate = Symbols.Symbols.ExpDate(Token);
 
@@ -476,10 +472,10 @@ namespace Prog
         /// <summary>
         /// Pushes the values into the bar and calls Invalidate so it repaints with them.
         /// </summary>
-        private void UpdateDayRangeDisplay(float low, float high, float current, string changeAmount, float changePercent,string tick)
+        private void UpdateDayRangeDisplay(float low, float high, float current, string rangeText, float changePercent,string tick)
         {
             dayRangeBar1.MinValue = low;
-            dayRangeBar1.MidValue = changeAmount;
+            dayRangeBar1.MidValue = rangeText;
             dayRangeBar1.MaxValue = high;
             dayRangeBar1.LTP = current;
             dayRangeBar1.Token = Token;
@@ -557,7 +553,7 @@ namespace Prog
                 }
                 finally
                 {
-                    ((IDisposable)client)?.Dispose();
+                    client?.Dispose();
                 }
             }
 
