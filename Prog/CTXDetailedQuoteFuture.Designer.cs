@@ -111,10 +111,10 @@ namespace Prog
             this.panel2 = new Core.CPanel();
             this.lbloichgvalue = new Core.CLabel();
             this.lblchangeinoi = new Core.CLabel();
-            this.pnlMonth = new Core.CPanel();
+            this.pnlMarketLot = new Core.CPanel();
             this.lblMktLotValue = new Core.CLabel();
             this.lblmktlot = new Core.CLabel();
-            this.pnlWeek = new Core.CPanel();
+            this.pnlLastTradingDate = new Core.CPanel();
             this.lbllasttradingdatevalue = new Core.CLabel();
             this.lblltd = new Core.CLabel();
             this.pnlHighlightsHeader = new Core.CPanel();
@@ -144,8 +144,8 @@ namespace Prog
             this.panel3.SuspendLayout();
             this.panel4.SuspendLayout();
             this.panel2.SuspendLayout();
-            this.pnlMonth.SuspendLayout();
-            this.pnlWeek.SuspendLayout();
+            this.pnlMarketLot.SuspendLayout();
+            this.pnlLastTradingDate.SuspendLayout();
             this.pnlHighlightsHeader.SuspendLayout();
 
             this.SuspendLayout();
@@ -930,8 +930,8 @@ namespace Prog
             this.pnlHighlights.Controls.Add(this.panel3);
             this.pnlHighlights.Controls.Add(this.panel4);
             this.pnlHighlights.Controls.Add(this.panel2);
-            this.pnlHighlights.Controls.Add(this.pnlMonth);
-            this.pnlHighlights.Controls.Add(this.pnlWeek);
+            this.pnlHighlights.Controls.Add(this.pnlMarketLot);
+            this.pnlHighlights.Controls.Add(this.pnlLastTradingDate);
             this.pnlHighlights.Controls.Add(this.pnlHighlightsHeader);
 
             this.pnlHighlights.Location = new System.Drawing.Point(12, 397);
@@ -1054,18 +1054,18 @@ namespace Prog
             this.lblchangeinoi.Text = "Change in OI";
             this.lblchangeinoi.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
-            // pnlMonth
+            // pnlMarketLot
             // 
-            this.pnlMonth.BackColor = System.Drawing.Color.White;
-            this.pnlMonth.BorderColor = System.Drawing.Color.Transparent;
-            this.pnlMonth.BorderWidth = 1;
-            this.pnlMonth.Controls.Add(this.lblMktLotValue);
-            this.pnlMonth.Controls.Add(this.lblmktlot);
-            this.pnlMonth.Location = new System.Drawing.Point(5, 48);
-            this.pnlMonth.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
-            this.pnlMonth.Name = "pnlMonth";
-            this.pnlMonth.Size = new System.Drawing.Size(453, 22);
-            this.pnlMonth.TabIndex = 2;
+            this.pnlMarketLot.BackColor = System.Drawing.Color.White;
+            this.pnlMarketLot.BorderColor = System.Drawing.Color.Transparent;
+            this.pnlMarketLot.BorderWidth = 1;
+            this.pnlMarketLot.Controls.Add(this.lblMktLotValue);
+            this.pnlMarketLot.Controls.Add(this.lblmktlot);
+            this.pnlMarketLot.Location = new System.Drawing.Point(5, 48);
+            this.pnlMarketLot.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
+            this.pnlMarketLot.Name = "pnlMarketLot";
+            this.pnlMarketLot.Size = new System.Drawing.Size(453, 22);
+            this.pnlMarketLot.TabIndex = 2;
             // 
             // lblMktLotValue
             // 
@@ -1092,18 +1092,18 @@ namespace Prog
             this.lblmktlot.Text = "Market Lot";
             this.lblmktlot.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
-            // pnlWeek
+            // pnlLastTradingDate
             // 
-            this.pnlWeek.BackColor = System.Drawing.Color.WhiteSmoke;
-            this.pnlWeek.BorderColor = System.Drawing.Color.Transparent;
-            this.pnlWeek.BorderWidth = 1;
-            this.pnlWeek.Controls.Add(this.lbllasttradingdatevalue);
-            this.pnlWeek.Controls.Add(this.lblltd);
-            this.pnlWeek.Location = new System.Drawing.Point(5, 26);
-            this.pnlWeek.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
-            this.pnlWeek.Name = "pnlWeek";
-            this.pnlWeek.Size = new System.Drawing.Size(453, 22);
-            this.pnlWeek.TabIndex = 1;
+            this.pnlLastTradingDate.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.pnlLastTradingDate.BorderColor = System.Drawing.Color.Transparent;
+            this.pnlLastTradingDate.BorderWidth = 1;
+            this.pnlLastTradingDate.Controls.Add(this.lbllasttradingdatevalue);
+            this.pnlLastTradingDate.Controls.Add(this.lblltd);
+            this.pnlLastTradingDate.Location = new System.Drawing.Point(5, 26);
+            this.pnlLastTradingDate.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
+            this.pnlLastTradingDate.Name = "pnlLastTradingDate";
+            this.pnlLastTradingDate.Size = new System.Drawing.Size(453, 22);
+            this.pnlLastTradingDate.TabIndex = 1;
             // 
             // lbllasttradingdatevalue
             // 
@@ -1222,8 +1222,8 @@ namespace Prog
             this.panel3.ResumeLayout(false);
             this.panel4.ResumeLayout(false);
             this.panel2.ResumeLayout(false);
-            this.pnlMonth.ResumeLayout(false);
-            this.pnlWeek.ResumeLayout(false);
+            this.pnlMarketLot.ResumeLayout(false);
+            this.pnlLastTradingDate.ResumeLayout(false);
             this.pnlHighlightsHeader.ResumeLayout(false);
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -1256,7 +1256,7 @@ namespace Prog
         private CLabel lblMktLotValue;
         private CTableLayoutPanel tablelayoutpaneldayrange;
         private CLabel lblexpdate, lblexpdatevalue;
-        private CPanel panel4, panel2, pnlMonth, pnlWeek, panel3;
+        private CPanel panel4, panel2, pnlMarketLot, pnlLastTradingDate, panel3;
         private CLabel cLabel4;
         private CLabel lblChangeTitle;
         private CPanel pnlChange;

@@ -222,7 +222,7 @@ namespace Prog
         }
 
         /// <summary>
-        /// Stripes the highlight rows top to bottom (header, pnlWeek, pnlMonth, panel4, panel3,
+        /// Stripes the highlight rows top to bottom (header, pnlLastTradingDate, pnlMarketLot, panel4, panel3,
         /// panel2). In the light theme the shades alternate 240-grey and white; in the dark theme
         /// they alternate DarkBack and LightBack.
         /// </summary>
@@ -237,8 +237,8 @@ namespace Prog
                 pnlPerformanceIndicator.BackColor = Color.FromArgb(0, 175, 240);
 
                 pnlHighlightsHeader.BackColor = Color.FromArgb(240, 240, 240);
-                pnlWeek.BackColor = Color.White;
-                pnlMonth.BackColor = Color.FromArgb(240, 240, 240);
+                pnlLastTradingDate.BackColor = Color.White;
+                pnlMarketLot.BackColor = Color.FromArgb(240, 240, 240);
                 panel4.BackColor = Color.White;
                 panel3.BackColor = Color.FromArgb(240, 240, 240);
                 panel2.BackColor = Color.White;
@@ -251,8 +251,8 @@ namespace Prog
                 pnlPerformanceIndicator.BackColor = Color.FromArgb(0, 175, 240);
                 pnlOHLC.BackColor = Color.Black;
                 pnlHighlightsHeader.BackColor = DarkBack;
-                pnlWeek.BackColor = LightBack;
-                pnlMonth.BackColor = DarkBack;
+                pnlLastTradingDate.BackColor = LightBack;
+                pnlMarketLot.BackColor = DarkBack;
 
                 panel4.BackColor = LightBack;
                 panel3.BackColor = DarkBack;
