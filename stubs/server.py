@@ -158,6 +158,14 @@ def update_file(kind, name):
 class Handler(http.server.BaseHTTPRequestHandler):
     protocol_version = 'HTTP/1.1'
 
+    def setup(self):
+        # The TLS handshake runs on the connection's own thread, so a client that stalls in it
+        # holds up no other.
+        self.request.settimeout(10)
+        self.request.do_handshake()
+        self.request.settimeout(None)
+        super().setup()
+
     def route(self, form):
         url = urllib.parse.urlsplit(self.path)
         path = '/' + '/'.join(p for p in urllib.parse.unquote(url.path).replace('\\', '/').split('/') if p)
@@ -215,7 +223,7 @@ def main():
     server = http.server.ThreadingHTTPServer(('localhost', port), Handler)
     context = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
     context.load_cert_chain(os.path.join(RUN, 'server.pem'), os.path.join(RUN, 'server.key'))
-    server.socket = context.wrap_socket(server.socket, server_side=True)
+    server.socket = context.wrap_socket(server.socket, server_side=True, do_handshake_on_connect=False)
     server.serve_forever()
 
 

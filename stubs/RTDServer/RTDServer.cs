@@ -6,6 +6,7 @@
 using System.IO;
 using System.IO.Pipes;
 using System.Runtime.InteropServices;
+using System.Threading.Tasks;
 
 namespace RTDServer
 {
@@ -26,7 +27,8 @@ namespace RTDServer
                     pipe.Connect(1000);
                     var writer = new StreamWriter(pipe) { AutoFlush = true };
                     writer.WriteLine(topic + "|" + item);
-                    return new StreamReader(pipe).ReadLine();
+                    var answer = Task.Run(() => new StreamReader(pipe).ReadLine());
+                    return answer.Wait(1000) ? answer.Result : null;
                 }
             }
             catch (System.Exception)
