@@ -88,7 +88,7 @@ public class UpdateTests : IDisposable
         downloader.OnProgressChanged += (s, e) => progress++;
         Assert.True(downloader.DownloadFiles("100", "101", false));
         Assert.Equal(new[] { "Amendment.txt", "ReleaseNotes.txt" }, Directory.GetFiles(Updates).Select(Path.GetFileName).OrderBy(n => n));
-        Assert.True(progress > 0);
+        Ui.Wait(() => progress > 0);
         Prog.Program.ApplyUpdates();
         Assert.False(Directory.Exists(Updates));
         Assert.StartsWith("Version 0101", File.ReadAllText(Path.Combine(Application.StartupPath, "ReleaseNotes.txt")));
